@@ -1,0 +1,47 @@
+using LSPay.Domain;
+using LSRetail.Omni.Domain.DataModel.Pos.Log;
+using LSRetail.Omni.Domain.Services.Pos.Log;
+using System;
+
+namespace PaymentService
+{
+    public class LogService : ILogService
+    {
+        private ILogRepository logRepository;
+
+        public LogService(ILogRepository logRepository)
+        {
+            this.logRepository = logRepository;
+        }
+
+        public void Log(DateTime timeStamp, LoggingLevel logLevel, string message)
+        {
+
+            LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Trace;
+            if (logLevel == LoggingLevel.Exception)
+            {
+                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Error;
+            }
+            else if (logLevel == LoggingLevel.Fatal || logLevel == LoggingLevel.Error)
+            {
+                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Warning;
+            }
+            else if (logLevel == LoggingLevel.Warning)
+            {
+                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Information;
+            }
+            else if (logLevel == LoggingLevel.Debug)
+            {
+                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Debug;
+            }
+
+            logRepository.Save(new LSRetail.Omni.Domain.DataModel.Pos.Log.Log()
+            {
+                Message = message,
+                LogLevel = logLevel1,
+                LogType = LogType.Application,
+                TimeStamp = timeStamp
+            });
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using Presentation.Activities.Base;
+
+namespace Presentation.Activities.RetailItemLookupDetail
+{
+    [Activity(ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
+    public class RetailItemLookupDetailActivity : PosActivity
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            HasConnectionBanner = true;
+            base.OnCreate(bundle);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+
+            if (bundle == null)
+            {
+                var fragment = RetailItemLookupDetailFragment.NewInstance();
+                fragment.Arguments = Intent.Extras;
+                var fragmentTx = SupportFragmentManager.BeginTransaction();
+                fragmentTx.Replace(ContentId, fragment);
+                fragmentTx.Commit();
+            }
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item.ItemId == Android.Resource.Id.Home)
+            {
+                Finish();
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Widget;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using Presentation.Activities.Base;
+using Presentation.Adapters;
+using Presentation.Models;
+using Presentation.Utils.Utils;
+
+namespace Presentation.Activities.SelectUnitOfMeasure
+{
+    /// <summary>
+    /// An activity to display UnitOfMeasure of an item and allow the user to select one.
+    /// </summary>
+    [Activity(ConfigurationChanges = ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize)]
+    public class SelectUnitOfMeasureActivity : PosActivity
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            HasConnectionBanner = true;
+            base.OnCreate(bundle);
+            if (bundle == null)
+            {
+                SelectUnitOfMeasureFragment fragment = SelectUnitOfMeasureFragment.NewInstance();
+                fragment.Arguments = Intent.Extras;
+                var ft = SupportFragmentManager.BeginTransaction();
+                ft.Replace(ContentId, fragment);
+                ft.Commit();
+            }
+        }
+    }
+}
