@@ -3,7 +3,6 @@
         namespace Presentation {
         
         
-           [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.0.0.73")]
             public partial class Resource {
 
                 static Resource() {

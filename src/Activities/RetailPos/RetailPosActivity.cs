@@ -6,16 +6,16 @@ using Android.OS;
 using Presentation.Utils;
 using Android.Content;
 using AndroidX.Fragment.App;
-using MelveDex.Domain;
+using LSPay.Domain;
 using Presentation.Models;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
-using MelriVik.Omni.Domain.DataModel.Base;
-using MelriVik.Omni.Domain.DataModel.Base.Retail;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Discounts;
-using Presentation.Utils.Utils;
-using MelriVik.Omni.Domain.DataModel.Base.Setup;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
+using LSRetail.Omni.Domain.DataModel.Base;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions.Discounts;
+using static Presentation.Utils.Utils;
+using LSRetail.Omni.Domain.DataModel.Base.Setup;
 using Presentation.Dialogs;
-using MelriVik.Omni.GUIExtensions.Android.Dialog;
+using LSRetail.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Activities.RetailHome;
 using Android.Runtime;
 using Presentation.Activities.RetailItemDetail;
@@ -30,7 +30,7 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using System;
 using QRReader;
-using MelriVik.Omni.Domain.DataModel.Pos.Barcodes;
+using LSRetail.Omni.Domain.DataModel.Pos.Barcodes;
 using System.Linq;
 using ZXing.Mobile;
 using Result = ZXing.Result;
@@ -310,7 +310,7 @@ namespace Presentation.Activities.RetailPos
                         return;
                 }
             }
-            catch(DordaViaException exc)
+            catch(LSOmniException exc)
             {
                 if (exc.StatusCode == StatusCode.TotalDiscountMaximumAmount)
                 {

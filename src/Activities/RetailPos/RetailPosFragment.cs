@@ -7,11 +7,11 @@ using Android.Content;
 using Presentation.Activities.LoyaltyContact;
 using Presentation.Activities.RetailItemDetail;
 using Presentation.Activities.Customer;
-using Presentation.Utils.Utils;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Members;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Members.SpecialCase;
+using static Presentation.Utils.Utils;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members.SpecialCase;
 using Presentation.Utils;
-using MelriVik.Omni.Domain.DataModel.Base.Retail.SpecialCase;
+using LSRetail.Omni.Domain.DataModel.Base.Retail.SpecialCase;
 using Presentation.Activities.LoyaltyOrCustomer;
 using ZXing.Mobile;
 using Presentation.Activities.PluMenu;
@@ -21,16 +21,16 @@ using Android.Runtime;
 using QRReader;
 using QRReader.Enum;
 using QRReader.Objects.ParseResult;
-using MelriVik.Omni.Domain.DataModel.Pos.Barcodes;
+using LSRetail.Omni.Domain.DataModel.Pos.Barcodes;
 using System.Collections.Generic;
 using System.Linq;
-using MelriVik.Omni.Domain.DataModel.Base.Retail;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using Result = ZXing.Result;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
-using MelveDex.Domain;
-using MelveDex.Domain.ExternalAccessoryManagement;
+using LSPay.Domain;
+using LSPay.Domain.ExternalAccessoryManagement;
 
 namespace Presentation.Activities.RetailPos
 {
@@ -161,7 +161,7 @@ namespace Presentation.Activities.RetailPos
             {
                 if (AppData.Transaction.Customer is UnknownCustomer)
                 {
-                    MelriVik.Omni.Domain.DataModel.Base.Retail.Customer customer = await customerModel.CustomerGetById(AppData.Transaction.Customer.Id);
+                    LSRetail.Omni.Domain.DataModel.Base.Retail.Customer customer = await customerModel.CustomerGetById(AppData.Transaction.Customer.Id);
                     if (customer != null)
                     {
                         transactionModel.AddCustomerToTransaction(customer);

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using MelriVik.Omni.Domain.DataModel.Pos.Replication;
-using Presentation.Utils.Utils;
+using LSRetail.Omni.Domain.DataModel.Pos.Replication;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Adapters
 {

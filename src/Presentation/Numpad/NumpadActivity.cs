@@ -7,7 +7,7 @@ using AndroidX.Fragment.App;
 using LSRetail.Omni.Domain.DataModel.Base.Utils;
 using Presentation.Activities.Base;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.Numpad
 {

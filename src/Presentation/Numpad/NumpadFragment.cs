@@ -16,7 +16,7 @@ using Presentation.Utils;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 using DecimalUtils = LSRetail.Omni.Domain.DataModel.Base.Utils.DecimalUtils;
 using PosDecimalUtils = Presentation.Utils.Utils.DecimalUtils;

@@ -5,7 +5,7 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.OfflineTransactions
 {

@@ -10,7 +10,7 @@ using LSRetail.Omni.GUIExtensions.Android.Widget.RecyclerView;
 using Presentation.Activities.Base;
 using Presentation.Dialogs;
 using Presentation.Models;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 
 namespace Presentation.Activities.OfflineTransactions

@@ -6,7 +6,6 @@ namespace Presentation {
 	/// <summary>
 	/// Class containing all the designer created code-behind static identifiers to reference the matching xml resource file.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.0.0.73")]
 	public partial class Resource {
 
 		public partial class Style

@@ -151,7 +151,7 @@ namespace PaymentService
 
         private void HandlePisRequest(IPIS pis, PurchaseRequest purchaseRequest)
         {
-            var intent = (Intent)pis.GetPurchaseInitiationService(purchaseRequest, Android.App.Application.Context.PackageName, "DordaVia.LSPayPisResponseActivity");
+            var intent = (Intent)pis.GetPurchaseInitiationService(purchaseRequest, Android.App.Application.Context.PackageName, "LSOmni.LSPayPisResponseActivity");
             Context.StartActivity(intent);
         }
 

@@ -34,7 +34,7 @@ using LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Transactions;
 using LSRetail.Omni.OfflinePrintManager;
 using Presentation.Dialogs;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Context = Android.Content.Context;
 
 namespace Presentation.Models

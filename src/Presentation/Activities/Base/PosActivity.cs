@@ -17,7 +17,7 @@ using AndroidX.Fragment.App;
 using Presentation.Dialogs;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Fragment = AndroidX.Fragment.App.Fragment;
 using Logger = Presentation.Utils.Logger;
 using Receiver = Presentation.Utils.Receiver;

@@ -11,7 +11,7 @@ using LSRetail.Omni.Infrastructure.Data.Omniservice.Base;
 using Presentation.Models;
 using Presentation.Utils;
 using Infrastructure.Replication;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Logger = Presentation.Utils.Logger;
 using System.Timers;
 using LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services;

@@ -9,7 +9,7 @@ using Presentation.Activities.Payment;
 using Presentation.Activities.RetailHome;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Android.Views;
 using Presentation.Keyboard;
 using Presentation.Views.Barcode;

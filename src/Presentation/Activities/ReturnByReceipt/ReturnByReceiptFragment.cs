@@ -8,7 +8,7 @@ using Android.Widget;
 using LSPay.Domain.ExternalAccessoryManagement;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailPosReturn;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 using Presentation.Views.Interfaces;
 using ZXing.Mobile;

@@ -6,7 +6,7 @@ using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using Presentation.Activities.Base;
 using Presentation.Adapters;
 using Presentation.Models;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.SelectUnitOfMeasure
 {

@@ -15,7 +15,7 @@ namespace Presentation {
 			}
 		}
 		
-		public class Integer {
+		public partial class Integer {
 			
 			public const int abc_config_activityDefaultDur = 2131296259;
 			
@@ -91,7 +91,7 @@ namespace Presentation {
 			}
 		}
 		
-		public class Interpolator {
+		public partial class Interpolator {
 			
 			public const int btn_checkbox_checked_mtrl_animation_interpolator_0 = 2131361792;
 			
@@ -123,7 +123,7 @@ namespace Presentation {
 			}
 		}
 		
-		public class Layout {
+		public partial class Layout {
 			
 			public const int abc_action_bar_title_item = 2131427328;
 			
@@ -601,7 +601,7 @@ namespace Presentation {
 			}
 		}
 		
-		public class Menu {
+		public partial class Menu {
 			
 			public const int CreateLoyaltyContactMenu = 2131492864;
 			
@@ -639,7 +639,7 @@ namespace Presentation {
 			}
 		}
 		
-		public class Plurals {
+		public partial class Plurals {
 			
 			public const int mtrl_badge_content_description = 2131558400;
 			

@@ -13,7 +13,7 @@ using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions.Discounts;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 using System;
 using System.Linq;

@@ -17,7 +17,7 @@ using LSRetail.Omni.Domain.DataModel.Pos.Transactions.Exceptions;
 using LSRetail.Omni.Domain.Services.Pos.Log;
 using Presentation.Activities.Base;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Exception = System.Exception;
 
 namespace Presentation.Models

@@ -8,7 +8,7 @@ using AndroidX.ViewPager.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using Google.Android.Material.Tabs;
-using MelriVik.Omni.Domain.DataModel.Pos.Log;
+using LSRetail.Omni.Domain.DataModel.Pos.Log;
 using Presentation.Activities.Base;
 
 namespace Presentation.Activities.Log

@@ -8,18 +8,18 @@ using Android.Net;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
-using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Log;
-using MelriVik.Omni.Domain.DataModel.Pos.Log;
-using MelriVik.Omni.Domain.Services.Pos.Log;
-using MelriVik.Omni.GUIExtensions.Android.Dialog;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Log;
+using LSRetail.Omni.Domain.DataModel.Pos.Log;
+using LSRetail.Omni.Domain.Services.Pos.Log;
+using LSRetail.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Activities.Base;
 using Presentation.Adapters;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Java.IO;
 using Java.Nio.Channels;
 using AndroidX.Core.Content;
-using MelriVik.Omni.Domain.DataModel.Base.Aggregate;
+using LSRetail.Omni.Domain.DataModel.Base.Aggregate;
 using Exception = System.Exception;
 using File = Java.IO.File;
 using Uri = Android.Net.Uri;
@@ -30,7 +30,7 @@ namespace Presentation.Activities.Log
     {
         private LogService logService;
         private LogAdapter adapter;
-        private List<MelriVik.Omni.Domain.DataModel.Pos.Log.Log> logs;
+        private List<LSRetail.Omni.Domain.DataModel.Pos.Log.Log> logs;
         private AndroidX.RecyclerView.Widget.RecyclerView recyclerView;
         private LogType logType;
 
@@ -85,7 +85,7 @@ namespace Presentation.Activities.Log
             }
         }
 
-        private async void LogClickedListener(MelriVik.Omni.Domain.DataModel.Pos.Log.Log log)
+        private async void LogClickedListener(LSRetail.Omni.Domain.DataModel.Pos.Log.Log log)
         {
             await new AsyncDialog(Activity)
                 .SetTitle(log.TimeStamp.ToString("F"))
@@ -107,7 +107,7 @@ namespace Presentation.Activities.Log
             {
                 StringBuilder writeLog = new StringBuilder();
 
-                foreach (MelriVik.Omni.Domain.DataModel.Pos.Log.Log log in logs)
+                foreach (LSRetail.Omni.Domain.DataModel.Pos.Log.Log log in logs)
                 {
                     writeLog.Append(log.TimeStamp.ToString("F") + System.Environment.NewLine + log.Message + System.Environment.NewLine + System.Environment.NewLine);
 

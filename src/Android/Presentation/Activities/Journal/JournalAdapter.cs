@@ -3,8 +3,8 @@ using AndroidX.RecyclerView.Widget;
 using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
-using Presentation.Utils.Utils;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.Journal
 {

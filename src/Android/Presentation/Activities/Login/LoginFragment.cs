@@ -9,18 +9,18 @@ using Android.Widget;
 using Plugin.Settings;
 using AndroidX.AppCompat.Content.Res;
 using AndroidX.AppCompat.App;
-using MelriVik.Omni.Domain.DataModel.Base.Setup;
-using MelriVik.Omni.Domain.DataModel.Base.Setup.SpecialCase;
-using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Terminals;
-using OmniService = MelriVik.Omni.Infrastructure.Data.Omniservice.Utils.Utils;
-using MelriVik.Omni.Licence;
+using LSRetail.Omni.Domain.DataModel.Base.Setup;
+using LSRetail.Omni.Domain.DataModel.Base.Setup.SpecialCase;
+using LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Terminals;
+using OmniService = LSRetail.Omni.Infrastructure.Data.Omniservice.Utils.Utils;
+using LSRetail.Omni.Licence;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailHome;
 using Presentation.Activities.Settings;
 using Presentation.Dialogs;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 using Android.Graphics.Drawables;
 
@@ -386,7 +386,7 @@ namespace Presentation.Activities.Login
                 dialog.SetTitle(Resource.String.dlg_title_settings_pincode);
                 dialog.SetPositiveButton(Resource.String.ok);
                 dialog.SetNegativeButton(Resource.String.cancel);
-                if (await dialog.Show() == MelriVik.Omni.GUIExtensions.Android.Dialog.AsyncDialog.PosDialogResult.Positive)
+                if (await dialog.Show() == LSRetail.Omni.GUIExtensions.Android.Dialog.AsyncDialog.PosDialogResult.Positive)
                 {
                     if (dialog.EditText.Text == AppData.TerminalGetCurrent(Activity).Features.GetFlagString(FeatureFlagName.SettingsActivityPin, string.Empty))
                     {

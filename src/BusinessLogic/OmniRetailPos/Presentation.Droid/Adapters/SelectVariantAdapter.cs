@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Android.Runtime;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
-using MelriVik.Omni.Domain.DataModel.Base.Retail;
-using Presentation.Utils.Utils;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using static Presentation.Utils.Utils;
 using static Android.Resource;
 
 namespace Presentation.Adapters

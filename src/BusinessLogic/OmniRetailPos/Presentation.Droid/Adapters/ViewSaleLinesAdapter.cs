@@ -6,18 +6,18 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
 using AndroidX.RecyclerView.Widget;
-using MelriVik.Omni.Domain.DataModel.Base.Replication;
-using MelriVik.Omni.Domain.DataModel.Base.Retail;
-using MelriVik.Omni.Domain.DataModel.Base.Retail.SpecialCase;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Members;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Members.SpecialCase;
-using MelriVik.Omni.Domain.DataModel.Pos.Items;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
+using LSRetail.Omni.Domain.DataModel.Base.Replication;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using LSRetail.Omni.Domain.DataModel.Base.Retail.SpecialCase;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members.SpecialCase;
+using LSRetail.Omni.Domain.DataModel.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using static Presentation.Utils.Utils.ImageUtils;
-using Image = MelriVik.Omni.Domain.DataModel.Base.Retail.ImageView;
+using Image = LSRetail.Omni.Domain.DataModel.Base.Retail.ImageView;
 using ImageView = Android.Widget.ImageView;
 
 namespace Presentation.Adapters

@@ -4,23 +4,23 @@ using Android.Views;
 using Android.Widget;
 using Presentation.Adapters.Base;
 using AndroidX.RecyclerView.Widget;
-using Presentation.Utils.Utils;
-using MelriVik.Omni.Domain.DataModel.Pos.Log;
+using static Presentation.Utils.Utils;
+using LSRetail.Omni.Domain.DataModel.Pos.Log;
 
 namespace Presentation.Activities.Log
 {
     public class LogAdapter : RecyclerView.Adapter
     {
-        private Action<MelriVik.Omni.Domain.DataModel.Pos.Log.Log> itemClickedListener;
+        private Action<LSRetail.Omni.Domain.DataModel.Pos.Log.Log> itemClickedListener;
 
-        public LogAdapter(Action<MelriVik.Omni.Domain.DataModel.Pos.Log.Log> itemClickedListener)
+        public LogAdapter(Action<LSRetail.Omni.Domain.DataModel.Pos.Log.Log> itemClickedListener)
         {
             this.itemClickedListener = itemClickedListener;
         }
         
-        private List<MelriVik.Omni.Domain.DataModel.Pos.Log.Log> items;
+        private List<LSRetail.Omni.Domain.DataModel.Pos.Log.Log> items;
 
-        public void SetItems(List<MelriVik.Omni.Domain.DataModel.Pos.Log.Log> items)
+        public void SetItems(List<LSRetail.Omni.Domain.DataModel.Pos.Log.Log> items)
         {
             this.items = items;
             NotifyDataSetChanged();

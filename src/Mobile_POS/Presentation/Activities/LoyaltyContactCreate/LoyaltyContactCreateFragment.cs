@@ -15,7 +15,7 @@ using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using Presentation.Views;
 using Presentation.Models;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Members;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
 
 namespace Presentation.Activities.LoyaltyContactCreate
 {

@@ -1,7 +1,7 @@
 using Android.OS;
 using Android.Views;
 using Presentation.Utils;
-using Presentation.Utils.Utils.ViewPagerUtils;
+using static Presentation.Utils.Utils.ViewPagerUtils;
 using Presentation.Models;
 using System;
 using Presentation.Activities.Base;

@@ -4,12 +4,12 @@ using System.Linq;
 using AndroidX.ViewPager.Widget;
 using Presentation.Activities.StaffCreditCustomer;
 using static Android.App.ActionBar;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using Android.Runtime;
-using MelriVik.Omni.Domain.DataModel.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Pos.Items;
 using AndroidX.Fragment.App;
-using MelriVik.Omni.Domain.DataModel.Pos.SalesEntries;
-using MelriVik.Omni.Domain.DataModel.Pos.Items.Enums;
+using LSRetail.Omni.Domain.DataModel.Pos.SalesEntries;
+using LSRetail.Omni.Domain.DataModel.Pos.Items.Enums;
 
 namespace Presentation.Activities.PluMenu
 {

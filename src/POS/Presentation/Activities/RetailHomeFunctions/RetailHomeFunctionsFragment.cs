@@ -9,10 +9,10 @@ using Presentation.Activities.Base;
 using Presentation.Utils;
 using Android.Content;
 using Presentation.Activities.ReturnByReceipt;
-using MelriVik.Omni.GUIExtensions.Android.Dialog;
-using MelriVik.Omni.Domain.DataModel.Base.Setup;
-using MelriVik.Omni.Domain.DataModel.Base.Utils;
-using MelriVik.Omni.Domain.DataModel.Pos.TenderTypes;
+using LSRetail.Omni.GUIExtensions.Android.Dialog;
+using LSRetail.Omni.Domain.DataModel.Base.Setup;
+using LSRetail.Omni.Domain.DataModel.Base.Utils;
+using LSRetail.Omni.Domain.DataModel.Pos.TenderTypes;
 
 namespace Presentation.Activities.RetailHomeFunctions
 {

@@ -3,10 +3,9 @@
 namespace Presentation {
 	
 	
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.0.0.73")]
 	public partial class Resource {
 		
-		public class Drawable {
+		public partial class Drawable {
 			
 			// aapt resource value: 0x7f070006
 			public const int abc_ab_share_pack_mtrl_alpha = 2131165190;

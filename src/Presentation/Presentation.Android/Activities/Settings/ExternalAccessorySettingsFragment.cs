@@ -14,17 +14,17 @@ using System.Linq;
 using System.Net;
 using Google.Android.Material.Dialog;
 using Java.Lang;
-using MelveDex.Domain.ExternalAccessoryManagement;
-using MelveDex.Factory.Droid;
-using MelriVik.Omni.GUIExtensions.Android.Dialog;
+using LSPay.Domain.ExternalAccessoryManagement;
+using LSPay.Factory.Droid;
+using LSRetail.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Activities.Base;
 using Presentation.Dialogs;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.AppData;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.AppData;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
-using ExternalAccessoryType = MelveDex.Factory.Droid.ExternalAccessoryType;
+using ExternalAccessoryType = LSPay.Factory.Droid.ExternalAccessoryType;
 
 namespace Presentation.Activities.Settings
 {

@@ -9,7 +9,7 @@ using Presentation.Activities.RetailHome;
 using Presentation.Activities.RetailPos;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 using System.Text;
 

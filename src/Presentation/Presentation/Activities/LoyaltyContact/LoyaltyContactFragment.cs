@@ -13,7 +13,7 @@ using LSRetail.Omni.Domain.DataModel.Loyalty.Members.SpecialCase;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using ZXing.Net.Mobile.Android;
 
 namespace Presentation.Activities.LoyaltyContact

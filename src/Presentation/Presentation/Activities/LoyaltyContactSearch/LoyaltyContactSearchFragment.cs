@@ -13,7 +13,7 @@ using Presentation.Activities.LoyaltyContactCreate;
 using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using ZXing;
 using ZXing.Mobile;
 

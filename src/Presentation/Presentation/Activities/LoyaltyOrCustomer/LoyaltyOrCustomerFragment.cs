@@ -7,7 +7,7 @@ using AndroidX.ViewPager.Widget;
 using Google.Android.Material.Tabs;
 using Presentation.Activities.Base;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.LoyaltyOrCustomer
 {

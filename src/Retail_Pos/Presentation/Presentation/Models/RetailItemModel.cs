@@ -3,25 +3,25 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Android.Content;
-using MelriVik.Mobile.POS.Core.Domain.Images;
-using MelriVik.Mobile.POS.Core.Domain.Items;
-using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
-using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
-using MelriVik.Omni.Domain.DataModel.Base.Requests;
-using MelriVik.Omni.Domain.DataModel.Base.Retail;
-using MelriVik.Omni.Domain.DataModel.Pos.Items;
-using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Exceptions;
-using MelriVik.Omni.Domain.Services.Pos.Items;
-using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Images;
-using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Replication;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Baskets;
+using LSRetail.Mobile.POS.Core.Domain.Images;
+using LSRetail.Mobile.POS.Core.Domain.Items;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
+using LSRetail.Omni.Domain.DataModel.Base.Requests;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using LSRetail.Omni.Domain.DataModel.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions.Exceptions;
+using LSRetail.Omni.Domain.Services.Pos.Items;
+using LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Images;
+using LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Replication;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Baskets;
 using Plugin.Settings.Abstractions;
 using static Presentation.Utils.AppData;
 using Presentation.Activities.Popups;
 using Presentation.Extensions;
 using GUIExtensions;
-using MelriVik.Omni.Domain.DataModel.Pos.Barcodes;
+using LSRetail.Omni.Domain.DataModel.Pos.Barcodes;
 
 namespace Presentation.Models
 {
@@ -32,14 +32,14 @@ namespace Presentation.Models
         private ILocalItemRepository localItemRepository;
         private IRemoteItemRepository remoteItemRepository;
         private IBarcodeMaskRepository barcodeMaskRepository;
-        private MelriVik.Omni.Domain.Services.Pos.Transactions.ILocalTransactionRepository transactionRepository;
+        private LSRetail.Omni.Domain.Services.Pos.Transactions.ILocalTransactionRepository transactionRepository;
 
         public RetailItemModel(Context context) : base(context, null, true)
         {
             itemService = new ItemService();
             imageService = new ImagePosService(new ImagePosRepository());
-            localItemRepository = new MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items.ItemRepository();
-            remoteItemRepository = new MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items.ItemRepository();
+            localItemRepository = new LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items.ItemRepository();
+            remoteItemRepository = new LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Items.ItemRepository();
             barcodeMaskRepository = new BarcodeMaskRepository();
             transactionRepository = new TransactionRepository();
         }
@@ -70,7 +70,7 @@ namespace Presentation.Models
             {
                 result = await itemService.GetRetailItemByBarcodeAsync(localItemRepository, barcodeMaskRepository, transactionRepository, TerminalGetCurrent(Context).Store.Id, code);
 
-                if (showErrors && (result == null || result.RetailItem is MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem))
+                if (showErrors && (result == null || result.RetailItem is LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem))
                 {
                     ShowToast(string.Format(Context.Resources.GetString(Resource.String.item_not_found), code));                    
                 }
@@ -106,7 +106,7 @@ namespace Presentation.Models
                 {
                     var retailItem = await itemService.GetRetailItemByBarcodeAsync(localItemRepository, barcodeMaskRepository, transactionRepository, TerminalGetCurrent(Context).Store.Id, value);
 
-                    if (retailItem == null || retailItem.RetailItem is MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem)
+                    if (retailItem == null || retailItem.RetailItem is LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem)
                     {
                         await ShowDialogAsync(Resource.String.item_not_found_continue);
                         return null;
@@ -136,9 +136,9 @@ namespace Presentation.Models
         public async Task AddItemToTransactionByItemBarcode(string code, int qty = 1)
         {
             var retailItem = await GetRetailItemByBarcode(code);
-            if (retailItem != null && !(retailItem.RetailItem is MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem))
+            if (retailItem != null && !(retailItem.RetailItem is LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem))
             {
-                if (TerminalGetCurrent(Context).TerminalType != MelriVik.Omni.Domain.DataModel.Base.Setup.TerminalType.AssistedKitchen)
+                if (TerminalGetCurrent(Context).TerminalType != LSRetail.Omni.Domain.DataModel.Base.Setup.TerminalType.AssistedKitchen)
                 {
                     var transactionModel = new Presentation.Models.TransactionModel(Context);
                     transactionModel.AddItemToRetailTransaction(retailItem.RetailItem, retailItem.RetailItem.SelectedVariant, retailItem.Qty);
@@ -219,7 +219,7 @@ namespace Presentation.Models
                 foreach (var id in ids)
                 {
                     var item = itemService.GetRetailItemById(localItemRepository, id, "");
-                    if (!(item is MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem))
+                    if (!(item is LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem))
                     {
                         items.Add(item);
                     }
@@ -319,7 +319,7 @@ namespace Presentation.Models
                 }
             }                               
 
-            return new MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem(itemId);
+            return new LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem(itemId);
         }
 
         public async Task<List<PLUMenuRetailItem>> GetPluMenuRetailItems()

@@ -1,16 +1,16 @@
 using System.Collections.Generic;
-using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals;
-using MelriVik.Omni.Domain.DataModel.Base.Setup.SpecialCase;
-using MelriVik.Omni.Domain.Services.Pos.Terminals;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals;
+using LSRetail.Omni.Domain.DataModel.Base.Setup.SpecialCase;
+using LSRetail.Omni.Domain.Services.Pos.Terminals;
 using System;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Replication;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Baskets;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Replication;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Baskets;
 using Plugin.Settings.Abstractions;
 using static Presentation.Utils.AppData;
 using Presentation.Activities.Popups;
 using Presentation.Extensions;
 using GUIExtensions;
-using MelriVik.Omni.Domain.DataModel.Base.Setup;
+using LSRetail.Omni.Domain.DataModel.Base.Setup;
 
 namespace Presentation.Models
 {

@@ -11,7 +11,7 @@ using Presentation.Activities.PluMenu;
 using Presentation.Activities.RetailItemSearch;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using MobileBarcodeScanner = ZXing.Mobile.MobileBarcodeScanner;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
 

@@ -8,7 +8,7 @@ using Presentation.Activities.Base;
 using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using static LSRetail.Omni.Domain.DataModel.Base.Base;
 
 namespace Presentation.Activities.RetailItemStock

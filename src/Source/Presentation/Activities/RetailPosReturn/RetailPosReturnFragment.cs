@@ -15,7 +15,7 @@ using Presentation.Adapters;
 using Presentation.Dialogs;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using ZXing.Mobile;
 using Application = Android.App.Application;
 using MobileBarcodeScanner = ZXing.Mobile.MobileBarcodeScanner;

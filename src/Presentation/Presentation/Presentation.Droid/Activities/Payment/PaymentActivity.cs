@@ -5,7 +5,7 @@ using Android.OS;
 using Android.Views;
 
 using AndroidX.Fragment.App;
-using MelriVik.Omni.GUIExtensions.Android.Dialog;
+using LSRetail.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailPos;
 using Presentation.Activities.RetailPosReturn;

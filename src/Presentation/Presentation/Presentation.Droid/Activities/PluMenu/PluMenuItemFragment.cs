@@ -1,11 +1,11 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using MelriVik.Omni.Domain.DataModel.Base.Retail;
-using MelriVik.Omni.Domain.DataModel.Pos.Items;
-using MelriVik.Omni.Domain.DataModel.Pos.TenderTypes;
-using MelriVik.Omni.GUIExtensions.Android.Dialog;
-using MelriVik.Omni.Infrastructure.Data.OmniService.Pos;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using LSRetail.Omni.Domain.DataModel.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Pos.TenderTypes;
+using LSRetail.Omni.GUIExtensions.Android.Dialog;
+using LSRetail.Omni.Infrastructure.Data.OmniService.Pos;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;

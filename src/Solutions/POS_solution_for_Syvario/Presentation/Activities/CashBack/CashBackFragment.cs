@@ -7,7 +7,7 @@ using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.CashBack
 {

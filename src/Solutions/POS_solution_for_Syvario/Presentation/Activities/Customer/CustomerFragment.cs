@@ -8,7 +8,7 @@ using LSRetail.Omni.Domain.DataModel.Base.Retail.SpecialCase;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 
 namespace Presentation.Activities.Customer

@@ -15,7 +15,7 @@ using Presentation.Activities.RetailPos;
 using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace Presentation.Activities.CustomerSearch

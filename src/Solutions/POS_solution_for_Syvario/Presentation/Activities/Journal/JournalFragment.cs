@@ -13,7 +13,7 @@ using LSRetail.Omni.GUIExtensions.Android.Widget.RecyclerView;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 
 namespace Presentation.Activities.Journal
 {

@@ -2,7 +2,7 @@ using Android.OS;
 using Android.Views;
 using AndroidX.Core.Content;
 using Presentation.Activities.Base;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace Presentation.Activities.SignaturePad

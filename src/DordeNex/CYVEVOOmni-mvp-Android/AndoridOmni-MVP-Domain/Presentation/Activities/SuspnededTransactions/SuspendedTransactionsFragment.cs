@@ -11,7 +11,7 @@ using Presentation.Activities.RetailPos;
 using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using System;
 using System.Collections.Generic;
 using Fragment = AndroidX.Fragment.App.Fragment;

@@ -4,7 +4,7 @@ using Android.Widget;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using LSRetail.Omni.Domain.DataModel.Pos.TenderTypes;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using System;
 using System.Collections.Generic;
 using AndroidX.RecyclerView.Widget;

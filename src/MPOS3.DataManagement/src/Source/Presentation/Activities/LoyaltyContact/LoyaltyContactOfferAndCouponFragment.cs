@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Views;
 using AndroidX.AppCompat.App;
 using AndroidX.RecyclerView.Widget;
-using MelriVik.Omni.Domain.DataModel.Loyalty.Members;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
 using Presentation.Activities.Base;
 using Presentation.Adapters;
 using Presentation.Models;
@@ -39,7 +39,7 @@ namespace Presentation.Activities.LoyaltyContact
                 builder.SetTitle(publishedOffer.Description);
                 builder.SetMessage(publishedOffer.Details);
 
-                if (publishedOffer.Type == MelriVik.Omni.Domain.DataModel.Base.Retail.OfferType.OfferCoupon)
+                if (publishedOffer.Type == LSRetail.Omni.Domain.DataModel.Base.Retail.OfferType.OfferCoupon)
                 {
                     builder.SetNegativeButton(Resource.String.cancel, (sender, args) => { /* Ignored */});
 
@@ -87,7 +87,7 @@ namespace Presentation.Activities.LoyaltyContact
             }
         }
 
-        private void SetItems(List<MelriVik.Omni.Domain.DataModel.Base.Retail.PublishedOffer> publishedOffers)
+        private void SetItems(List<LSRetail.Omni.Domain.DataModel.Base.Retail.PublishedOffer> publishedOffers)
         {
             adapter.SetItems(Activity, publishedOffers);
         }

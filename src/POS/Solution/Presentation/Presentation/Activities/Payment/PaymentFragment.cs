@@ -28,7 +28,7 @@ using Presentation.Activities.Base;
 using Presentation.Dialogs;
 using Presentation.Models;
 using Presentation.Utils;
-using Presentation.Utils.Utils;
+using static Presentation.Utils.Utils;
 using Presentation.Views;
 using PaymentService;
 using LSRetail.Omni.GUIExtensions.Android.Text;
