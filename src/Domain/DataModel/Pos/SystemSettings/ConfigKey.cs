@@ -1,0 +1,8 @@
+namespace LSRetail.Omni.Domain.DataModel.Pos.SystemSettings
+{
+    // System setting ids are the member names.
+    public enum ConfigKey
+    {
+        StoreReceiptTemplate
+    }
+}
