@@ -50,7 +50,7 @@ namespace LSRetail.Omni.Domain.Services.Pos.LoyaltyContacts
         }
 
         // User name and password are required.
-        public Task<MemberContact> CreateMemberContactAsync(ILoyaltyContactRepository repository, MemberContact contact)
+        public async Task<MemberContact> CreateMemberContactAsync(ILoyaltyContactRepository repository, MemberContact contact)
         {
             if (string.IsNullOrWhiteSpace(contact.UserName))
             {
@@ -60,7 +60,7 @@ namespace LSRetail.Omni.Domain.Services.Pos.LoyaltyContacts
             {
                 throw new UIException(UIErrorMsgCode.EmptyPassword);
             }
-            return repository.ContactCreateAsync(contact);
+            return await repository.ContactCreateAsync(contact);
         }
 
         public async Task<List<PublishedOffer>> GetPublishedOffersAsync(ILoyaltyContactRepository repository, string cardId, string itemId)

@@ -23,7 +23,6 @@ namespace LSRetail.Omni.Domain.Services.Pos.Transactions
                 return;
             }
             transaction.IncomeExpenseLines.Add(new IncomeExpenseLine { AccountNumber = accountNumber, Amount = amount, TenderLineReference = tenderLineReference });
-            transaction.IsDirty = true;
         }
 
         public Task DeleteUnfinishedTransactionAsync(string transactionId)
