@@ -35,6 +35,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                     {
                         string path = Path.Combine(AppContext.BaseDirectory, "CommerceService", DataFileName);
                         data = JsonSerializer.Deserialize<DataFile>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+                        LoadSales(data);
                     }
                     return data;
                 }

@@ -57,7 +57,7 @@ namespace LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Replication
         public string Postfix { get; set; }
         public decimal RoundOffAmount { get; set; }
         public decimal RoundOffSales { get; set; }
-        // rounding method member name (RoundNearest, RoundUp, RoundDown)
+        // RoundingMethod member name (Nearest, Up, Down)
         public string SaleRoundingMethod { get; set; }
     }
 
@@ -154,7 +154,7 @@ namespace LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Replication
         public string Description { get; set; }
     }
 
-    // Segment types: Prefix, Item, Weight, Quantity, Price, Check; in mask order (Number 1..n).
+    // Segment types: Prefix, Item, Quantity, Price, Check; in mask order (Number 1..n).
     public class ReplBarcodeMaskSegment
     {
         public string MaskId { get; set; }
