@@ -26,13 +26,11 @@ namespace Presentation.Tests.Domain
         }
 
         [Fact]
-        public void OverTheBalanceNeedsOverTenderingAllowedSaveARoundingDifferenceOfTheChangeTender()
+        public void OverTheBalanceNeedsOverTenderingAllowed()
         {
-            RetailTransaction t = SaleOf(20.02m);
-            Assert.Throws<OvertenderingNotAllowedException>(() => t.ValidateTender(new TenderType(), 20.03m));
-            var card = new TenderType { ChangeTenderType = new TenderType { RoundOff = 0.05m } };
-            t.ValidateTender(card, 20.05m);
-            Assert.Throws<OvertenderingNotAllowedException>(() => t.ValidateTender(card, 20.07m));
+            RetailTransaction t = SaleOf(20m);
+            Assert.Throws<OvertenderingNotAllowedException>(() => t.ValidateTender(new TenderType(), 20.01m));
+            t.ValidateTender(new TenderType { AllowOverTender = true }, 500m);
         }
 
         [Fact]

@@ -3,7 +3,7 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Hints
     // A hint for one staff member, shown while ShowCountLeft > 0.
     public class Hint
     {
-        public const int DefaultShowCount = 3;
+        public const int DefaultShowCount = 1;
 
         public enum HintTypes
         {

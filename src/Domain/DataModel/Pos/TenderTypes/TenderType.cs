@@ -18,7 +18,7 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.TenderTypes
         // Cash amounts are multiples of RoundOff when it is not 0.
         public decimal RoundOff { get; set; }
         public RoundingMethod RoundOffType { get; set; }
-        // The tender change is given in; over-payment below its RoundOff is a rounding difference.
+        // The tender change is given in: what a card pays over the balance comes back in it.
         public TenderType ChangeTenderType { get; set; }
 
         #region Tendering rules

@@ -58,7 +58,7 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Transactions
 
         // Checks an amount of a tender type against the balance (a refund balance is negative and so
         // is its amount): under it needs AllowUnderTender; over it needs AllowOverTender and stays within
-        // MaximumOverTenderAmount, except a difference below the change tender's round-off.
+        // MaximumOverTenderAmount.
         public void ValidateTender(TenderType tenderType, decimal amount)
         {
             decimal balance = BalanceAmount.Value;
@@ -82,13 +82,9 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Transactions
             }
             if (!tenderType.AllowOverTender)
             {
-                decimal tolerance = tenderType.ChangeTenderType?.RoundOff ?? 0m;
-                if (over >= tolerance)
-                {
-                    throw new OvertenderingNotAllowedException();
-                }
+                throw new OvertenderingNotAllowedException();
             }
-            else if (tenderType.MaximumOverTenderAmount > 0 && over > tenderType.MaximumOverTenderAmount)
+            if (tenderType.MaximumOverTenderAmount > 0 && over > tenderType.MaximumOverTenderAmount)
             {
                 throw new OvertenderingExceedsAllowedLimitException();
             }
