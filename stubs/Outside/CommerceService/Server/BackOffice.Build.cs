@@ -88,8 +88,8 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 ValidOnMobilePOS = t.ValidOnMobilePos,
                 RoundOff = t.RoundOff,
                 RoundOffType = ParseEnum(t.RoundOffType, RoundingMethod.Nearest),
-                // Cash and currency give change; card and points must not be over-paid.
-                AllowOverTender = t.Function != "Card" && t.TenderTypeName != "Points"
+                AllowOverTender = t.AllowOverTender,
+                MaximumOverTenderAmount = t.MaximumOverTenderAmount
             };
             tenderType.ChangeTenderType = t.ChangeTenderTypeId == t.Id ? Copy(tenderType) : ToTenderType(t.ChangeTenderTypeId);
             return tenderType;

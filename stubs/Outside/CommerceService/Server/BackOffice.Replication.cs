@@ -26,7 +26,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             [typeof(ReplTenderType)] = (d, s, t) => d.TenderTypes.Select(x => new ReplTenderType
             {
                 Id = x.Id, StoreId = s, Name = x.Name, TenderTypeName = x.TenderTypeName, Function = x.Function, ValidOnMobilePOS = x.ValidOnMobilePos,
-                RoundOff = x.RoundOff, RoundOffType = x.RoundOffType, ChangeTenderTypeId = x.ChangeTenderTypeId
+                AllowOverTender = x.AllowOverTender, MaximumOverTenderAmount = x.MaximumOverTenderAmount, RoundOff = x.RoundOff, RoundOffType = x.RoundOffType, ChangeTenderTypeId = x.ChangeTenderTypeId
             }).ToList(),
             [typeof(ReplUnitOfMeasure)] = (d, s, t) => d.UnitsOfMeasure.Select(x => new ReplUnitOfMeasure { Id = x.Id, Description = x.Description, Decimals = x.Decimals }).ToList(),
             [typeof(ReplItem)] = (d, s, t) => d.Items.Select(x => new ReplItem

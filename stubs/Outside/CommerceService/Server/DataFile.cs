@@ -69,6 +69,8 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos
         public string TenderTypeName { get; set; }
         public string Function { get; set; }
         public bool ValidOnMobilePos { get; set; }
+        public bool AllowOverTender { get; set; }
+        public decimal MaximumOverTenderAmount { get; set; }
         public decimal RoundOff { get; set; }
         public string RoundOffType { get; set; }
         public string ChangeTenderTypeId { get; set; }

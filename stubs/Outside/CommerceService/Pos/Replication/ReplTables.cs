@@ -83,6 +83,9 @@ namespace LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Replication
         public string TenderTypeName { get; set; }
         public string Function { get; set; }
         public bool ValidOnMobilePOS { get; set; }
+        // Paying more than the balance (change or cash back), up to MaximumOverTenderAmount (0 = no limit).
+        public bool AllowOverTender { get; set; }
+        public decimal MaximumOverTenderAmount { get; set; }
         public decimal RoundOff { get; set; }
         public string RoundOffType { get; set; }
         public string ChangeTenderTypeId { get; set; }
