@@ -198,7 +198,7 @@ namespace Presentation.Activities.RetailPos
 						if (AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Percentage && AppData.Transaction.ManualDiscount.Percentage > 0)
 							intent1.PutExtra(IntentConstants.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Percentage.ToString());
 					}
-					intent1.PutExtra(IntentConstants.NumpadMode, (int)NumpadActivity.Mode.Decimal);
+					intent1.PutExtra(IntentConstants.NumpadMode, (int)NumpadFragment.NumpadMode.PercentigeInput);
 					intent1.PutExtra(IntentConstants.NumpadTitle, Resources.GetString(Resource.String.total_discount));
 					intent1.PutExtra(IntentConstants.NumpadPrompt, Resources.GetString(Resource.String.total_discount_percent_prompt));
 					StartActivityForResult(intent1, TotalDiscountPercentResult);
@@ -213,7 +213,7 @@ namespace Presentation.Activities.RetailPos
 						if (AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.DiscountAmount && AppData.Transaction.ManualDiscount.Amount.Value > 0)
 							intent2.PutExtra(IntentConstants.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Amount.Value.ToString());
 					}
-					intent2.PutExtra(IntentConstants.NumpadMode, (int)NumpadActivity.Mode.Number);
+					intent2.PutExtra(IntentConstants.NumpadMode, (int)NumpadFragment.NumpadMode.CurrencyInput);
 					intent2.PutExtra(IntentConstants.NumpadTitle, Resources.GetString(Resource.String.total_amount));
 					intent2.PutExtra(IntentConstants.NumpadPrompt, Resources.GetString(Resource.String.total_discount_amount_prompt));
 					StartActivityForResult(intent2, TotalDiscountAmountResult);

@@ -324,7 +324,7 @@ namespace Presentation.Models
                         {
                             if (tender.Payment.TenderType.Function == TenderTypeFunction.Card)
                             {
-                                string customerReceiptXml = tender.Payment.ReceiptInfo[0].Value;
+                                var customerReceiptXml = tender.Payment.ReceiptInfo[0].Value;
 
                                 if (!await Print(customerReceiptXml)) throw new Exception();
                             }
@@ -338,7 +338,7 @@ namespace Presentation.Models
                         {
                             if (tender.Payment.TenderType.Function == TenderTypeFunction.Card)
                             {
-                                string merchantReceiptXml = tender.Payment.ReceiptInfo[1].Value;
+                                var merchantReceiptXml = tender.Payment.ReceiptInfo[1].Value;
 
                                 if (!await Print(merchantReceiptXml)) throw new Exception();
                             }

@@ -39,7 +39,7 @@ namespace Presentation.Activities.RetailItemCrossSell
             string retailItemId = Arguments.GetString("RetailItemId");
             Activity.Title = Arguments.GetString("RetailItemDescription");
 
-            View view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_retail_item_crosssell, null, attachToRoot: true);
+            View view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_retail_item_crosssell, null, true);
 
             itemModel = new RetailItemModel(Activity);
             transactionModel = new TransactionModel(Activity);

@@ -9,6 +9,7 @@ using Android.Widget;
 using LSRetail.Omni.Domain.DataModel.Base.Requests;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailHome;
 using Presentation.Activities.RetailItemCrossSell;
@@ -59,7 +60,7 @@ namespace Presentation.Activities.RetailItemLookupDetail
             }
 
             transactionModel = new TransactionModel(Activity);
-            View view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_retail_item_lookup_detail, null, attachToRoot: true);
+            View view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_retail_item_lookup_detail, null, true);
 
             view.FindViewById<TextView>(Resource.Id.itemDes).Text = retailItem.Description;
 

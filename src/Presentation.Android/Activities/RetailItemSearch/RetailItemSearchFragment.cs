@@ -67,7 +67,7 @@ namespace Presentation.Activities.RetailItemSearch
                 Activity.SetTitle(Resource.String.retail_home_item_search);
             }
 
-            View view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_retail_item_search, null, attachToRoot: true);
+            View view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_retail_item_search, null, true);
 
             itemModel = new RetailItemModel(Activity);
             transactionModel = new TransactionModel(Activity);
@@ -111,7 +111,7 @@ namespace Presentation.Activities.RetailItemSearch
                 Intent intent = new Intent();
                 intent.SetClass(Activity, typeof(SelectVariantActivity));
                 intent.PutExtra("RetailItemId", itemId);
-                intent.PutExtra("VariantMode", (int)SelectVariantFragment.VariantSelectMode.ItemLookup);
+                intent.PutExtra("VariantMode", (int)SelectVariantFragment.SelectVariantMode.ReturnVariantId);
                 StartActivityForResult(intent, SelectVariantRequestCode);
             }
             else

@@ -377,7 +377,7 @@ namespace Presentation.Activities.RetailItemDetail
                     {
                         var intent = new Intent();
                         intent.SetClass(Activity, typeof(NumpadActivity));
-                        intent.PutExtra("NumpadMode", (int)NumpadMode.LineQuantity);
+                        intent.PutExtra("NumpadMode", (int)NumpadFragment.NumpadMode.QtyDecimalPlacesInput);
                         intent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.ChangeQuantity));
                         intent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.NewQuantity));
                         intent.PutExtra("NumpadMax", 10000.ToString());
@@ -391,7 +391,7 @@ namespace Presentation.Activities.RetailItemDetail
                     {
                         var intent = new Intent();
                         intent.SetClass(Activity, typeof(NumpadActivity));
-                        intent.PutExtra("NumpadMode", (int)NumpadMode.LinePrice);
+                        intent.PutExtra("NumpadMode", (int)NumpadFragment.NumpadMode.CurrencyInput);
                         intent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.ChangeUnitPrice));
                         intent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.NewUnitPrice));
                         intent.PutExtra("NumpadDefaultAmount", saleLine.UnitPriceWithTax.Value.ToString(culture));
@@ -432,7 +432,7 @@ namespace Presentation.Activities.RetailItemDetail
                         var intent = new Intent();
                         intent.SetClass(Activity, typeof(SelectVariantActivity));
                         intent.PutExtra("RetailItemId", saleLine.Item.Id);
-                        intent.PutExtra("VariantMode", (int)VariantMode.EditMode);
+                        intent.PutExtra("VariantMode", (int)SelectVariantFragment.SelectVariantMode.ReturnVariantId);
                         StartActivityForResult(intent, SelectVariantRequestCode);
 
                         break;
@@ -484,7 +484,7 @@ namespace Presentation.Activities.RetailItemDetail
                             if (saleLine.LineDiscount.Amount.Value > 0)
                                 intent.PutExtra("NumpadDefaultAmount", Math.Abs(saleLine.LineDiscount.Amount.Value).ToString(DecimalUtils.GetCultureInfo(Utils.Utils.DecimalUtils.GetDecimalFormat(Activity))));
                         }
-                        intent.PutExtra("NumpadMode", (int) NumpadMode.LineDiscountAmount);
+                        intent.PutExtra("NumpadMode", (int) NumpadFragment.NumpadMode.CurrencyInput);
                         intent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.LineDiscountAmount));
                         intent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.LineDiscountAmountPrompt));
                         StartActivityForResult(intent, LineDiscountAmountRequestCode);
@@ -509,7 +509,7 @@ namespace Presentation.Activities.RetailItemDetail
                                 intent.PutExtra("NumpadDefaultAmount", saleLine.LineDiscount.Percentage.ToString());
                         }
 
-                        intent.PutExtra("NumpadMode", (int) NumpadMode.LineDiscount);
+                        intent.PutExtra("NumpadMode", (int) NumpadFragment.NumpadMode.PercentigeInput);
                         intent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.LineDiscountPercent));
                         intent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.LineDiscountPercentPrompt));
                         StartActivityForResult(intent, LineDiscountPercentigeRequestCode);

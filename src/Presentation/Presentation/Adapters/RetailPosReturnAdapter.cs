@@ -17,6 +17,8 @@ using static Presentation.Utils.Utils;
 using Presentation.Views;
 using System;
 using System.Linq;
+using Presentation.Activities.RetailPosReturn;
+using ImageView = Android.Widget.ImageView;
 
 namespace Presentation.Adapters
 {

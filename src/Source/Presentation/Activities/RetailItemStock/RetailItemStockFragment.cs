@@ -9,7 +9,6 @@ using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
 using static Presentation.Utils.Utils;
-using static LSRetail.Omni.Domain.DataModel.Base.Base;
 
 namespace Presentation.Activities.RetailItemStock
 {

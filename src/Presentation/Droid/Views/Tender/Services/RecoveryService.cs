@@ -1,5 +1,6 @@
 using Android.Content;
 using LSPay.Domain;
+using EFT = LSPay.Domain.EFT;
 using Presentation.Utils;
 using System.Linq;
 using System.Threading.Tasks;

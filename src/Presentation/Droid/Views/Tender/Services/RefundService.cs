@@ -1,5 +1,6 @@
 using Android.Content;
 using LSPay.Domain;
+using EFT = LSPay.Domain.EFT;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;

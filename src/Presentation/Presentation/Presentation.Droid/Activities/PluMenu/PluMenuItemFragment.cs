@@ -10,6 +10,7 @@ using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;
 using System.Linq;
+using ImageView = Android.Widget.ImageView;
 
 namespace Presentation.Activities.PluMenu
 {

@@ -19,7 +19,7 @@ namespace Presentation.Activities.Base
         public bool HasBarcodeScanner { get; set; }
         public virtual Color TabletBackgroundColor => new Color(ContextCompat.GetColor(Activity, Resource.Color.white));
 
-        private LogService logService;
+        private LSRetail.Omni.Domain.Services.Pos.Log.LogService logService;
 
         public override void OnResume()
         {
@@ -74,11 +74,11 @@ namespace Presentation.Activities.Base
         {
             if (logService == null)
             {
-                logService = new LogService(new LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Log.LogRepository());
+                logService = new LSRetail.Omni.Domain.Services.Pos.Log.LogService(new LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Log.LogRepository());
             }
             try
             {
-                await logService.SaveAsync(new Log { LogType = LogType.Error, LogLevel = LogLevel.Critical, Message = exception.Message, Stacktrace = exception.StackTrace });
+                await logService.SaveAsync(new LSRetail.Omni.Domain.DataModel.Pos.Log.Log { LogType = LogType.Error, LogLevel = LogLevel.Critical, Message = exception.Message, Stacktrace = exception.StackTrace });
             }
             catch (Exception)
             {

@@ -34,6 +34,8 @@ using PaymentService;
 using LSRetail.Omni.GUIExtensions.Android.Text;
 using Presentation.Activities.CashBack;
 using DecimalUtils = Presentation.Utils.Utils.DecimalUtils;
+using TenderType = LSRetail.Omni.Domain.DataModel.Pos.TenderTypes.TenderType;
+using AuthorizationStatus = LSRetail.Omni.Domain.DataModel.Pos.Payments.AuthorizationStatus;
 
 namespace Presentation.Activities.Payment
 {
@@ -393,7 +395,7 @@ namespace Presentation.Activities.Payment
                     Intent loyaltyIntent = new Intent();
                     loyaltyIntent.SetClass(this.Activity, typeof(NumpadActivity));
                     loyaltyIntent.PutExtra("NumpadDefaultAmount", remainingAmount.RoundForDisplay(false, DecimalUtils.GetDecimalFormat(this.Activity)));
-                    loyaltyIntent.PutExtra("NumpadMode", (int)NumpadMode.PayLoyalty);
+                    loyaltyIntent.PutExtra("NumpadMode", (int)NumpadFragment.NumpadMode.SpecificCurrencyInput);
                     loyaltyIntent.PutExtra("NumpadCurrency", "LOY");
                     loyaltyIntent.PutExtra("NumpadMax", remainingAmount.RoundForDisplay(false, DecimalUtils.GetDecimalFormat(this.Activity)));
                     loyaltyIntent.PutExtra("NumpadTitle", this.Resources.GetString(Resource.String.pay_with_loyalty_points));
@@ -416,7 +418,7 @@ namespace Presentation.Activities.Payment
                     moneyIntent.SetClass(this.Activity, typeof(NumpadActivity));
                     moneyIntent.PutExtra("NumpadOriginalAmount", originalAmount);
                     moneyIntent.PutExtra("NumpadDefaultAmount", defaultAmount);
-                    moneyIntent.PutExtra("NumpadMode", (int)NumpadMode.Cash);
+                    moneyIntent.PutExtra("NumpadMode", (int)NumpadFragment.NumpadMode.ForeignCurrencyInput);
                     moneyIntent.PutExtra("NumpadTitle", this.Resources.GetString(Resource.String.pay_with_cash));
                     moneyIntent.PutExtra("NumpadPrompt", this.GetString(Resource.String.specify_amount));
                     if (refundMode)
@@ -438,7 +440,7 @@ namespace Presentation.Activities.Payment
 
                     Intent cardIntent = new Intent();
                     cardIntent.SetClass(this.Activity, typeof(NumpadActivity));
-                    cardIntent.PutExtra("NumpadMode", (int)NumpadMode.Card);
+                    cardIntent.PutExtra("NumpadMode", (int)NumpadFragment.NumpadMode.CurrencyInput);
                     cardIntent.PutExtra("NumpadTitle", this.Resources.GetString(Resource.String.pay_with_card));
                     cardIntent.PutExtra("NumpadPrompt", this.GetString(Resource.String.specify_amount));
                     if (refundMode)
