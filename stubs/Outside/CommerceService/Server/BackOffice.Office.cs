@@ -48,8 +48,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             CheckOnline();
             lock (Sync)
             {
-                if (!Data.Terminals.Any(x => x.Id == terminalId && (string.IsNullOrEmpty(storeId) || x.StoreId == storeId)))
-                    throw Failure(StatusCodeTerminalNotFound, "Terminal " + terminalId + " does not exist");
+                FindTerminal(storeId, terminalId);
                 declarations.Add(new Declaration { TerminalId = terminalId, StaffId = staffId, Amount = amount, IsFloatEntry = isFloatEntry, TenderType = tenderType });
             }
         }
@@ -60,9 +59,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             CheckOnline();
             lock (Sync)
             {
-                DataTerminal terminal = Data.Terminals.FirstOrDefault(x => x.Id == terminalId && (string.IsNullOrEmpty(storeId) || x.StoreId == storeId));
-                if (terminal == null)
-                    throw Failure(StatusCodeTerminalNotFound, "Terminal " + terminalId + " does not exist");
+                DataTerminal terminal = FindTerminal(storeId, terminalId);
                 closedSales.TryGetValue(terminalId, out int closed);
                 closed = Math.Max(closed, seededSales);
                 zReportNumbers.TryGetValue(terminalId, out int zNumber);
@@ -188,7 +185,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 lines.Add(Columns("Change", Amount(-t.BalanceAmount.Value, currency)));
             if (t.LoyaltyContact != null)
             {
-                DataContact contact = Data.Contacts.FirstOrDefault(x => x.CardId == t.LoyaltyContact.Cards.FirstOrDefault()?.Id);
+                DataContact contact = ContactOf(t.LoyaltyContact);
                 lines.Add(Line("Member " + t.LoyaltyContact.Name + " (" + t.LoyaltyContact.Cards.FirstOrDefault()?.Id + ")"));
                 if (contact != null)
                     lines.Add(Line("Point balance " + contact.Points.ToString("0", CultureInfo.InvariantCulture)));

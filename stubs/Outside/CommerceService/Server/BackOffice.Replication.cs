@@ -59,9 +59,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 throw new ArgumentException(typeof(T).Name + " is not a replicated table");
 
             CheckOnline();
-            DataTerminal terminal = Data.Terminals.FirstOrDefault(x => x.Id == terminalId);
-            if (terminal == null)
-                throw Failure(StatusCodeTerminalNotFound, "Terminal " + terminalId + " does not exist");
+            DataTerminal terminal = FindTerminal(storeId, terminalId);
             if (string.IsNullOrEmpty(storeId))
                 storeId = terminal.StoreId;
             return (List<T>)build(Data, storeId, terminalId);

@@ -119,7 +119,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             if (dataItem == null)
                 return 0m;
             decimal price = UnitPrice(dataItem, item.SelectedVariant?.Id, item.UnitOfMeasure?.Id);
-            DataContact contact = Data.Contacts.FirstOrDefault(x => x.CardId == member?.Cards.FirstOrDefault()?.Id);
+            DataContact contact = ContactOf(member);
             List<string> coupons = member?.PublishedOffers?.Where(x => x.Selected).Select(x => x.Description).ToList() ?? new List<string>();
             decimal discount = dataItem.DiscountAllowed ? OffersFor(dataItem.Id, contact, coupons).Select(o => OfferAmount(o, price, 1m)).DefaultIfEmpty(0m).Max() : 0m;
             return price - discount;
@@ -131,7 +131,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
         {
             Currency currency = t.Currency;
             List<string> coupons = t.LoyaltyContact?.PublishedOffers?.Where(x => x.Selected).Select(x => x.Description).ToList() ?? new List<string>();
-            DataContact contact = Data.Contacts.FirstOrDefault(x => x.CardId == t.LoyaltyContact?.Cards.FirstOrDefault()?.Id);
+            DataContact contact = ContactOf(t.LoyaltyContact);
             if (contact != null)
             {
                 t.LoyaltyContact = ToContact(contact);
@@ -229,7 +229,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
         // less the points paid with.
         private static void UpdatePoints(RetailTransaction t)
         {
-            DataContact contact = Data.Contacts.FirstOrDefault(x => x.CardId == t.LoyaltyContact?.Cards.FirstOrDefault()?.Id);
+            DataContact contact = ContactOf(t.LoyaltyContact);
             if (contact == null || t.Voided)
                 return;
             decimal factor = Data.ExchangeRates.FirstOrDefault(x => x.CurrencyId == "LOY")?.Factor ?? 1m;

@@ -4,11 +4,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using Android.App;
 using Android.Content;
 using Android.Net;
 using LSRetail.Omni.Domain.DataModel.Base;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
 
 namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
 {
@@ -18,7 +20,6 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
         public const string OfferDiscount = "Discount";
         public const string OfferMember = "Member";
         public const string OfferCoupon = "Coupon";
-        private const StatusCode StatusCodeTerminalNotFound = StatusCode.POSTerminalNotExistRetailException;
 
         // Guards every piece of state below; the app calls from the UI thread, timers and Task.Run.
         public static readonly object Sync = new object();
@@ -65,13 +66,28 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             return new LSOmniException(code, message);
         }
 
+        // The terminal (in the store, when one is given); the service refuses unknown ones.
+        public static DataTerminal FindTerminal(string storeId, string terminalId)
+        {
+            DataTerminal terminal = Data.Terminals.FirstOrDefault(x => x.Id == terminalId && (string.IsNullOrEmpty(storeId) || x.StoreId == storeId));
+            if (terminal == null)
+                throw Failure(StatusCode.POSTerminalNotExistRetailException, "Terminal " + terminalId + " does not exist in store " + storeId);
+            return terminal;
+        }
+
+        // The member's record, found by the card the POS knows it by.
+        public static DataContact ContactOf(MemberContact member)
+        {
+            string cardId = member?.Cards?.FirstOrDefault()?.Id;
+            return cardId == null ? null : Data.Contacts.FirstOrDefault(x => x.CardId == cardId);
+        }
+
         public static void Register(string terminalId, string uniqueDeviceId)
         {
             CheckOnline();
             lock (Sync)
             {
-                if (!Data.Terminals.Exists(x => x.Id == terminalId))
-                    throw Failure(StatusCodeTerminalNotFound, "Terminal " + terminalId + " does not exist");
+                FindTerminal(null, terminalId);
                 registrations[uniqueDeviceId ?? string.Empty] = terminalId;
             }
         }
