@@ -8,6 +8,7 @@ using LSRetail.Omni.Domain.DataModel.Base;
 using LSRetail.Omni.Domain.DataModel.Base.Printer;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
+using LSRetail.Omni.Domain.DataModel.Pos.Payments;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 
 namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
@@ -82,7 +83,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 lines.Add(Columns("Tax", Amount(done.Sum(x => x.TaxAmount.Value), currency)));
                 lines.Add(Columns("Total", Amount(done.Sum(x => x.GrossAmount.Value), currency)));
                 lines.Add(new PrintLine { LineType = PrintLineType.StarLine });
-                foreach (var tender in done.SelectMany(x => x.TenderLines).Where(x => !x.Voided && x.Payment?.TenderType != null && x.Payment.TransactionType != Domain.DataModel.Pos.Payments.PaymentTransactionType.Void)
+                foreach (var tender in done.SelectMany(x => x.TenderLines).Where(x => !x.Voided && x.Payment?.TenderType != null && x.Payment.TransactionType != PaymentTransactionType.Void)
                     .GroupBy(x => x.Payment.TenderType.Name))
                     lines.Add(Columns(tender.Key, Amount(tender.Sum(x => x.Payment.Amount.Value), currency)));
                 decimal floats = shift.Where(x => x.IsFloatEntry).Sum(x => x.Amount);
