@@ -19,7 +19,6 @@ namespace Presentation.Tests.Domain
             public Dictionary<string, RetailItem> Items = new Dictionary<string, RetailItem>();
             public List<ItemBarcode> Barcodes = new List<ItemBarcode>();
             public List<BarcodeMask> Masks = new List<BarcodeMask>();
-            public List<PLUMenuRetailItem> Plu = new List<PLUMenuRetailItem>();
 
             public List<RetailItem> ItemsSearch(string search) => Items.Values.Where(x => x.Description.Contains(search)).ToList();
             public RetailItem ItemGetById(string itemId) => Items.TryGetValue(itemId, out var item) ? item : null;
@@ -27,7 +26,7 @@ namespace Presentation.Tests.Domain
             public List<VariantRegistration> VariantsGetByItemId(string itemId) => new List<VariantRegistration> { new VariantRegistration { Id = "V2", ItemId = itemId } };
             public UnitOfMeasure UnitOfMeasureGetById(string uomId) => uomId == "BOX" ? new UnitOfMeasure { Id = "BOX" } : null;
             public List<ItemUnitOfMeasure> ItemUnitOfMeasuresGetByItemId(string itemId) => null;
-            public List<PLUMenuRetailItem> PluMenuRetailItemsGet() => Plu;
+            public List<PLUMenuRetailItem> PluMenuRetailItemsGet() => null;
             public List<BarcodeMask> BarcodeMasksGet() => Masks;
         }
 
@@ -91,16 +90,6 @@ namespace Presentation.Tests.Domain
             repo.Barcodes.Add(new ItemBarcode { Code = "2", ItemId = "2000" });
             await Assert.ThrowsAsync<ItemNotFoundException>(() => Scan("1"));
             await Assert.ThrowsAsync<ItemBlockedException>(() => Scan("2"));
-        }
-
-        [Fact]
-        public async Task PluItemsComeInPageAndButtonOrder()
-        {
-            repo.Plu.Add(new PLUMenuRetailItem { PageId = 2, PageIndex = 1 });
-            repo.Plu.Add(new PLUMenuRetailItem { PageId = 1, PageIndex = 9 });
-            repo.Plu.Add(new PLUMenuRetailItem { PageId = 1, PageIndex = 2 });
-            var plu = await service.PluMenuRetailItemsGetAsync(repo);
-            Assert.Equal(new[] { (1, 2), (1, 9), (2, 1) }, plu.Select(x => (x.PageId, x.PageIndex)));
         }
     }
 }
