@@ -457,8 +457,7 @@ namespace Android.Content.PM
             {
                 throw new NameNotFoundException(packageName);
             }
-            var version = AppHost.AppAssembly?.GetName().Version;
-            return new PackageInfo { VersionName = version != null ? version.ToString(3) : "1.0.0", VersionCode = 1 };
+            return new PackageInfo { VersionName = AppHost.VersionName, VersionCode = AppHost.VersionCode };
         }
 
         public override Intent GetLaunchIntentForPackage(string packageName)

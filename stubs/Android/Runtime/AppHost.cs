@@ -43,6 +43,9 @@ namespace Android.Runtime
         internal static Application Application;
         internal static Assembly AppAssembly;
         internal static string PackageName = "com.lsretail.omni.pos";
+        internal static string Label;
+        internal static string VersionName = "1.0";
+        internal static int VersionCode = 1;
         internal static readonly Resources Resources = new Resources();
         internal static volatile bool NetworkOn = true;
         internal static readonly List<Activity> Stack = new List<Activity>();
@@ -58,6 +61,21 @@ namespace Android.Runtime
         {
             var root = DataFolder ?? Path.Combine(Directory.GetCurrentDirectory(), ".data");
             return Path.Combine(root, name);
+        }
+
+        internal static void ReadManifest()
+        {
+            var path = Path.Combine(AppContext.BaseDirectory, "Properties", "AndroidManifest.xml");
+            if (!File.Exists(path))
+            {
+                return;
+            }
+            var manifest = System.Xml.Linq.XDocument.Load(path).Root;
+            System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
+            PackageName = (string)manifest.Attribute("package") ?? PackageName;
+            VersionName = (string)manifest.Attribute(android + "versionName") ?? VersionName;
+            int.TryParse((string)manifest.Attribute(android + "versionCode"), out VersionCode);
+            Label = ResourceTable.Text((string)manifest.Element("application")?.Attribute(android + "label"));
         }
 
         internal static void Emit(string line)
@@ -173,7 +191,7 @@ namespace Android.Runtime
             activity.Requester = requester;
             activity.RequestCode = requestCode;
             var label = type.GetCustomAttribute<ActivityAttribute>()?.Label;
-            activity.Title = string.IsNullOrEmpty(label) ? type.Name : ResourceTable.Text(label);
+            activity.Title = string.IsNullOrEmpty(label) ? Label ?? type.Name : ResourceTable.Text(label);
             Stack.Add(activity);
             activity.State = ActivityState.Created;
             activity.OnCreate(null);

@@ -67,6 +67,7 @@ namespace Android.Runtime
                 }
                 var type = HostTypes.All.FirstOrDefault(x => typeof(Application).IsAssignableFrom(x) && x.GetCustomAttribute<ApplicationAttribute>() != null);
                 AppHost.AppAssembly = type?.Assembly;
+                AppHost.ReadManifest();
                 var application = type != null ? (Application)Activator.CreateInstance(type) : new Application();
                 AppHost.Application = application;
                 application.OnCreate();
@@ -465,6 +466,14 @@ namespace Android.Runtime
                     Touch();
                     tabs.Pager.SetCurrentItem(index, true);
                     return true;
+                case AndroidX.ViewPager.Widget.ViewPager pager when pager.Adapter != null:
+                    if (index >= pager.Adapter.Count)
+                    {
+                        throw new GestureException("Pager has only " + pager.Adapter.Count + " pages");
+                    }
+                    Touch();
+                    pager.SetCurrentItem(index, true);
+                    return true;
                 default:
                     return false;
             }
@@ -705,6 +714,9 @@ namespace Android.Runtime
                 case Google.Android.Material.Tabs.TabLayout tabs when tabs.Pager?.Adapter != null:
                     var titles = Enumerable.Range(0, tabs.Pager.Adapter.Count).Select(i => (i == tabs.Pager.CurrentItem ? "*" : string.Empty) + tabs.Pager.Title(i));
                     return head + " [" + string.Join(" | ", titles) + "]";
+                case AndroidX.ViewPager.Widget.ViewPager pager when pager.Adapter != null:
+                    var pages = Enumerable.Range(0, pager.Adapter.Count).Select(i => (i == pager.CurrentItem ? "*" : string.Empty) + pager.Title(i));
+                    return head + " [" + string.Join(" | ", pages) + "]";
                 case AndroidX.AppCompat.Widget.SearchView search:
                     return head + " \"" + search.Query + "\"" + (string.IsNullOrEmpty(search.Query) && search.QueryHint != null ? " hint=\"" + search.QueryHint + "\"" : string.Empty);
                 case AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout swipe:
