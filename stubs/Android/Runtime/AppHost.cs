@@ -213,6 +213,7 @@ namespace Android.Runtime
 
         private static void Pause(Activity activity)
         {
+            Popup = null;
             if (activity.State == ActivityState.Resumed)
             {
                 activity.MoveFragments(FragmentManagerImpl.Started);

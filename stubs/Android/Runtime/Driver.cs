@@ -47,11 +47,14 @@ namespace Android.Runtime
 
         public static int IdleTimeout { get; set; } = 30000;
 
+        private static bool printerHooked;
+
         public static void Boot(string dataFolder)
         {
             Looper.Start();
             HostTypes.LoadAssemblies();
             ResourceTable.Load();
+            HookPrinter();
             Looper.Invoke(() =>
             {
                 AppHost.CloseAll();
@@ -121,6 +124,16 @@ namespace Android.Runtime
         public static void Print(string line)
         {
             AppHost.Emit("printer: " + line);
+        }
+
+        private static void HookPrinter()
+        {
+            var output = HostTypes.All.FirstOrDefault(x => x.Name == "PrinterOutput" && x.GetEvent("LinePrinted") != null);
+            if (output != null && !printerHooked)
+            {
+                printerHooked = true;
+                output.GetEvent("LinePrinted").AddEventHandler(null, new Action<string>(Print));
+            }
         }
 
         #region Gestures
@@ -255,7 +268,7 @@ namespace Android.Runtime
                     throw new GestureException("Menu item '" + id + "' is disabled");
                 }
                 top.MenuItemSelected(found);
-            });
+            }, true);
         }
 
         public static void Back()
@@ -289,7 +302,7 @@ namespace Android.Runtime
                     return;
                 }
                 top?.OnBackPressed();
-            });
+            }, true);
         }
 
         public static void DialogButton(string which)
@@ -388,13 +401,17 @@ namespace Android.Runtime
             return false;
         }
 
-        private static void Gesture(Action action)
+        private static void Gesture(Action action, bool keepPopup = false)
         {
             Exception error = null;
             Looper.Invoke(() =>
             {
                 try
                 {
+                    if (!keepPopup)
+                    {
+                        AppHost.Popup = null;
+                    }
                     action();
                 }
                 catch (GestureException e)
