@@ -609,7 +609,8 @@ namespace Android.Runtime
                 }
                 foreach (var dialog in AppHost.Dialogs)
                 {
-                    text.AppendLine("dialog: " + (dialog.TitleText != null ? "\"" + dialog.TitleText + "\" " : string.Empty) + (dialog.MessageText != null ? "\"" + dialog.MessageText + "\"" : string.Empty));
+                    var parts = new[] { dialog.TitleText, dialog.MessageText }.Where(x => !string.IsNullOrEmpty(x)).Select(x => "\"" + x + "\"");
+                    text.AppendLine(("dialog: " + string.Join(" ", parts)).TrimEnd());
                     if (dialog.ContentView != null)
                     {
                         Render(dialog.ContentView, 1, text);
@@ -692,6 +693,18 @@ namespace Android.Runtime
             return flags;
         }
 
+        private static string Error(View view)
+        {
+            for (var parent = view.ParentGroup; parent != null; parent = parent.ParentGroup)
+            {
+                if (parent is Google.Android.Material.TextField.TextInputLayout layout)
+                {
+                    return layout.ErrorEnabled && !string.IsNullOrEmpty(layout.Error) ? " error=\"" + layout.Error + "\"" : string.Empty;
+                }
+            }
+            return string.Empty;
+        }
+
         private static string Hint(View view)
         {
             if (view is TextView text && !string.IsNullOrEmpty(text.Hint))
@@ -716,7 +729,7 @@ namespace Android.Runtime
             {
                 case EditText edit:
                     var hint = Hint(edit);
-                    return head + " \"" + edit.Text + "\"" + (string.IsNullOrEmpty(edit.Text) && hint != null ? " hint=\"" + hint + "\"" : string.Empty) + Flags(view);
+                    return head + " \"" + edit.Text + "\"" + (string.IsNullOrEmpty(edit.Text) && hint != null ? " hint=\"" + hint + "\"" : string.Empty) + Error(edit) + Flags(view);
                 case TextView label:
                     if (id == null && string.IsNullOrEmpty(label.Text) && label.ClickListener == null)
                     {
