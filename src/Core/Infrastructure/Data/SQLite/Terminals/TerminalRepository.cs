@@ -5,7 +5,6 @@ using LSRetail.Omni.Domain.DataModel.Base;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
 using LSRetail.Omni.Domain.DataModel.Base.Setup.SpecialCase;
 using LSRetail.Omni.Domain.Services.Pos.Terminals;
-using Convert = LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB.Convert;
 
 namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals
 {
@@ -30,9 +29,9 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals
             StaffRow staff = staffId == null ? null : SqliteHelper.Find<StaffRow>(staffId);
             Terminal terminal = new Terminal(row.Id)
             {
-                TerminalType = Convert.ToEnum(row.TerminalType, TerminalType.Standard),
-                Store = store == null ? new UnknownStore() : Convert.ToStore(store),
-                Staff = staff == null ? new UnknownStaff() : Convert.ToStaff(staff)
+                TerminalType = RowConvert.ToEnum(row.TerminalType, TerminalType.Standard),
+                Store = store == null ? new UnknownStore() : RowConvert.ToStore(store),
+                Staff = staff == null ? new UnknownStaff() : RowConvert.ToStaff(staff)
             };
             List<FeatureFlagRow> flags = SqliteHelper.Run(db => db.Table<FeatureFlagRow>().Where(x => x.TerminalId == row.Id).ToList());
             foreach (FeatureFlagRow flag in flags)
@@ -48,7 +47,7 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals
 
         public List<Store> GetStores()
         {
-            return SqliteHelper.All<StoreRow>().OrderBy(x => x.Id).Select(Convert.ToStore).ToList();
+            return SqliteHelper.All<StoreRow>().OrderBy(x => x.Id).Select(RowConvert.ToStore).ToList();
         }
 
         /// <summary>
@@ -57,7 +56,7 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals
         public Staff StaffGetById(string staffId)
         {
             StaffRow row = SqliteHelper.Find<StaffRow>(staffId ?? string.Empty);
-            return row == null ? null : Convert.ToStaff(row);
+            return row == null ? null : RowConvert.ToStaff(row);
         }
 
         /// <summary>
@@ -72,7 +71,7 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals
                 throw new LSOmniException(StatusCode.Sec1ity_LogonFailed, "Invalid staff id or password");
             }
             SqliteHelper.Save(new TerminalStaffRow { Key = terminalId ?? string.Empty, StaffId = row.Id });
-            return Convert.ToStaff(row);
+            return RowConvert.ToStaff(row);
         }
 
         public void StaffLogoff(string terminalId)

@@ -7,7 +7,6 @@ using LSRetail.Omni.Domain.DataModel.Pos.Currencies;
 using LSRetail.Omni.Domain.DataModel.Pos.TenderTypes;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using LSRetail.Omni.Domain.Services.Pos.Transactions;
-using Convert = LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB.Convert;
 
 namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions
 {
@@ -50,16 +49,18 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions
         #region offline transactions
 
         /// <summary>
-        /// Queues a transaction finished while the back office could not be reached (saving it again replaces it).
+        /// Queues a transaction finished while the back office could not be reached. Saving it again replaces
+        /// the transaction and the e-mail address but keeps its place in the queue and its posted flag.
         /// </summary>
         public void OfflineTransactionSave(RetailTransaction transaction, string email)
         {
+            OfflineTransactionRow saved = SqliteHelper.Find<OfflineTransactionRow>(transaction.Id);
             SqliteHelper.Save(new OfflineTransactionRow
             {
                 Key = transaction.Id,
-                Posted = false,
+                Posted = saved?.Posted ?? false,
                 Email = email ?? string.Empty,
-                Saved = DateTime.Now,
+                Saved = saved?.Saved ?? DateTime.Now,
                 Json = JsonData.Serialize(transaction)
             });
         }
@@ -141,14 +142,14 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions
             string kind = name.ToString();
             storeId = storeId ?? string.Empty;
             TenderTypeRow row = SqliteHelper.Run(db => db.Table<TenderTypeRow>().Where(x => x.StoreId == storeId && x.TenderTypeName == kind).OrderBy(x => x.Id).FirstOrDefault());
-            return row == null ? null : Convert.ToTenderType(row);
+            return row == null ? null : RowConvert.ToTenderType(row);
         }
 
         public List<TenderType> TenderTypesGet(string storeId)
         {
             storeId = storeId ?? string.Empty;
             return SqliteHelper.Run(db => db.Table<TenderTypeRow>().Where(x => x.StoreId == storeId).OrderBy(x => x.Id).ToList())
-                .Select(x => Convert.ToTenderType(x)).ToList();
+                .Select(x => RowConvert.ToTenderType(x)).ToList();
         }
 
         /// <summary>
@@ -157,7 +158,7 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions
         public Currency CurrencyGetById(string currencyId)
         {
             CurrencyRow row = SqliteHelper.Find<CurrencyRow>(currencyId ?? string.Empty);
-            return row == null ? null : Convert.ToCurrency(row, currencyId);
+            return row == null ? null : RowConvert.ToCurrency(row, currencyId);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB
     /// <summary>
     /// Domain objects built from the replicated rows.
     /// </summary>
-    internal static class Convert
+    internal static class RowConvert
     {
         internal static T ToEnum<T>(string value, T defaultValue) where T : struct
         {
