@@ -474,15 +474,24 @@ namespace Android.Runtime
         {
             Looper.RunOnUiThread(() =>
             {
-                Dialogs.Remove(dialog);
-                Dialogs.Add(dialog);
+                lock (Dialogs)
+                {
+                    Dialogs.Remove(dialog);
+                    Dialogs.Add(dialog);
+                }
                 RequestLayout();
             });
         }
 
         internal static void RemoveDialog(Dialog dialog)
         {
-            Looper.RunOnUiThread(() => Dialogs.Remove(dialog));
+            Looper.RunOnUiThread(() =>
+            {
+                lock (Dialogs)
+                {
+                    Dialogs.Remove(dialog);
+                }
+            });
         }
 
         internal static void ShowPopup(IHostPopup popup)
@@ -502,7 +511,10 @@ namespace Android.Runtime
         {
             get
             {
-                return Camera.IsOpen || Dialogs.ToArray().Any(x => x.WaitsForUser);
+                lock (Dialogs)
+                {
+                    return Camera.IsOpen || Dialogs.Any(x => x.WaitsForUser);
+                }
             }
         }
 

@@ -53,6 +53,8 @@ namespace Android.Runtime
         {
             Looper.Start();
             HostTypes.LoadAssemblies();
+            ResourceTable.Reset();
+            LayoutInflaterImpl.Reset();
             ResourceTable.Load();
             HookPrinter();
             Looper.Invoke(() =>
@@ -150,6 +152,10 @@ namespace Android.Runtime
                 if (index.HasValue && found.Count == 1 && PickItem(found[0], index.Value))
                 {
                     return;
+                }
+                if (!index.HasValue && found[0] is Spinner)
+                {
+                    throw new GestureException("Spinner '" + id + "': tap " + id + " N picks item N");
                 }
                 int at = index ?? 0;
                 if (at >= found.Count)
@@ -380,6 +386,10 @@ namespace Android.Runtime
 
         public static bool WaitIdle(int timeoutMs)
         {
+            if (Looper.IsUiThread)
+            {
+                return false;
+            }
             var watch = System.Diagnostics.Stopwatch.StartNew();
             long seen = -1;
             while (watch.ElapsedMilliseconds < timeoutMs)

@@ -22,6 +22,15 @@ namespace Android.Runtime
         private static Dictionary<string, Type> viewTypes;
         private readonly Context context;
 
+        internal static void Reset()
+        {
+            lock (cache)
+            {
+                cache.Clear();
+                viewTypes = null;
+            }
+        }
+
         internal LayoutInflaterImpl(Context context)
         {
             this.context = context;

@@ -21,6 +21,17 @@ namespace Android.Runtime
         private static readonly Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.Ordinal);
         private static int nextId = 0x7f990000;
 
+        internal static void Reset()
+        {
+            lock (gate)
+            {
+                loaded = false;
+                byId.Clear();
+                byName.Clear();
+                values.Clear();
+            }
+        }
+
         internal static string ResourcesFolder => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         internal static void Load()
@@ -392,6 +403,9 @@ namespace Android.Runtime
                         catch (ReflectionTypeLoadException e)
                         {
                             types.AddRange(e.Types.Where(x => x != null));
+                        }
+                        catch (Exception)
+                        {
                         }
                     }
                     all = types;
