@@ -9,6 +9,7 @@ using LSRetail.Omni.Domain.DataModel.Base;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
 using LSRetail.Omni.Domain.DataModel.Base.Setup.SpecialCase;
+using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
 using LSRetail.Omni.Domain.DataModel.Pos.Barcodes;
 using LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase;
 using LSRetail.Omni.Domain.DataModel.Pos.Log;
@@ -46,6 +47,8 @@ namespace Presentation.Tests.Core
             Terminal terminal = store.LogIn();
             RetailTransaction sale = Sale(terminal, "40010", "40020");
             sale.SetLineDiscountPercent(sale.GetSaleLine(2), 10m);
+            sale.LoyaltyContact = new MemberContact { FirstName = "Ola", LastName = "Nordmann" };
+            sale.Customer = new Customer("C1") { Name = "Acme" };
             sale.AddTenderLine(new Payment { Amount = new Money(5m, terminal.Store.Currency), TenderType = new TransactionRepository().TenderTypeGetByName(TenderTypeName.Cash, TestStore.StoreId) });
             TransactionRepository repository = new TransactionRepository();
 
@@ -60,6 +63,8 @@ namespace Presentation.Tests.Core
             Assert.Equal("Cash", restored.TenderLines.Single().Payment.TenderType.Name);
             Assert.Equal("101", restored.Terminal.Staff.Id);
             Assert.Equal("EUR", restored.Currency.Id);
+            Assert.Equal("Ola Nordmann", restored.LoyaltyContact.Name);
+            Assert.Equal("Acme", restored.Customer.Name);
 
             repository.DeleteUnfinishedTransaction(sale.Id);
             Assert.Null(repository.UnfinishedTransactionGet(TestStore.TerminalId));
@@ -137,7 +142,8 @@ namespace Presentation.Tests.Core
 
             var mugs = await itemService.RetailItemSearchAsync(items, "mug");
             Assert.Equal("40020", mugs.Single().Id);
-            Assert.Equal(10, (await itemService.RetailItemSearchAsync(items, "")).Count);
+            Assert.Equal(9, (await itemService.RetailItemSearchAsync(items, "")).Count);
+            Assert.Empty(await itemService.RetailItemSearchAsync(items, "Sunglasses"));
             var plu = await itemService.PluMenuRetailItemsGetAsync(items);
             Assert.False(string.IsNullOrEmpty(plu[0].Item.Images[0].Image));
         }

@@ -31,7 +31,7 @@ namespace Presentation.Tests.Core
             var statuses = new System.Collections.Generic.List<string>();
             new Main("").ReplicateAll("app", TestStore.StoreId, TestStore.TerminalId, true, 3, statuses.Add);
 
-            Assert.Equal(10, items.ItemsSearch("").Count);
+            Assert.Equal(9, items.ItemsSearch("").Count);
             Assert.Equal("10", status.GetLastKey("Items"));
             Assert.Contains("Replicating Items 3/10", statuses);
             Assert.Equal("HintSetup replicated (3)", status.GetLastUpdatingTableStatus());
@@ -52,10 +52,11 @@ namespace Presentation.Tests.Core
 
             new Main("").ReplicateAll("app", TestStore.StoreId, TestStore.TerminalId, false, 3, statuses.Add);
 
-            Assert.Equal(10, items.ItemsSearch("").Count);
+            Assert.Equal(9, items.ItemsSearch("").Count);
             Assert.Equal(10, status.GetCount("Items"));
             Assert.Contains("Replicating Items 7/10", statuses);
             Assert.DoesNotContain("Replicating Items 3/10", statuses);
+            Assert.True(items.ItemGetById("40100").Blocked);
             Assert.Equal(4, items.VariantsGetByItemId("40040").Count);
         }
     }

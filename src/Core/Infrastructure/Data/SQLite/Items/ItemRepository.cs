@@ -17,7 +17,8 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
         public const int MaxSearchResults = 200;
 
         /// <summary>
-        /// Items whose id or barcode is the text or whose description contains it; "" lists the first items.
+        /// Items for sale whose id or barcode is the text or whose description contains it; "" lists the first
+        /// items. Blocked items are left out.
         /// </summary>
         public List<RetailItem> ItemsSearch(string search)
         {
@@ -25,7 +26,7 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
             return SqliteHelper.Run(db =>
             {
                 List<ItemRow> rows = db.Query<ItemRow>(
-                    "SELECT * FROM Items WHERE ? = '' OR Id = ? OR Description LIKE ? ESCAPE '\\' OR Id IN (SELECT ItemId FROM Barcodes WHERE Code = ?) ORDER BY Description LIMIT ?",
+                    "SELECT * FROM Items WHERE NOT Blocked AND (? = '' OR Id = ? OR Description LIKE ? ESCAPE '\\' OR Id IN (SELECT ItemId FROM Barcodes WHERE Code = ?)) ORDER BY Description LIMIT ?",
                     search, search, "%" + search.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_") + "%", search, MaxSearchResults);
                 return rows.Select(x => ToItem(db, x)).ToList();
             });
