@@ -11,6 +11,7 @@ namespace Presentation.Dialogs
         public EditTextDialog(Context context) : base(context)
         {
             EditText = new EditText(context);
+            EditText.Id = Resource.Id.paxSettingValue;
             SetView(EditText);
         }
     }

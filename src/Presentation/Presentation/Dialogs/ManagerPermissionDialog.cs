@@ -27,8 +27,10 @@ namespace Presentation.Dialogs
                 var layout = new LinearLayout(context);
                 layout.Orientation = Orientation.Vertical;
                 var staffId = new EditText(context);
+                staffId.Id = Resource.Id.logindialog_username;
                 staffId.Hint = "Manager";
                 var password = new EditText(context);
+                password.Id = Resource.Id.logindialog_password;
                 password.Hint = "Password";
                 layout.AddView(staffId);
                 layout.AddView(password);

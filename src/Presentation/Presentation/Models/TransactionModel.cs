@@ -372,6 +372,10 @@ namespace Presentation.Models
             ShowIndicator(true);
             try
             {
+                if (!AppData.NetworkManagerGetCurrent(Context).IsConnected)
+                {
+                    return CalculateLocally(transaction);
+                }
                 var calculated = await RemoteRepository.CalculateAsync(transaction);
                 if (AppData.Transaction == transaction)
                 {
@@ -385,6 +389,11 @@ namespace Presentation.Models
             }
             catch (Exception ex)
             {
+                if (GetInnerException(ex) is LSOmniException omniException && omniException.StatusCode == StatusCode.ErrorConnectionFailed)
+                {
+                    AppData.NetworkManagerGetCurrent(Context).SetConnectionStatus(false, NetworkChangeSource.ServerConnection);
+                    return CalculateLocally(transaction);
+                }
                 await HandleUIExceptionAsync(ex, showErrors);
                 return false;
             }
@@ -392,6 +401,14 @@ namespace Presentation.Models
             {
                 ShowIndicator(false);
             }
+        }
+
+        // Offline the sale is priced locally; its totals stay approximate until the back office calculates it.
+        private bool CalculateLocally(RetailTransaction transaction)
+        {
+            transaction.Calculate(false);
+            SendBroadcast(BroadcastUtils.TransactionUpdated);
+            return true;
         }
 
         #endregion
@@ -442,7 +459,6 @@ namespace Presentation.Models
         {
             await DeleteLocalRetailTransaction();
             AppData.Transaction = null;
-            SendBroadcast(BroadcastUtils.TransactionUpdated);
         }
 
         #endregion
@@ -659,6 +675,13 @@ namespace Presentation.Models
                 }
                 transaction.ValidateTender(tenderType, amount);
                 transaction.AddTenderLine(NewPayment(transaction, tenderType, amount));
+
+                // A rest below the tender's round-off (cash rounding) is booked as a rounding line.
+                var rest = transaction.BalanceAmount.Value;
+                if (rest != 0 && Math.Abs(rest) < tenderType.RoundOff)
+                {
+                    TransactionService.AddIncomeExpenseToRetailTransaction(transaction, "Rounding", -rest, string.Empty);
+                }
                 SendBroadcast(BroadcastUtils.TransactionUpdated);
                 return true;
             }
