@@ -1,10 +1,12 @@
 // Stands in for a person at the device: the driver API used by the device program and by tests.
-// Driver.Boot(dataFolder) creates the [Application] and calls OnCreate; StartLauncher() starts the MainLauncher activity;
-// StartActivity(type or intent) starts any activity (tests, to begin behind the licence check).
-// Gestures (each waits until the app is idle): Tap(id, index), Type(id, text), ImeDone(id), Menu(id), Back(),
-// DialogButton("positive"|"negative"|"neutral"|"N"), PickListItem(id, index), Scan(code), Camera(code), Network(on), Wait(ms).
-// WaitIdle() waits until the UI queue is empty and no async-void operation is pending (or a dialog waits for the user).
-// Screen() returns the screen as text; Print(line) is the printer stand-ins' output hook; Run(action) runs code on the UI thread.
+// Boot(dataFolder) creates the [Application] and calls OnCreate (a second Boot closes everything and starts over);
+// StartLauncher() starts the MainLauncher activity; StartActivity(type or intent) starts any activity (tests, behind the licence check).
+// Gestures, each followed by WaitIdle(): Tap(id, index) (a list/spinner/pager with an index picks that item), Type(id, text),
+// ImeDone(id), Menu(id or title; "home" is the up button), Back(), DialogButton("positive"|"negative"|"neutral"|"N"),
+// PickListItem(id, index), Scan(code) (Zebra DataWedge broadcast), Camera(code) (ZXing camera), Network(on), Wait(ms).
+// WaitIdle() waits until the UI queue is empty and no async-void operation is pending (or a dialog or the camera waits for the user).
+// Screen() returns the screen as text (and clears the toasts/printer lines it shows); Print(line) is the printer output hook;
+// Run(action) runs code on the UI thread; Find(id) returns a visible view; Errors lists exceptions the UI thread caught.
 using System;
 using System.Collections.Generic;
 using System.IO;
