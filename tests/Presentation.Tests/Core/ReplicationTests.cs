@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using System.Linq;
 using Infrastructure.Replication;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DataImport;
@@ -28,7 +28,7 @@ namespace Presentation.Tests.Core
             Assert.IsType<UnknownTerminal>(new TerminalRepository().GetTerminal(TestStore.TerminalId));
             Assert.Null(status.GetLastUpdatingTableStatus());
 
-            var statuses = new System.Collections.Generic.List<string>();
+            List<string> statuses = new List<string>();
             new Main("").ReplicateAll("app", TestStore.StoreId, TestStore.TerminalId, true, 3, statuses.Add);
 
             Assert.Equal(9, items.ItemsSearch("").Count);
