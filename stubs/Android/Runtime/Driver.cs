@@ -511,7 +511,8 @@ namespace Android.Runtime
         private static MenuItem FindItem(Menu menu, string id)
         {
             var items = menu.Items.Where(x => x.Visible).ToList();
-            return items.FirstOrDefault(x => string.Equals(ResourceTable.IdName(x.ItemId), id, StringComparison.OrdinalIgnoreCase))
+            int wanted = ResourceTable.IdOf(id);
+            return items.FirstOrDefault(x => x.ItemId != 0 && (x.ItemId == wanted || string.Equals(ResourceTable.IdName(x.ItemId), id, StringComparison.OrdinalIgnoreCase)))
                 ?? items.FirstOrDefault(x => string.Equals(x.Title, id, StringComparison.OrdinalIgnoreCase))
                 ?? (int.TryParse(id, out var n) && n >= 0 && n < items.Count ? items[n] : null);
         }
@@ -577,7 +578,8 @@ namespace Android.Runtime
         private static List<View> Matches(string id)
         {
             var views = Roots().SelectMany(Views).ToList();
-            var byId = views.Where(x => string.Equals(ResourceTable.IdName(x.Id), id, StringComparison.OrdinalIgnoreCase)).ToList();
+            int wanted = ResourceTable.IdOf(id);
+            var byId = views.Where(x => x.Id != 0 && (x.Id == wanted || string.Equals(ResourceTable.IdName(x.Id), id, StringComparison.OrdinalIgnoreCase))).ToList();
             if (byId.Count > 0)
             {
                 return byId;
