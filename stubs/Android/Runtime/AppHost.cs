@@ -262,6 +262,12 @@ namespace Android.Runtime
         {
             Stop(activity);
             Stack.Remove(activity);
+            if (activity.RequestCode >= 0)
+            {
+                var code = activity.RequestCode;
+                activity.RequestCode = -1;
+                DeliverResult(activity.Requester, code, Result.Canceled, null);
+            }
             activity.Finishing = true;
             if (activity.State != ActivityState.Destroyed)
             {
@@ -300,7 +306,9 @@ namespace Android.Runtime
             Stack.Remove(activity);
             if (activity.RequestCode >= 0)
             {
-                DeliverResult(activity.Requester, activity.RequestCode, activity.ResultCode, activity.ResultData);
+                var code = activity.RequestCode;
+                activity.RequestCode = -1;
+                DeliverResult(activity.Requester, code, activity.ResultCode, activity.ResultData);
             }
             if (wasTop && Top != null)
             {
@@ -324,6 +332,10 @@ namespace Android.Runtime
 
         internal static void CloseAll()
         {
+            foreach (var activity in Stack)
+            {
+                activity.RequestCode = -1;
+            }
             while (Stack.Count > 0)
             {
                 Destroy(Top);
