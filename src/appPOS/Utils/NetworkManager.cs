@@ -30,11 +30,12 @@ namespace Presentation.Utils
                 wasConnected = networkConnected && serverConnected;
                 if (source == NetworkChangeSource.NetworkConnection)
                 {
-                    networkConnected = isConnected;
-                    if (isConnected && !wasConnected)
+                    if (isConnected && !networkConnected)
                     {
+                        // back on the network: try the server again
                         serverConnected = true;
                     }
+                    networkConnected = isConnected;
                 }
                 else
                 {

@@ -22,7 +22,7 @@ namespace Presentation.Adapters
 
         protected override string GetDetail(RetailItem item)
         {
-            return item.Id;
+            return RetailItemSearchAdapter.GetDetail(Android.App.Application.Context, item);
         }
     }
 }
