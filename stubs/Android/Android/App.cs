@@ -125,8 +125,6 @@ namespace Android.App
 
         public int TaskId => 1;
 
-        public bool IsFinishing => Finishing;
-
         public ScreenOrientation RequestedOrientation { get; set; }
 
         public View CurrentFocus => Focus;
@@ -331,11 +329,9 @@ namespace Android.App
 
         public event EventHandler DismissEvent;
 
-        public event EventHandler CancelEvent;
-
         public Context Context { get; }
 
-        public bool IsShowing { get; private set; }
+        internal bool IsShowing { get; private set; }
 
         public void SetTitle(string title)
         {
@@ -384,9 +380,8 @@ namespace Android.App
             }
         }
 
-        public void Cancel()
+        internal void Cancel()
         {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
             Dismiss();
         }
 

@@ -193,7 +193,6 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object, IParcelable
     {
-        public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
         public const string ActionChooser = "android.intent.action.CHOOSER";
@@ -201,8 +200,8 @@ namespace Android.Content
         public const string CategoryOpenable = "android.intent.category.OPENABLE";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraStream = "android.intent.extra.STREAM";
-        public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraTitle = "android.intent.extra.TITLE";
+        private const string ExtraIntent = "android.intent.extra.INTENT";
+        private const string ExtraTitle = "android.intent.extra.TITLE";
 
         private Bundle extras;
         internal readonly List<string> Categories = new List<string>();
@@ -214,11 +213,6 @@ namespace Android.Content
         public Intent(string action)
         {
             Action = action;
-        }
-
-        public Intent(Context packageContext, Type type)
-        {
-            Component = type;
         }
 
         public Intent(Intent o)
@@ -239,7 +233,7 @@ namespace Android.Content
 
         public Android.Net.Uri Data { get; private set; }
 
-        public string Type { get; private set; }
+        internal string Type { get; private set; }
 
         public ActivityFlags Flags { get; private set; }
 
@@ -343,16 +337,6 @@ namespace Android.Content
             return extras?.GetString(name);
         }
 
-        public int GetIntExtra(string name, int defaultValue)
-        {
-            return extras != null ? extras.GetInt(name, defaultValue) : defaultValue;
-        }
-
-        public bool GetBooleanExtra(string name, bool defaultValue)
-        {
-            return extras != null ? extras.GetBoolean(name, defaultValue) : defaultValue;
-        }
-
         public override string ToString()
         {
             return "Intent { " + (Action != null ? "act=" + Action + " " : string.Empty) + (Component != null ? "cmp=" + Component.Name + " " : string.Empty) + (Data != null ? "dat=" + Data + " " : string.Empty) + "}";
@@ -369,10 +353,6 @@ namespace Android.Content
 
         long GetLong(string key, long defValue);
 
-        float GetFloat(string key, float defValue);
-
-        bool Contains(string key);
-
         ISharedPreferencesEditor Edit();
     }
 
@@ -386,15 +366,9 @@ namespace Android.Content
 
         ISharedPreferencesEditor PutLong(string key, long value);
 
-        ISharedPreferencesEditor PutFloat(string key, float value);
-
         ISharedPreferencesEditor Remove(string key);
 
-        ISharedPreferencesEditor Clear();
-
         bool Commit();
-
-        void Apply();
     }
 }
 
@@ -436,16 +410,6 @@ namespace Android.Content.Res
         public int GetDimensionPixelSize(int id)
         {
             return (int)Math.Round(ResourceTable.GetDimension(id, DisplayMetrics));
-        }
-
-        public float GetDimension(int id)
-        {
-            return ResourceTable.GetDimension(id, DisplayMetrics);
-        }
-
-        public int GetColor(int id)
-        {
-            return ResourceTable.GetColor(id);
         }
 
         public void UpdateConfiguration(Configuration config, Android.Util.DisplayMetrics metrics)

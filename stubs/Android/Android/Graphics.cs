@@ -12,14 +12,6 @@ namespace Android.Graphics
             this.argb = argb;
         }
 
-        public byte A => (byte)(argb >> 24);
-
-        public byte R => (byte)(argb >> 16);
-
-        public byte G => (byte)(argb >> 8);
-
-        public byte B => (byte)argb;
-
         public static implicit operator int(Color color)
         {
             return color.argb;
@@ -207,11 +199,6 @@ namespace Android.Graphics.Drawables
 
         public void InvalidateSelf()
         {
-        }
-
-        public void SetBounds(int left, int top, int right, int bottom)
-        {
-            OnBoundsChange(new Rect { Left = left, Top = top, Right = right, Bottom = bottom });
         }
 
         protected virtual void OnBoundsChange(Rect bounds)

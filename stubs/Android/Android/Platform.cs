@@ -178,9 +178,7 @@ namespace Android.OS
     public enum BuildVersionCodes
     {
         Lollipop = 21,
-        M = 23,
-        Q = 29,
-        R = 30
+        Q = 29
     }
 
     public static class Build
@@ -322,7 +320,7 @@ namespace Android.Net
             return new StringUri(scheme + ":" + ssp + (fragment != null ? "#" + fragment : string.Empty));
         }
 
-        public static Uri Parse(string uriString)
+        internal static Uri Parse(string uriString)
         {
             return new StringUri(uriString);
         }
@@ -355,8 +353,6 @@ namespace Android.Net
     public class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnectedOrConnecting => AppHost.NetworkOn;
-
-        public bool IsConnected => AppHost.NetworkOn;
 
         public State GetState()
         {

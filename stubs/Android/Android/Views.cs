@@ -47,10 +47,8 @@ namespace Android.Views
 
     public enum Keycode
     {
-        Back = 4,
         VolumeUp = 24,
-        VolumeDown = 25,
-        Enter = 66
+        VolumeDown = 25
     }
 
     public enum KeyEventActions
@@ -67,15 +65,12 @@ namespace Android.Views
 
     public class KeyEvent : Java.Lang.Object
     {
-        public KeyEvent(KeyEventActions action, Keycode code)
+        internal KeyEvent(KeyEventActions action)
         {
             Action = action;
-            KeyCode = code;
         }
 
         public KeyEventActions Action { get; }
-
-        public Keycode KeyCode { get; }
     }
 
     public class MotionEvent : Java.Lang.Object
@@ -248,10 +243,6 @@ namespace Android.Views
 
         public IBinder WindowToken => Window != null ? token : null;
 
-        public bool IsShown => Visibility == ViewStates.Visible && (ParentGroup == null || ParentGroup.IsShown);
-
-        public bool HasFocus => Context is Android.App.Activity activity && activity.Focus == this;
-
         internal HostWindow OwnWindow;
 
         internal HostWindow Window => OwnWindow ?? Overlay ?? ParentGroup?.Window;
@@ -261,7 +252,7 @@ namespace Android.Views
             ClickListener = l;
         }
 
-        public virtual bool PerformClick()
+        internal virtual bool PerformClick()
         {
             if (ClickListener == null)
             {
@@ -272,10 +263,6 @@ namespace Android.Views
         }
 
         public void SetBackgroundResource(int resId)
-        {
-        }
-
-        public void SetBackgroundColor(Color color)
         {
         }
 
@@ -349,19 +336,12 @@ namespace Android.Views
         {
         }
 
-        public int ChildCount => Children.Count;
-
-        public View GetChildAt(int index)
-        {
-            return index >= 0 && index < Children.Count ? Children[index] : null;
-        }
-
         public virtual void AddView(View child)
         {
             AddView(child, -1);
         }
 
-        public virtual void AddView(View child, int index)
+        internal virtual void AddView(View child, int index)
         {
             child.ParentGroup?.RemoveView(child);
             child.ParentGroup = this;
@@ -382,7 +362,7 @@ namespace Android.Views
             AddView(child);
         }
 
-        public virtual void RemoveView(View view)
+        internal void RemoveView(View view)
         {
             if (Children.Remove(view))
             {
@@ -450,20 +430,8 @@ namespace Android.Views
             {
             }
 
-            public int LeftMargin { get; set; }
-
-            public int TopMargin { get; set; }
-
-            public int RightMargin { get; set; }
-
-            public int BottomMargin { get; set; }
-
             public void SetMargins(int left, int top, int right, int bottom)
             {
-                LeftMargin = left;
-                TopMargin = top;
-                RightMargin = right;
-                BottomMargin = bottom;
             }
         }
     }
@@ -489,29 +457,15 @@ namespace Android.Views
 
         Drawable Icon { get; }
 
-        string TitleFormatted { get; }
-
-        bool IsEnabled { get; }
-
-        bool IsVisible { get; }
-
         IMenuItem SetIcon(int iconRes);
 
         IMenuItem SetEnabled(bool enabled);
 
-        IMenuItem SetVisible(bool visible);
-
         IMenuItem SetTitle(string title);
-
-        IMenuItem SetTitle(int title);
     }
 
     public interface IMenu
     {
-        int Size();
-
-        IMenuItem GetItem(int index);
-
         IMenuItem FindItem(int id);
 
         void RemoveItem(int id);
@@ -519,8 +473,6 @@ namespace Android.Views
         IMenuItem Add(string title);
 
         IMenuItem Add(int titleRes);
-
-        IMenuItem Add(int groupId, int itemId, int order, string title);
     }
 
     internal class MenuItem : Java.Lang.Object, IMenuItem
@@ -543,12 +495,6 @@ namespace Android.Views
 
         public Drawable Icon => icon ?? (icon = new BlankDrawable());
 
-        public string TitleFormatted => Title;
-
-        public bool IsEnabled => Enabled;
-
-        public bool IsVisible => Visible;
-
         public IMenuItem SetIcon(int iconRes)
         {
             icon = new BlankDrawable { ResourceId = iconRes };
@@ -561,21 +507,9 @@ namespace Android.Views
             return this;
         }
 
-        public IMenuItem SetVisible(bool visible)
-        {
-            Visible = visible;
-            return this;
-        }
-
         public IMenuItem SetTitle(string title)
         {
             Title = title;
-            return this;
-        }
-
-        public IMenuItem SetTitle(int title)
-        {
-            Title = context.GetString(title);
             return this;
         }
 
@@ -595,16 +529,6 @@ namespace Android.Views
             this.context = context;
         }
 
-        public int Size()
-        {
-            return Items.Count;
-        }
-
-        public IMenuItem GetItem(int index)
-        {
-            return Items[index];
-        }
-
         public IMenuItem FindItem(int id)
         {
             return Items.Find(x => x.ItemId == id);
@@ -617,19 +541,14 @@ namespace Android.Views
 
         public IMenuItem Add(string title)
         {
-            return Add(0, 0, 0, title);
+            var item = new MenuItem(context, 0, title);
+            Items.Add(item);
+            return item;
         }
 
         public IMenuItem Add(int titleRes)
         {
-            return Add(0, 0, 0, context.GetString(titleRes));
-        }
-
-        public IMenuItem Add(int groupId, int itemId, int order, string title)
-        {
-            var item = new MenuItem(context, itemId, title);
-            Items.Add(item);
-            return item;
+            return Add(context.GetString(titleRes));
         }
     }
 

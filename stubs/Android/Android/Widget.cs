@@ -86,7 +86,7 @@ namespace Android.Widget
 
         public InputTypes InputType { get; set; }
 
-        public ImeAction ImeOptions { get; set; }
+        internal ImeAction ImeOptions { get; set; }
 
         public void SetText(int resid)
         {
@@ -120,7 +120,7 @@ namespace Android.Widget
             watchers.Remove(watcher);
         }
 
-        public bool OnEditorAction(ImeAction action)
+        internal bool OnEditorAction(ImeAction action)
         {
             return EditorListener != null && EditorListener.OnEditorAction(this, action, null);
         }
@@ -200,12 +200,12 @@ namespace Android.Widget
             checkedListener = listener;
         }
 
-        public void Toggle()
+        internal void Toggle()
         {
             Checked = !Checked;
         }
 
-        public override bool PerformClick()
+        internal override bool PerformClick()
         {
             Toggle();
             base.PerformClick();

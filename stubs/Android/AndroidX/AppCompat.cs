@@ -282,9 +282,9 @@ namespace AndroidX.AppCompat.Widget
             bool OnClose();
         }
 
-        public string Query { get; private set; } = string.Empty;
+        internal string Query { get; private set; } = string.Empty;
 
-        public string QueryHint { get; set; }
+        internal string QueryHint { get; set; }
 
         public void SetIconifiedByDefault(bool iconified)
         {
@@ -305,7 +305,7 @@ namespace AndroidX.AppCompat.Widget
             closeListener = listener;
         }
 
-        public void SetQuery(string query, bool submit)
+        internal void SetQuery(string query, bool submit)
         {
             Query = query ?? string.Empty;
             queryListener?.OnQueryTextChange(Query);
@@ -315,7 +315,7 @@ namespace AndroidX.AppCompat.Widget
             }
         }
 
-        public override bool PerformClick()
+        internal override bool PerformClick()
         {
             searchClickListener?.OnClick(this);
             return true;
@@ -516,7 +516,7 @@ namespace AndroidX.DrawerLayout.Widget
             Open = false;
         }
 
-        public bool IsDrawerOpen(GravityFlags gravity)
+        internal bool IsDrawerOpen(GravityFlags gravity)
         {
             return Open;
         }

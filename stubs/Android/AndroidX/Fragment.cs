@@ -67,23 +67,9 @@ namespace AndroidX.Fragment.App
 
         public View View { get; internal set; }
 
-        public string Tag => FragmentTag;
-
-        public int Id => ContainerId;
-
-        public bool IsAdded => Manager != null && State > 0;
-
-        public bool IsResumed => State >= FragmentManagerImpl.Resumed;
-
-        public bool IsVisible => IsAdded && View != null && View.IsShown;
-
         public bool RetainInstance { get; set; }
 
         public bool UserVisibleHint { get; set; } = true;
-
-        public Fragment ParentFragment => Manager?.ParentFragment;
-
-        public FragmentManager FragmentManager => Manager;
 
         public FragmentManager ChildFragmentManager => Children;
 
@@ -122,11 +108,6 @@ namespace AndroidX.Fragment.App
         public void StartActivityForResult(Intent intent, int requestCode)
         {
             AppHost.StartActivity(Activity, intent, requestCode, this);
-        }
-
-        public void SetUserVisibleHint(bool isVisibleToUser)
-        {
-            UserVisibleHint = isVisibleToUser;
         }
 
         public virtual void OnAttach(Context context)
@@ -211,10 +192,6 @@ namespace AndroidX.Fragment.App
         public abstract FragmentTransaction BeginTransaction();
 
         public abstract Fragment FindFragmentByTag(string tag);
-
-        public abstract Fragment FindFragmentById(int id);
-
-        public abstract bool ExecutePendingTransactions();
     }
 
     public abstract class FragmentTransaction : Java.Lang.Object
@@ -223,21 +200,11 @@ namespace AndroidX.Fragment.App
         {
         }
 
-        public abstract FragmentTransaction Add(int containerViewId, Fragment fragment);
-
-        public abstract FragmentTransaction Add(int containerViewId, Fragment fragment, string tag);
-
         public abstract FragmentTransaction Replace(int containerViewId, Fragment fragment);
 
         public abstract FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag);
 
-        public abstract FragmentTransaction Remove(Fragment fragment);
-
         public abstract int Commit();
-
-        public abstract int CommitAllowingStateLoss();
-
-        public abstract void CommitNow();
     }
 
     public abstract class FragmentStatePagerAdapter : global::AndroidX.ViewPager.Widget.PagerAdapter

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using Android.Content;
-using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
@@ -11,7 +10,6 @@ namespace AndroidX.RecyclerView.Widget
 {
     public class RecyclerView : ViewGroup
     {
-        public const int Horizontal = 0;
         public const int Vertical = 1;
 
         private Adapter adapter;
@@ -104,21 +102,6 @@ namespace AndroidX.RecyclerView.Widget
                     view.MarkDirty();
                 }
             }
-
-            public void NotifyItemChanged(int position)
-            {
-                NotifyDataSetChanged();
-            }
-
-            public void NotifyItemInserted(int position)
-            {
-                NotifyDataSetChanged();
-            }
-
-            public void NotifyItemRemoved(int position)
-            {
-                NotifyDataSetChanged();
-            }
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -133,8 +116,6 @@ namespace AndroidX.RecyclerView.Widget
             public View ItemView { get; }
 
             public int AdapterPosition => Position;
-
-            public int LayoutPosition => Position;
         }
 
         public class State : Java.Lang.Object
@@ -143,7 +124,7 @@ namespace AndroidX.RecyclerView.Widget
 
         public abstract class ItemDecoration : Java.Lang.Object
         {
-            public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state)
+            public virtual void GetItemOffsets(Android.Graphics.Rect outRect, View view, RecyclerView parent, State state)
             {
             }
         }
@@ -155,7 +136,6 @@ namespace AndroidX.RecyclerView.Widget
 
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public const int Horizontal = 0;
         public const int Vertical = 1;
 
         public LinearLayoutManager(Context context)
@@ -316,7 +296,7 @@ namespace AndroidX.SwipeRefreshLayout.Widget
             this.listener = listener;
         }
 
-        public override bool PerformClick()
+        internal override bool PerformClick()
         {
             if (listener == null)
             {

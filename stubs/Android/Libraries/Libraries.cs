@@ -125,13 +125,6 @@ namespace SignaturePad
 
         public Color StrokeColor { get; set; }
 
-        public bool IsBlank { get; internal set; } = true;
-
-        public override bool PerformClick()
-        {
-            IsBlank = false;
-            return base.PerformClick();
-        }
     }
 }
 

@@ -10,8 +10,6 @@ namespace Google.Android.Material.Tabs
     public class TabLayout : HorizontalScrollView
     {
         public const int ModeScrollable = 0;
-        public const int ModeFixed = 1;
-        public const int GravityFill = 0;
         public const int GravityCenter = 1;
 
         internal global::AndroidX.ViewPager.Widget.ViewPager Pager;
@@ -59,7 +57,7 @@ namespace Google.Android.Material.TextField
 
         public bool ErrorEnabled { get; set; }
 
-        public override void AddView(View child, int index)
+        internal override void AddView(View child, int index)
         {
             if (child is EditText)
             {

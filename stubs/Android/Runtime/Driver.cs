@@ -271,7 +271,7 @@ namespace Android.Runtime
                 {
                     throw new GestureException("No menu item '" + id + "'");
                 }
-                if (!found.IsEnabled)
+                if (!found.Enabled)
                 {
                     throw new GestureException("Menu item '" + id + "' is disabled");
                 }

@@ -40,12 +40,7 @@ namespace Android.Runtime
             return Added.LastOrDefault(x => x.FragmentTag == tag);
         }
 
-        public override Fragment FindFragmentById(int id)
-        {
-            return Added.LastOrDefault(x => x.ContainerId == id);
-        }
-
-        public override bool ExecutePendingTransactions()
+        internal bool ExecutePendingTransactions()
         {
             List<List<Action>> run;
             lock (pending)
@@ -295,17 +290,6 @@ namespace Android.Runtime
                 this.manager = manager;
             }
 
-            public override FragmentTransaction Add(int containerViewId, Fragment fragment)
-            {
-                return Add(containerViewId, fragment, null);
-            }
-
-            public override FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
-            {
-                ops.Add(() => manager.AddFragment(containerViewId, fragment, tag, null));
-                return this;
-            }
-
             public override FragmentTransaction Replace(int containerViewId, Fragment fragment)
             {
                 return Replace(containerViewId, fragment, null);
@@ -324,30 +308,12 @@ namespace Android.Runtime
                 return this;
             }
 
-            public override FragmentTransaction Remove(Fragment fragment)
-            {
-                ops.Add(() => manager.RemoveFragment(fragment));
-                return this;
-            }
-
             public override int Commit()
             {
                 manager.Enqueue(ops);
                 return 0;
             }
 
-            public override int CommitAllowingStateLoss()
-            {
-                return Commit();
-            }
-
-            public override void CommitNow()
-            {
-                foreach (var op in ops)
-                {
-                    op();
-                }
-            }
         }
     }
 }

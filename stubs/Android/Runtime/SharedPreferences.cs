@@ -34,9 +34,6 @@ namespace Android.Content
                         case "long":
                             values[key] = long.Parse(value, CultureInfo.InvariantCulture);
                             break;
-                        case "float":
-                            values[key] = float.Parse(value, CultureInfo.InvariantCulture);
-                            break;
                         default:
                             values[key] = element.Value;
                             break;
@@ -94,19 +91,6 @@ namespace Android.Content
             return Read(key, defValue);
         }
 
-        public float GetFloat(string key, float defValue)
-        {
-            return Read(key, defValue);
-        }
-
-        public bool Contains(string key)
-        {
-            lock (values)
-            {
-                return values.ContainsKey(key);
-            }
-        }
-
         public ISharedPreferencesEditor Edit()
         {
             return new Editor(this);
@@ -128,9 +112,6 @@ namespace Android.Content
                     case long l:
                         root.Add(new XElement("long", new XAttribute("name", pair.Key), new XAttribute("value", l.ToString(CultureInfo.InvariantCulture))));
                         break;
-                    case float f:
-                        root.Add(new XElement("float", new XAttribute("name", pair.Key), new XAttribute("value", f.ToString(CultureInfo.InvariantCulture))));
-                        break;
                     default:
                         root.Add(new XElement("string", new XAttribute("name", pair.Key), pair.Value as string));
                         break;
@@ -145,7 +126,6 @@ namespace Android.Content
             private readonly SharedPreferences owner;
             private readonly Dictionary<string, object> changes = new Dictionary<string, object>();
             private readonly List<string> removed = new List<string>();
-            private bool clear;
 
             internal Editor(SharedPreferences owner)
             {
@@ -183,11 +163,6 @@ namespace Android.Content
                 return Put(key, value);
             }
 
-            public ISharedPreferencesEditor PutFloat(string key, float value)
-            {
-                return Put(key, value);
-            }
-
             public ISharedPreferencesEditor Remove(string key)
             {
                 changes.Remove(key);
@@ -195,20 +170,10 @@ namespace Android.Content
                 return this;
             }
 
-            public ISharedPreferencesEditor Clear()
-            {
-                clear = true;
-                return this;
-            }
-
             public bool Commit()
             {
                 lock (owner.values)
                 {
-                    if (clear)
-                    {
-                        owner.values.Clear();
-                    }
                     foreach (var key in removed)
                     {
                         owner.values.Remove(key);
@@ -220,11 +185,6 @@ namespace Android.Content
                     owner.Save();
                 }
                 return true;
-            }
-
-            public void Apply()
-            {
-                Commit();
             }
         }
     }
