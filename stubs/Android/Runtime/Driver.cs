@@ -669,7 +669,7 @@ namespace Android.Runtime
             {
                 return;
             }
-            var line = Line(view);
+            var line = Line(view)?.Replace("\r", string.Empty).Replace("\n", "\\n");
             if (line != null)
             {
                 text.Append(' ', depth * 2).AppendLine(line);
@@ -678,7 +678,7 @@ namespace Android.Runtime
             {
                 for (int i = 0; i < list.Holders.Count; i++)
                 {
-                    var parts = Views(list.Holders[i].ItemView).Select(Brief).Where(x => x != null);
+                    var parts = Views(list.Holders[i].ItemView).Select(Brief).Where(x => x != null).Select(x => x.Replace("\r", string.Empty).Replace("\n", "\\n"));
                     text.Append(' ', depth * 2 + 2).AppendLine("[" + i + "] " + string.Join(" | ", parts));
                 }
                 return;
