@@ -8,6 +8,7 @@ using LSRetail.Omni.Domain.DataModel.Pos.DTO;
 using Presentation.Utils;
 using static Presentation.Utils.Utils;
 using LocalTerminalRepository = LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals.TerminalRepository;
+using LocalTransactionRepository = LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions.TransactionRepository;
 using StaffRepository = LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.Terminals.StaffRepository;
 
 namespace Presentation.Models
@@ -34,6 +35,17 @@ namespace Presentation.Models
                 {
                     // Recorded locally so the terminal reloaded after a replication keeps its staff.
                     await Task.Run(() => new LocalTerminalRepository().StaffLogin(terminal.Id, userName, password));
+
+                    // A sale left unfinished on the terminal is taken up again (the home screen resumes it).
+                    if (AppData.Transaction == null)
+                    {
+                        var unfinished = await Task.Run(() => new LocalTransactionRepository().UnfinishedTransactionGet(terminal.Id));
+                        if (unfinished != null)
+                        {
+                            unfinished.Terminal = terminal;
+                            AppData.Transaction = unfinished;
+                        }
+                    }
                 }
                 catch (Exception ex)
                 {
