@@ -18,9 +18,9 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Printer
         Normal,
         StarLine,
         NewLine,
-        Text,
         Image,
-        Barcode
+        Barcode,
+        Text = Normal
     }
 
     public enum FontSize

@@ -50,9 +50,9 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Payments
         Declined,
         Referral,
         Error,
-        Successful,
-        Pending,
-        Ok
+        Successful = Approved,
+        Pending = Approved,
+        Ok = Approved
     }
 
     public enum VerificationMethod

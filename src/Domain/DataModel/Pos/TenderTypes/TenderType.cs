@@ -35,8 +35,8 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.TenderTypes
     {
         Normal = 0,
         Card = 1,
-        CreditCard = 2,
-        Payment = 3
+        CreditCard = Card,
+        Payment = Card
     }
 
     public enum TenderTypeName

@@ -75,6 +75,8 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB
                 Name = row.Name ?? string.Empty,
                 Function = ToEnum(row.Function, TenderTypeFunction.Normal),
                 ValidOnMobilePOS = row.ValidOnMobilePOS,
+                AllowOverTender = row.AllowOverTender,
+                MaximumOverTenderAmount = row.MaximumOverTenderAmount,
                 RoundOff = row.RoundOff,
                 RoundOffType = ToEnum(row.RoundOffType, RoundingMethod.Nearest)
             };

@@ -59,7 +59,7 @@ namespace Presentation.Activities.TenderLine
             items.HasFixedSize = true;
 
             items.SetAdapter(adapter);
-            List<PaymentLine> tenders = ((PayableTransaction)AppData.Transaction).TenderLines.Where(x => x.Payment.TenderType.Function != TenderTypeFunction.CreditCard || (x.Payment.TenderType.Function == TenderTypeFunction.CreditCard && x.Payment.TransactionType == PaymentTransactionType.Void && x.Payment.AuthorizationStatus == AuthorizationStatus.NotSet)).ToList();
+            List<PaymentLine> tenders = ((PayableTransaction)AppData.Transaction).TenderLines.Where(x => x.Payment.TenderType.Function != TenderTypeFunction.CreditCard || (x.Payment.TenderType.Function == TenderTypeFunction.CreditCard && x.Payment.TransactionType != PaymentTransactionType.Void && x.Payment.AuthorizationStatus != AuthorizationStatus.NotSet)).ToList();
             adapter.SetItems(tenders);
 
             return view;
