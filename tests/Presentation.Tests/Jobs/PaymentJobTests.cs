@@ -1,0 +1,298 @@
+using System.Linq;
+using Android.Runtime;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
+using Presentation.Activities.RetailPos;
+using Presentation.Models;
+using Presentation.Utils;
+using Xunit;
+
+namespace Presentation.Tests.Jobs
+{
+    public class PaymentJobTests : JobTest
+    {
+        private const string Beans = "5000000400102";
+        private const string Mug = "5000000400201";
+        private const string Chocolate = "5000000400706";
+
+        // First-run settings: the Demo terminal (preselected) and the Demo printer, then login and the sale screen with the terminal connected.
+        private static void StartSale(params string[] barcodes)
+        {
+            Driver.StartLauncher();
+            Driver.Tap("viewpager", 1);
+            Driver.Tap("printerSpinner", 1);
+            Driver.Back();
+            Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login("101", "1234", false));
+            Driver.StartActivity(typeof(RetailPosActivity));
+            Driver.Run(() => AppData.SettingsService.InitConnection());
+            foreach (string barcode in barcodes)
+            {
+                Driver.Scan(barcode);
+            }
+        }
+
+        private static void Keys(string amount)
+        {
+            string[] names = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
+            foreach (char c in amount)
+            {
+                Driver.Tap(c == '.' ? "number_comma" : "number_" + names[c - '0']);
+            }
+        }
+
+        private static void Pay(string button, string amount)
+        {
+            Driver.Tap(button);
+            Keys(amount);
+            Driver.Tap("number_done");
+        }
+
+        private static string Tenders(RetailTransaction transaction)
+        {
+            return string.Join("; ", transaction.TenderLines.Select(x => x.Payment.TenderType.Name + " " + x.Payment.Amount.Value.ToString("0.00") + (x.Voided ? " voided" : string.Empty)));
+        }
+
+        private static RetailTransaction Posted()
+        {
+            return new TransactionRepository().JournalTransactionsGet().Single();
+        }
+
+        [Fact]
+        public void GoToPaymentShowsTheCalculatedSaleAndTheTenderButtons()
+        {
+            StartSale(Beans, Chocolate);
+            Driver.Tap("btn_submit");
+            string payment = Driver.Screen();
+            Assert.Contains("activity: PaymentActivity", payment);
+            Assert.Contains("paymentDiscountTextView TextView \"0.50 EUR\"", payment);
+            Assert.Contains("paymentPaidTextView TextView \"0.00 EUR\"", payment);
+            Assert.Contains("paymentTotalTextView TextView \"20.50 EUR\"", payment);
+            Assert.Contains("paymentPayCashButton ColoredButton \"Pay with cash\"", payment);
+            Assert.Contains("paymentPayCardButton ColoredButton \"Pay with card\"", payment);
+            Assert.DoesNotContain("[disabled]", payment);
+
+            Driver.Menu("home");
+            Assert.Contains("list RecyclerView (2 items)", Driver.Screen());
+        }
+
+        [Fact]
+        public void PayByCashRefusesAnAmountOffTheRoundingAndAddsTheTender()
+        {
+            StartSale(Beans, Chocolate);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCashButton", "10.03");
+            string refused = Driver.Screen();
+            Assert.Contains("dialog: \"Amount rounded by 0.05.\"", refused);
+            Assert.Contains("paymentPaidTextView TextView \"0.00 EUR\"", refused);
+
+            Driver.DialogButton("positive");
+            Pay("paymentPayCashButton", "10");
+            string paid = Driver.Screen();
+            Assert.Contains("paymentPaidTextView TextView \"10.00 EUR\"", paid);
+            Assert.Contains("paymentTotalTextView TextView \"10.50 EUR\"", paid);
+            Assert.Equal("Cash 10.00", Tenders(AppData.Transaction));
+        }
+
+        [Fact]
+        public void PayInAForeignCurrencyConvertsTheAmountAtTheStoreRate()
+        {
+            StartSale(Beans, Mug);
+            Driver.Tap("btn_submit");
+            Driver.Tap("paymentPayCashButton");
+            Driver.Menu("menu_terminal");
+            Driver.Menu("USD");
+            Assert.Contains("number_amount TextView \"$ 28.70 \"", Driver.Screen());
+            Driver.Tap("number_one");
+            Driver.Tap("number_zero");
+            Driver.Tap("number_done");
+            string paid = Driver.Screen();
+            Assert.Contains("paymentPaidTextView TextView \"9.20 EUR\"", paid);
+            Assert.Contains("paymentTotalTextView TextView \"17.20 EUR\"", paid);
+            Assert.Equal("Foreign currency 9.20", Tenders(AppData.Transaction));
+        }
+
+        [Fact]
+        public void PayByCardOnTheTerminalPrintsTheCardReceiptsAndCompletesTheSale()
+        {
+            StartSale(Beans, Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCardButton", "130");
+            Assert.Contains("dialog: \"Over-tendering exceeds the allowed limit.\"", Driver.Screen());
+            Driver.DialogButton("positive");
+
+            Pay("paymentPayCardButton", "26.40");
+            string merchant = Driver.Screen();
+            Assert.Contains("MERCHANT COPY", merchant);
+            Assert.Contains("TOTAL                  EUR 26.40", merchant);
+            Driver.DialogButton("positive");
+            Assert.Contains("\"Payment succeeded\" \"Print the card receipt?\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            Assert.Contains("CUSTOMER COPY", Driver.Screen());
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            RetailTransaction posted = Posted();
+            Assert.Equal("Card 26.40", Tenders(posted));
+            Assert.StartsWith("************", posted.TenderLines[0].Payment.CardNumber);
+        }
+
+        [Fact]
+        public void PayWithLoyaltyPointsUpToTheBalanceInPoints()
+        {
+            StartSale(Beans, Mug);
+            Driver.Menu("action_loyalty_or_customer");
+            Driver.Type("searchKey", "Sarah");
+            Driver.ImeDone("searchKey");
+            Driver.Tap("list", 0);
+            Driver.Tap("addToTransaction");
+            Driver.Tap("btn_submit");
+            Assert.Contains("transactionLine3TextView TextView \"Sarah Jones - 2,500 points available\"", Driver.Screen());
+
+            Pay("paymentPayPointsButton", "500");
+            string paid = Driver.Screen();
+            Assert.Contains("paymentPaidTextView TextView \"5.00 EUR\"", paid);
+            Assert.Contains("paymentTotalTextView TextView \"19.55 EUR\"", paid);
+            Assert.Equal("Loyalty points 5.00", Tenders(AppData.Transaction));
+
+            Driver.Tap("paymentPayPointsButton");
+            Keys("2000");
+            Assert.Contains("dialog: \"The maximum value is 1955.\"", Driver.Screen());
+        }
+
+        [Fact]
+        public void GiveChangeWhenCashIsOverTenderedThenPostTheSale()
+        {
+            StartSale(Beans, Chocolate);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCashButton", "50");
+            string change = Driver.Screen();
+            Assert.Contains("activity: CashBackActivity", change);
+            Assert.Contains("cash_back_amount TextView \"29.50 EUR\"", change);
+
+            Driver.Tap("finishCashback");
+            Assert.Contains("paymentTotalTextView TextView \"0.00 EUR\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            string receipt = Driver.Screen();
+            Assert.Contains("Cash                               50.00", receipt);
+            Assert.Contains("Cash                              -29.50", receipt);
+            Driver.DialogButton("positive");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Assert.Equal("Cash 50.00; Cash -29.50", Tenders(Posted()));
+        }
+
+        [Fact]
+        public void RefundReturnedItemsToTheCardAndInCash()
+        {
+            StartSale();
+            foreach (string barcode in new[] { Beans, Mug })
+            {
+                Driver.Menu("home");
+                Driver.Tap("items", 7);
+                Driver.Scan(barcode);
+            }
+            Driver.Tap("btn_submit");
+            string refund = Driver.Screen();
+            Assert.Contains("paymentTotalTextView TextView \"-26.40 EUR\"", refund);
+            Assert.Contains("paymentPayCardButton ColoredButton \"Refund to card\"", refund);
+
+            Driver.Tap("paymentPayCardButton");
+            Keys("30");
+            Assert.Contains("dialog: \"The maximum value is 26.4.\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            Keys("20");
+            Driver.Tap("number_done");
+            string card = Driver.Screen();
+            Assert.Contains("REFUND", card);
+            Assert.Contains("TOTAL                  EUR 20.00", card);
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+            Assert.Contains("paymentTotalTextView TextView \"-6.40 EUR\"", Driver.Screen());
+
+            Driver.Tap("paymentPayCashButton");
+            Driver.Tap("number_done");
+            Driver.DialogButton("negative");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Assert.Equal("Card -20.00; Cash -6.40", Tenders(Posted()));
+        }
+
+        [Fact]
+        public void FinishTheSalePostsPrintsTheReceiptAndClearsTheSale()
+        {
+            StartSale(Beans, Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCashButton", "26.40");
+            Assert.Contains("dialog: \"Receipt\" \"Print a receipt?\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            string receipt = Driver.Screen();
+            Assert.Contains("Espresso beans 1 kg                18.50", receipt);
+            Assert.Contains("Coffee mug                          7.90", receipt);
+            Assert.Contains("TOTAL EUR                          26.40", receipt);
+            Driver.DialogButton("positive");
+
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Assert.Null(AppData.Transaction);
+            RetailTransaction posted = Posted();
+            Assert.Contains("Receipt " + posted.ReceiptNumber, receipt);
+            Assert.Equal("Cash 26.40", Tenders(posted));
+        }
+
+        [Fact]
+        public void RecoverACardPaymentAfterALostConnection()
+        {
+            StartSale(Beans, Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCardButton", "10");
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+            // What the purchase sets when the terminal connection breaks during a payment.
+            Driver.Run(() => AppData.Transaction.CouldHaveLostPaymentData = true);
+
+            Driver.Tap("paymentPayCashButton");
+            Assert.Contains("There was a problem with the transaction response", Driver.Screen());
+            Driver.DialogButton("positive");
+            string recovered = Driver.Screen();
+            Assert.Contains("activity: PaymentActivity", recovered);
+            Assert.Contains("paymentTotalTextView TextView \"16.40 EUR\"", recovered);
+            Assert.False(AppData.Transaction.CouldHaveLostPaymentData);
+            Assert.Equal("Card 10.00", Tenders(AppData.Transaction));
+
+            Driver.Tap("paymentPayCashButton");
+            Assert.Contains("activity: NumpadActivity", Driver.Screen());
+        }
+
+        [Fact]
+        public void TenderLinesReprintTheCardReceiptAndVoidTheCardPayment()
+        {
+            StartSale(Beans, Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCardButton", "10");
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+            Driver.Menu("action_print_tender_lines");
+            Assert.Contains("[0] title \"Card - 10.00 EUR\\n************", Driver.Screen());
+
+            Driver.Tap("items", 0);
+            Driver.Menu("menu_reprint_receipt");
+            Driver.DialogButton("positive");
+            string copy = Driver.Screen();
+            Assert.Contains("PURCHASE", copy);
+            Assert.Contains("CUSTOMER COPY", copy);
+            Driver.DialogButton("positive");
+
+            Driver.Tap("items", 0);
+            Driver.Menu("menu_void_tender_line");
+            Driver.DialogButton("positive");
+            Driver.DialogButton("positive");
+            string voided = Driver.Screen();
+            Assert.Contains("VOID", voided);
+            Assert.Contains("TOTAL                      10.00", voided);
+            Driver.DialogButton("positive");
+            Assert.Contains("tvVoided \"Voided\"", Driver.Screen());
+
+            Driver.Menu("home");
+            Assert.Contains("paymentPaidTextView TextView \"0.00 EUR\"", Driver.Screen());
+            Assert.Equal("Card 10.00 voided; Card 10.00", Tenders(AppData.Transaction));
+        }
+    }
+}
