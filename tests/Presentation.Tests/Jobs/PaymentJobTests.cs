@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Android.Runtime;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
@@ -49,7 +50,7 @@ namespace Presentation.Tests.Jobs
 
         private static string Tenders(RetailTransaction transaction)
         {
-            return string.Join("; ", transaction.TenderLines.Select(x => x.Payment.TenderType.Name + " " + x.Payment.Amount.Value.ToString("0.00") + (x.Voided ? " voided" : string.Empty)));
+            return string.Join("; ", transaction.TenderLines.Select(x => x.Payment.TenderType.Name + " " + x.Payment.Amount.Value.ToString("0.00", CultureInfo.InvariantCulture) + (x.Voided ? " voided" : string.Empty)));
         }
 
         private static RetailTransaction Posted()
