@@ -85,7 +85,7 @@ namespace Presentation.Activities.Settings
                 {
                     if (generalSettingsFragment == null)
                     {
-                        generalSettingsFragment = new GeneralSettingsFragment();
+                        generalSettingsFragment = new GeneralSettingsFragment() { Arguments = (context as Android.App.Activity)?.Intent.Extras };
                     }
                     return generalSettingsFragment;
                 }
