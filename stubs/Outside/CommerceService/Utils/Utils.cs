@@ -41,6 +41,7 @@ namespace LSRetail.Omni.Infrastructure.Data.Omniservice.Utils
 
         public string PingServer()
         {
+            new Uri(Url, UriKind.Absolute);
             return new UtilityRepository().Ping(TimeoutSeconds);
         }
     }
