@@ -54,6 +54,7 @@ namespace Android.Runtime
         public static void Boot(string dataFolder)
         {
             Looper.Start();
+            Looper.NewContext();
             HostTypes.LoadAssemblies();
             ResourceTable.Reset();
             LayoutInflaterImpl.Reset();

@@ -11,10 +11,10 @@ namespace Android.Runtime
         private static readonly Queue<Action> queue = new Queue<Action>();
         private static Thread thread;
         private static bool running;
-        private static int pending;
+        private static UiContext context = new UiContext();
         private static long version;
 
-        internal static int PendingOperations => Volatile.Read(ref pending);
+        internal static int PendingOperations => Volatile.Read(ref context.Pending);
 
         internal static bool IsUiThread => Thread.CurrentThread == thread;
 
@@ -33,7 +33,7 @@ namespace Android.Runtime
 
         private static void Loop()
         {
-            SynchronizationContext.SetSynchronizationContext(new UiContext());
+            SynchronizationContext.SetSynchronizationContext(context);
             while (true)
             {
                 Action action;
@@ -130,6 +130,16 @@ namespace Android.Runtime
             });
         }
 
+        // A new boot counts only its own async-void operations: those of the app before it may never end.
+        internal static void NewContext()
+        {
+            Invoke(() =>
+            {
+                context = new UiContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+            });
+        }
+
         internal static bool Quiet(out long at)
         {
             lock (gate)
@@ -141,6 +151,8 @@ namespace Android.Runtime
 
         private class UiContext : SynchronizationContext
         {
+            internal int Pending;
+
             public override void Post(SendOrPostCallback d, object state)
             {
                 Looper.Post(() => d(state));
@@ -153,12 +165,12 @@ namespace Android.Runtime
 
             public override void OperationStarted()
             {
-                Interlocked.Increment(ref pending);
+                Interlocked.Increment(ref Pending);
             }
 
             public override void OperationCompleted()
             {
-                Interlocked.Decrement(ref pending);
+                Interlocked.Decrement(ref Pending);
             }
 
             public override SynchronizationContext CreateCopy()

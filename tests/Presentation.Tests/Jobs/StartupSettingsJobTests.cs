@@ -235,15 +235,15 @@ namespace Presentation.Tests.Jobs
             Driver.StartLauncher();
             Driver.Tap("viewpager", 1);
             Driver.Tap("printerSpinner", 5);
-            Driver.Type("printerNetworkAddress", "192.168.1.50");
-            Driver.Type("printerNetworkAddress", "192.168.1.x");
+            Driver.Type("printerNetworkAddress", "127.0.0.1");
+            Driver.Type("printerNetworkAddress", "127.0.0.x");
             Driver.Type("printWidth", "abc");
             string screen = Driver.Screen();
-            Assert.Contains("\"192.168.1.x\" error=\"Invalid IP address.\"", screen);
+            Assert.Contains("\"127.0.0.x\" error=\"Invalid IP address.\"", screen);
             Assert.Contains("\"abc\" error=\"Print width must be a number.\"", screen);
             Driver.Tap("printerSpinner", 1);
             Driver.Tap("printerSpinner", 5);
-            Assert.Contains("printerNetworkAddress TextInputEditText \"192.168.1.50\"", Driver.Screen());
+            Assert.Contains("printerNetworkAddress TextInputEditText \"127.0.0.1\"", Driver.Screen());
         }
 
         [Fact]
