@@ -63,14 +63,14 @@ namespace Presentation.Adapters
             Money orignalUnitPrice = null;
 
             var allreadyReturned = AppData.Transaction.SaleLines.FirstOrDefault(x => 
-                x.Item?.Id == saleLine.Item?.Id
+                !x.Voided && x.Item?.Id == saleLine.Item?.Id
                 && (x.Item as RetailItem)?.SelectedVariant?.Id == (saleLine?.Item as RetailItem)?.SelectedVariant?.Id
                 && x.Item?.UnitOfMeasure?.Id == (saleLine?.Item as RetailItem)?.UnitOfMeasure?.Id
                 && x.OriginalTransactionLineNo == saleLine.LineNumber);
 
-            if(allreadyReturned != null && allreadyReturned.Quantity > 0)
+            if(allreadyReturned != null && allreadyReturned.Quantity < 0)
             {
-                itemQuantity = allreadyReturned.Quantity;
+                itemQuantity = -allreadyReturned.Quantity;
                 price = allreadyReturned.GrossAmount;
 
                 if(allreadyReturned.Discounts.Count == 0)
@@ -111,7 +111,7 @@ namespace Presentation.Adapters
 
             saleLineViewHolder.ItemOriginalPrice.Text = string.Format(saleLineViewHolder.ItemOriginalPrice.Context.GetString(Resource.String.return_unit_price), orignalUnitPrice.RoundForDisplay(true, DecimalUtils.GetDecimalFormat(saleLineViewHolder.ItemDiscount.Context)));
 
-            if (allreadyReturned != null && allreadyReturned.Quantity > 0)
+            if (itemQuantity > 0)
             {
                 saleLineViewHolder.ItemQty.Text = string.Format(saleLineViewHolder.ItemQty.Context.GetString(Resource.String.return_quantity), "-" + itemQuantity.ToString());
                 saleLineViewHolder.ItemQty.SetTextColor(new Color(ContextCompat.GetColor(saleLineViewHolder.ItemQty.Context, Resource.Color.TransactionQtyReturn)));

@@ -68,7 +68,7 @@ namespace Presentation.Activities.RetailPosReturn
         {
             var transactionSaleLine = AppData.Transaction.SaleLines.FirstOrDefault(x =>
             {
-                return x.Item?.Id == saleLine?.Item?.Id &&
+                return !x.Voided && x.Item?.Id == saleLine?.Item?.Id &&
                        (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)?.SelectedVariant?.Id ==
                        ((saleLine as SaleLine)?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
                        ?.SelectedVariant?.Id &&
@@ -237,7 +237,7 @@ namespace Presentation.Activities.RetailPosReturn
                     {
                         var transactionSaleLine = AppData.Transaction.SaleLines.FirstOrDefault(x =>
                         {
-                            return x.Item?.Id == loySaleLine?.Item?.Id &&
+                            return !x.Voided && x.Item?.Id == loySaleLine?.Item?.Id &&
                                    (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)?.SelectedVariant?.Id ==
                                    (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
                                    ?.SelectedVariant?.Id &&
