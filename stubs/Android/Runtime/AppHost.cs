@@ -203,7 +203,10 @@ namespace Android.Runtime
                 activity.MoveFragments(FragmentManagerImpl.Started);
                 activity.State = ActivityState.Started;
                 activity.OnPostCreate(null);
-                ResumeCore(activity);
+                if (!activity.Finishing)
+                {
+                    ResumeCore(activity);
+                }
             }
             if (top != null && top != Top && Stack.Contains(top) && top.State == ActivityState.Paused)
             {

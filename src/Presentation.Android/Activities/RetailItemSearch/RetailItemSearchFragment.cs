@@ -147,7 +147,7 @@ namespace Presentation.Activities.RetailItemSearch
 
         private async void LoadSearch(string searchKey)
         {
-            BarcodeLookupResult barcodeItem = await itemModel.GetRetailItemByBarcode(searchKey);
+            BarcodeLookupResult barcodeItem = await itemModel.GetRetailItemByBarcode(searchKey, false);
             if ((barcodeItem != null) && (barcodeItem.RetailItem != null) && !(barcodeItem.RetailItem is UnknownRetailItem))
             {
                 HandleBarcodeScanned(searchKey, BarcodeType.Manual);
