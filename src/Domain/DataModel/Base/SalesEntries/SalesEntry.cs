@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using LSRetail.Omni.Domain.DataModel.Base.Retail;
+using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 
 namespace LSRetail.Omni.Domain.DataModel.Base.SalesEntries
 {
@@ -7,6 +10,9 @@ namespace LSRetail.Omni.Domain.DataModel.Base.SalesEntries
         public string Id { get; set; }
         public DocumentIdType IdType { get; set; }
         public DateTime Date { get; set; }
+        // The sale's lines and total (filled when one entry is fetched by id).
+        public List<SaleLine> Lines { get; set; }
+        public Money TotalAmount { get; set; }
     }
 
     public enum DocumentIdType

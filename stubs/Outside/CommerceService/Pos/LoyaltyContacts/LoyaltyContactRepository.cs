@@ -57,7 +57,7 @@ namespace LSRetail.Omni.Infrastructure.Data.Omniservice.Pos.LoyaltyContacts
             {
                 BackOffice.CheckOnline();
                 RetailTransaction sale = BackOffice.Sales().FirstOrDefault(x => x.ReceiptNumber == id);
-                return sale == null ? null : new SalesEntry { Id = sale.ReceiptNumber, IdType = DocumentIdType.Receipt, Date = sale.EndDateTime ?? sale.BeginDateTime };
+                return sale == null ? null : new SalesEntry { Id = sale.ReceiptNumber, IdType = DocumentIdType.Receipt, Date = sale.EndDateTime ?? sale.BeginDateTime, Lines = sale.SaleLines.Where(x => !x.Voided).ToList(), TotalAmount = sale.GrossAmount };
             });
         }
 
