@@ -285,7 +285,7 @@ namespace Presentation.Activities.RetailItemDetail
 
             if (saleLine.IsReturnLine)
             {
-                qty.Text = string.Format(Resources.GetString(Resource.String.QuantityOnly), "-" + saleLine.Quantity);
+                qty.Text = string.Format(Resources.GetString(Resource.String.QuantityOnly), "-" + Math.Abs(saleLine.Quantity));
             }
             else
             {

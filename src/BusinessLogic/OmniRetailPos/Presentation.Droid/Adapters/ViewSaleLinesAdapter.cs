@@ -123,7 +123,7 @@ namespace Presentation.Adapters
                 {
                     viewHolder.ItemQty.Text = String.Format(
                         viewHolder.ItemQty.Context.GetString(Resource.String.sales_qty),
-                        ("-" + line.Quantity.ToString()));
+                        ("-" + Math.Abs(line.Quantity).ToString()));
                     viewHolder.ItemQty.SetTextColor(new Color(ContextCompat.GetColor(viewHolder.ItemQty.Context, Resource.Color.lsBlue)));
                 }
                 else
