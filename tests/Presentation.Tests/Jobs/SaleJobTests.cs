@@ -1,0 +1,303 @@
+using Android.Runtime;
+using Presentation.Activities.RetailPos;
+using Xunit;
+
+namespace Presentation.Tests.Jobs
+{
+    // Jobs 18-36: building the sale on the sale screen and the sale line screen.
+    public class SaleJobTests : JobTest
+    {
+        private static readonly string[] digitIds = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
+
+        private static void Sale(params string[] barcodes)
+        {
+            LogIn(typeof(RetailPosActivity));
+            foreach (string code in barcodes)
+            {
+                Driver.Scan(code);
+            }
+            Driver.Screen();
+        }
+
+        private static string Numpad(string digits)
+        {
+            foreach (char c in digits)
+            {
+                Driver.Tap("number_" + digitIds[c - '0']);
+            }
+            Driver.Tap("number_done");
+            return Driver.Screen();
+        }
+
+        private static string Manager()
+        {
+            Driver.Type("logindialog_username", "901");
+            Driver.Type("logindialog_password", "9999");
+            Driver.DialogButton("positive");
+            return Driver.Screen();
+        }
+
+        private static void Drawer(int item)
+        {
+            Driver.Menu("home");
+            Driver.Tap("items", item);
+        }
+
+        [Fact]
+        public void ScanAndCameraAddItemsAndAnUnknownBarcodeAddsNothing()
+        {
+            Sale("5000000400201");
+            Driver.Menu("action_camera");
+            Driver.Camera("5000000400102");
+            Driver.Scan("1234567890123");
+            string sale = Driver.Screen();
+            Assert.Contains("[0] item_name \"Espresso beans 1 kg\" | item_qty \"Qty: 1\" | item_price \"18.50 EUR\"", sale);
+            Assert.Contains("[1] item_name \"Coffee mug\" | item_qty \"Qty: 1\" | item_price \"7.90 EUR\"", sale);
+            Assert.Contains("list RecyclerView (2 items)", sale);
+            Assert.Contains("total_amount TextView \"26.40 EUR\"", sale);
+            Assert.Contains("toast: Item 1234567890123 not found.", sale);
+        }
+
+        [Fact]
+        public void QrCodeAddsEachBarcodeOrNoneWhenOneIsUnknown()
+        {
+            Sale("5000000400201\n5000000400102");
+            Driver.Scan("5000000400706\n1111111111111");
+            string sale = Driver.Screen();
+            Assert.Contains("list RecyclerView (2 items)", sale);
+            Assert.Contains("item_name \"Espresso beans 1 kg\"", sale);
+            Assert.Contains("total_amount TextView \"26.40 EUR\"", sale);
+            Assert.Contains("dialog: \"Item not found.\"", sale);
+            Driver.DialogButton("positive");
+        }
+
+        [Fact]
+        public void SearchAddsTheTappedItem()
+        {
+            Sale();
+            Driver.Menu("action_lookup");
+            Driver.Type("searchkey", "xyz");
+            Driver.ImeDone("searchkey");
+            Assert.Contains("list RecyclerView (0 items)", Driver.Screen());
+            Driver.Type("searchkey", "mug");
+            Driver.ImeDone("searchkey");
+            Driver.Tap("list", 0);
+            string sale = Driver.Screen();
+            Assert.Contains("activity: RetailPosActivity", sale);
+            Assert.Contains("[0] item_name \"Coffee mug\" | item_qty \"Qty: 1\" | item_price \"7.90 EUR\"", sale);
+            Assert.Contains("total_amount TextView \"7.90 EUR\"", sale);
+        }
+
+        [Fact]
+        public void PluMenuAddsTheTappedItems()
+        {
+            Sale();
+            Driver.Menu("action_plu");
+            Driver.Tap("btn1");
+            Driver.Tap("btn2");
+            Assert.Contains("total_amount TextView \"26.40 EUR\"", Driver.Screen());
+            Driver.Back();
+            string sale = Driver.Screen();
+            Assert.Contains("[0] item_name \"Coffee mug\"", sale);
+            Assert.Contains("[1] item_name \"Espresso beans 1 kg\"", sale);
+        }
+
+        [Fact]
+        public void CrossSellAddsTheTappedItemAndShowsItsLine()
+        {
+            Sale("5000000400102");
+            Driver.Tap("list", 0);
+            Driver.Tap("crossSell");
+            Assert.Contains("[1] logTitle \"Milk frother\" | logBody \"40030 - 34.00 EUR\"", Driver.Screen());
+            Driver.Tap("list", 1);
+            string line = Driver.Screen();
+            Assert.Contains("name TextView \"Milk frother\"", line);
+            Assert.Contains("total_amount TextView \"52.50 EUR\"", line);
+        }
+
+        [Fact]
+        public void SaleLineShowsItemVariantPriceAndStock()
+        {
+            Sale("5000000400201", "5000000400416");
+            Driver.Tap("list", 0);
+            string line = Driver.Screen();
+            Assert.Contains("name TextView \"T-shirt\"", line);
+            Assert.Contains("variantId TextView \"S - Blue\"", line);
+            Assert.Contains("qtyTag TextView \"19.95 EUR / Piece\"", line);
+            Assert.Contains("stockText TextView \"In stock: 5\"", line);
+            Assert.Contains("total_amount TextView \"27.85 EUR\"", line);
+        }
+
+        [Fact]
+        public void QuantityChangesByButtonsAndNumpadButNotToZero()
+        {
+            Sale("5000000400102");
+            Driver.Tap("list", 0);
+            Driver.Tap("increaseButton");
+            Assert.Contains("qtyNumber TextView \"Qty: 2\"", Driver.Screen());
+            Driver.Tap("qtyNumber");
+            Assert.Contains("total TextView \"92.50 EUR\"", Numpad("5"));
+            Driver.Tap("qtyNumber");
+            string refused = Numpad("0");
+            Assert.Contains("qtyNumber TextView \"Qty: 5\"", refused);
+            Assert.Contains("dialog: \"A system error occurred.\"", refused);
+        }
+
+        [Fact]
+        public void PriceOverrideAsksTheManagerAsTheStaffPermissionSays()
+        {
+            Sale("5000000400102");
+            Driver.Tap("list", 0);
+            Driver.Tap("qtyTag");
+            Assert.Contains("dialog: \"Manager permission: OverridePrice\"", Numpad("15"));
+            string line = Manager();
+            Assert.Contains("qtyTag TextView \"15.00 EUR / Piece\"", line);
+            Assert.Contains("total_amount TextView \"15.00 EUR\"", line);
+        }
+
+        [Fact]
+        public void LineDiscountByAmountAndByPercentOverTheLimitWithManager()
+        {
+            Sale("5000000400102");
+            Driver.Tap("list", 0);
+            Driver.Tap("discount");
+            Driver.Menu("popup_line_discount_amount");
+            Assert.Contains("total TextView \"17.50 EUR\"", Numpad("1"));
+            Driver.Tap("discount");
+            Driver.Menu("popup_line_discount_percent");
+            Assert.Contains("dialog: \"Manager permission: OverrideDiscountLine\"", Numpad("50"));
+            string line = Manager();
+            Assert.Contains("discountTextView TextView \"Discount: 9.25 EUR\"", line);
+            Assert.Contains("total_amount TextView \"9.25 EUR\"", line);
+        }
+
+        [Fact]
+        public void VoidedLineIsShownVoidedAndLeftOutOfTheTotal()
+        {
+            Sale("5000000400201", "5000000400102");
+            Driver.Tap("list", 0);
+            Driver.Tap("cancelButton");
+            Assert.Contains("cancelButton ColoredButton \"Unvoid\"", Driver.Screen());
+            Driver.Back();
+            string sale = Driver.Screen();
+            Assert.Contains("[0] item_name \"Espresso beans 1 kg\" | item_qty \"Qty: 1\" | item_price \"Voided\"", sale);
+            Assert.Contains("total_amount TextView \"7.90 EUR\"", sale);
+        }
+
+        [Fact]
+        public void UnitOfMeasureChangesThePrice()
+        {
+            Sale("5000000400508");
+            Driver.Tap("list", 0);
+            Driver.Tap("uom");
+            Driver.Tap("items", 1);
+            Assert.Contains("qtyTag TextView \"7.20 EUR / Pack of 6\"", Driver.Screen());
+            Driver.Back();
+            Assert.Contains("[0] item_name \"Still water\" | item_qty \"Qty: 1\" | item_price \"7.20 EUR\"", Driver.Screen());
+        }
+
+        [Fact]
+        public void VariantOfTheLineChanges()
+        {
+            Sale("5000000400416");
+            Driver.Tap("list", 0);
+            Driver.Tap("variantId");
+            Driver.Tap("items", 3);
+            Assert.Contains("variantId TextView \"M - Red\"", Driver.Screen());
+            Driver.Back();
+            Assert.Contains("[0] item_name \"T-shirt\" | item_variant \"M - Red\"", Driver.Screen());
+        }
+
+        [Fact]
+        public void StockInAllStoresFromTheLine()
+        {
+            Sale("5000000400102");
+            Driver.Tap("list", 0);
+            Driver.Tap("stockText");
+            string stock = Driver.Screen();
+            Assert.Contains("[0] logTitle \"Main Street Store\" | logBody \"24\"", stock);
+            Assert.Contains("[1] logTitle \"Harbour Store\" | logBody \"6\"", stock);
+        }
+
+        [Fact]
+        public void ReturnMakesOnlyTheNextItemAReturnLine()
+        {
+            Sale("5000000400102");
+            Drawer(7);
+            Assert.Contains("imgReturnOn TextView \"Return mode\"", Driver.Screen());
+            Driver.Scan("5000000400201");
+            Driver.Scan("5000000400706");
+            string sale = Driver.Screen();
+            Assert.Contains("[1] item_name \"Coffee mug\" | item_qty \"Qty: -1\" | item_price \"-7.90 EUR\"", sale);
+            Assert.Contains("[0] item_name \"Chocolate bar\" | item_qty \"Qty: 1\"", sale);
+            Assert.Contains("total_amount TextView \"13.10 EUR\"", sale);
+            Assert.DoesNotContain("imgReturnOn", sale);
+        }
+
+        [Fact]
+        public void TotalDiscountByPercentAndByAmountOverTheLimitAsksTheManager()
+        {
+            Sale("5000000400102", "5000000400201");
+            Drawer(2);
+            string sale = Numpad("5");
+            Assert.Contains("tv_discount TextView \"Discount: 1.32 EUR\"", sale);
+            Assert.Contains("total_amount TextView \"25.08 EUR\"", sale);
+            Drawer(3);
+            Assert.Contains("dialog: \"Manager permission: DiscountOverMaximum\"", Numpad("12"));
+            sale = Manager();
+            Assert.Contains("tv_discount TextView \"Discount: 12.00 EUR\"", sale);
+            Assert.Contains("total_amount TextView \"14.40 EUR\"", sale);
+        }
+
+        [Fact]
+        public void VoidSaleAsksFirstThenGoesHomeWithAnEmptySale()
+        {
+            Sale("5000000400201", "5000000400102");
+            Driver.Back();
+            Driver.DialogButton("negative");
+            Assert.Contains("list RecyclerView (2 items)", Driver.Screen());
+            Drawer(1);
+            Assert.Contains("dialog: \"Void sale?\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Driver.Tap("nextButton");
+            Assert.Contains("list RecyclerView (0 items)", Driver.Screen());
+        }
+
+        [Fact]
+        public void SuspendedSaleLeavesTheTerminalAndGoesHome()
+        {
+            Sale("5000000400201", "5000000400102");
+            Drawer(4);
+            Assert.Contains("dialog: \"Suspend?\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Driver.Tap("nextButton");
+            Assert.Contains("list RecyclerView (0 items)", Driver.Screen());
+        }
+
+        [Fact]
+        public void RefreshRecalculatesWithTheBackOfficeOffers()
+        {
+            Sale("5000000400706", "5000000400706");
+            Driver.Tap("swipe_refresh_layout");
+            string sale = Driver.Screen();
+            Assert.Contains("[0] item_name \"Chocolate bar\" | item_qty \"Qty: 1\" | item_price \"2.00 EUR\"", sale);
+            Assert.Contains("total_amount TextView \"4.00 EUR\"", sale);
+            Assert.DoesNotContain("Approximate total", sale);
+        }
+
+        [Fact]
+        public void MemberCardQrOpensTheMemberAndTheSaleMenuOpensItAgain()
+        {
+            Sale("5000000400706");
+            Driver.Scan("<QRCodeObject><CardId>10021</CardId></QRCodeObject>");
+            Driver.Tap("addToTransaction");
+            Assert.Contains("[0] item_title \"Sarah Jones - 2,500 points\"", Driver.Screen());
+            Driver.Menu("action_loyalty_or_customer");
+            string member = Driver.Screen();
+            Assert.Contains("activity: LoyaltyContactActivity", member);
+            Assert.Contains("addToTransaction ColoredButton \"Remove from sale\"", member);
+        }
+    }
+}
