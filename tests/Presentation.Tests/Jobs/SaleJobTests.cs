@@ -265,15 +265,16 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void SuspendedSaleLeavesTheTerminalAndGoesHome()
+        public void SuspendedSaleGoesHomeAndIsListedForRecall()
         {
             Sale("5000000400201", "5000000400102");
             Drawer(4);
             Assert.Contains("dialog: \"Suspend?\"", Driver.Screen());
             Driver.DialogButton("positive");
             Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
-            Driver.Tap("nextButton");
-            Assert.Contains("list RecyclerView (0 items)", Driver.Screen());
+            Driver.Tap("posFunctionsButton");
+            Driver.Tap("recallButton");
+            Assert.Contains("item_title \"Anna, 2 lines, 26.40 EUR [", Driver.Screen());
         }
 
         [Fact]
