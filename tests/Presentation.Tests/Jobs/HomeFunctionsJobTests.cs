@@ -34,6 +34,16 @@ namespace Presentation.Tests.Jobs
             Driver.DialogButton("negative");
         }
 
+        // The app closed and started again on the same data, then the same staff logs in.
+        private static string Restart()
+        {
+            Driver.Boot(Driver.DataFolder);
+            AppData.Clear();
+            AppData.Terminal = null;
+            AppData.InitialReplicationDone = false;
+            return LogIn(typeof(RetailHomeActivity));
+        }
+
         private static string XReport()
         {
             Driver.Tap("xReportButton");
@@ -87,16 +97,31 @@ namespace Presentation.Tests.Jobs
             Driver.Scan("5000000400300");
             Assert.Contains("lbl_approxTotal", Driver.Screen());
 
-            Driver.Boot(Driver.DataFolder);
-            AppData.Clear();
-            AppData.Terminal = null;
-            AppData.InitialReplicationDone = false;
-            string resumed = LogIn(typeof(RetailHomeActivity));
+            string resumed = Restart();
             Assert.Contains("activity: RetailPosActivity", resumed);
             Assert.Contains("item_name \"Milk frother\"", resumed);
             Assert.Contains("item_name \"Chocolate bar\" | item_qty \"Qty: 1\" | item_price \"2.00 EUR\"", resumed);
             Assert.Contains("total_amount TextView \"36.00 EUR\"", resumed);
             Assert.DoesNotContain("lbl_approxTotal", resumed);
+        }
+
+        // A return by receipt resumed after a restart is priced by the back office with the receipt's discount once.
+        [Fact]
+        public void ResumedReturnByReceiptKeepsTheReceiptDiscountOnce()
+        {
+            LogIn(typeof(RetailHomeActivity));
+            Driver.Tap("posFunctionsButton");
+            Driver.Tap("returnByReceiptButton");
+            Driver.Type("searchText", "P003200000001");
+            Driver.Tap("buttonSearch");
+            Driver.Tap("IncreaseQty", 0);
+            Assert.Contains("total_amount TextView \"-16.65 EUR\"", Driver.Screen());
+
+            Restart();
+            string resumed = Driver.Screen();
+            Assert.Contains("activity: RetailPosReturnActivity", resumed);
+            Assert.Contains("tv_discount TextView \"Discount: 1.85 EUR\"", resumed);
+            Assert.Contains("total_amount TextView \"-16.65 EUR\"", resumed);
         }
 
         [Fact]

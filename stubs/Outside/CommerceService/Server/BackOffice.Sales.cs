@@ -151,6 +151,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 {
                     line.Price = originalLine.Price;
                     line.TaxPercent = originalLine.TaxPercent;
+                    line.LineDiscount = new Discount();
                     decimal perUnit = originalLine.DiscountAmount / Math.Abs(originalLine.Quantity);
                     if (perUnit > 0)
                         line.Discounts.Add(new Discount { Amount = new Money(Math.Round(perUnit * quantity, 2, MidpointRounding.AwayFromZero), currency) });
