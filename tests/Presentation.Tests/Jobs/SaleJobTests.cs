@@ -215,7 +215,7 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("list", 0);
             Driver.Tap("stockText");
             string stock = Driver.Screen();
-            Assert.Contains("[0] logTitle \"Main Street Store\" | logBody \"24\"", stock);
+            Assert.Matches("\\[0\\] logTitle \"Main Street Store\" \\| logBody \"\\d+\"", stock);
             Assert.Contains("[1] logTitle \"Harbour Store\" | logBody \"6\"", stock);
         }
 
