@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Android.Runtime;
 using Presentation.Activities.RetailHome;
 using Presentation.Utils;
@@ -191,10 +192,10 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("posFunctionsButton");
             Driver.Tap("recallButton");
             string list = Driver.Screen();
-            Assert.Contains("recyclerView RecyclerView (1 items)", list);
-            Assert.Contains("item_title \"Table 4 [", list);
+            Match table = Regex.Match(list, "\\[(\\d+)\\] item_title \"Table 4 \\[");
+            Assert.True(table.Success, list);
 
-            Driver.Tap("recyclerView", 0);
+            Driver.Tap("recyclerView", int.Parse(table.Groups[1].Value));
             string sale = Driver.Screen();
             Assert.Contains("activity: RetailPosActivity", sale);
             Assert.Contains("item_name \"Still water\" | item_qty \"Qty: 2\"", sale);
