@@ -2,6 +2,7 @@ using System;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions.Discounts;
+using LSRetail.Omni.Domain.DataModel.Pos.DTO;
 using Xunit;
 using static Presentation.Tests.Domain.DomainTestData;
 
@@ -52,7 +53,7 @@ namespace Presentation.Tests.Domain
             Assert.Equal(-3m, ret.Quantity);
             Assert.False(sale.IsReturnLine);
             Assert.Equal(-26m, t.GrossAmount.Value);
-            Assert.Throws<ArgumentOutOfRangeException>(() => t.SetSaleLineQuantity(sale, 0m));
+            Assert.Equal(UIErrorMsgCode.InvalidQuantity, Assert.Throws<UIException>(() => t.SetSaleLineQuantity(sale, 0m)).ErrorMsgCode);
         }
 
         [Fact]

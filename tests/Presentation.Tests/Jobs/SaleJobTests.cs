@@ -140,7 +140,7 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("qtyNumber");
             string refused = Numpad("0");
             Assert.Contains("qtyNumber TextView \"Qty: 5\"", refused);
-            Assert.Contains("dialog: \"A system error occurred.\"", refused);
+            Assert.Contains("dialog: \"Please enter a valid quantity.\"", refused);
         }
 
         [Fact]

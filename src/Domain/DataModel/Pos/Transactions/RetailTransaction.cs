@@ -5,6 +5,7 @@ using LSRetail.Omni.Domain.DataModel.Base.Retail;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
 using LSRetail.Omni.Domain.DataModel.Loyalty.Members;
 using LSRetail.Omni.Domain.DataModel.Pos.Items;
+using LSRetail.Omni.Domain.DataModel.Pos.DTO;
 using LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions.Discounts;
 
@@ -147,7 +148,7 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Transactions
         {
             if (quantity == 0)
             {
-                throw new ArgumentOutOfRangeException(nameof(quantity), "Quantity must not be 0");
+                throw new UIException(UIErrorMsgCode.InvalidQuantity);
             }
             line.Quantity = line.IsReturnLine ? -Math.Abs(quantity) : Math.Abs(quantity);
             Changed();
