@@ -15,13 +15,6 @@ namespace Presentation.Tests.Jobs
             Driver.Run(() => Utils.Utils.PreferenceUtils.SetInt(Android.App.Application.Context, "SelectedPrinter", 3));
         }
 
-        private static void Approve(string staffId = "901", string password = "9999")
-        {
-            Driver.Type("logindialog_username", staffId);
-            Driver.Type("logindialog_password", password);
-            Driver.DialogButton("positive");
-        }
-
         private static void SellForCash(params string[] barcodes)
         {
             Driver.Tap("nextButton");

@@ -35,9 +35,33 @@ namespace Presentation.Tests.Jobs
         protected static string LogIn(Type activity, string staffId = "101", string password = "1234")
         {
             StartToLogin();
-            Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login(staffId, password, false));
+            StaffLogin(staffId, password);
             Driver.StartActivity(activity);
             return Driver.Screen();
+        }
+
+        // The app's own login of a staff member, as the login screen calls it.
+        protected static void StaffLogin(string staffId, string password)
+        {
+            Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login(staffId, password, false));
+        }
+
+        // The manager permission dialog answered with a manager's credentials.
+        protected static void Approve(string staffId = "901", string password = "9999")
+        {
+            Driver.Type("logindialog_username", staffId);
+            Driver.Type("logindialog_password", password);
+            Driver.DialogButton("positive");
+        }
+
+        // An amount typed on the numpad's keys.
+        protected static void NumpadKeys(string amount)
+        {
+            string[] names = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
+            foreach (char c in amount)
+            {
+                Driver.Tap(c == '.' ? "number_comma" : "number_" + names[c - '0']);
+            }
         }
 
         public void Dispose()

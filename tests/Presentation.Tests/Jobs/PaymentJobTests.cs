@@ -4,7 +4,6 @@ using Android.Runtime;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using Presentation.Activities.RetailPos;
-using Presentation.Models;
 using Presentation.Utils;
 using Xunit;
 
@@ -23,7 +22,7 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("viewpager", 1);
             Driver.Tap("printerSpinner", 1);
             Driver.Back();
-            Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login("101", "1234", false));
+            StaffLogin("101", "1234");
             Driver.StartActivity(typeof(RetailPosActivity));
             Driver.Run(() => AppData.SettingsService.InitConnection());
             foreach (string barcode in barcodes)
@@ -32,19 +31,10 @@ namespace Presentation.Tests.Jobs
             }
         }
 
-        private static void Keys(string amount)
-        {
-            string[] names = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
-            foreach (char c in amount)
-            {
-                Driver.Tap(c == '.' ? "number_comma" : "number_" + names[c - '0']);
-            }
-        }
-
         private static void Pay(string button, string amount)
         {
             Driver.Tap(button);
-            Keys(amount);
+            NumpadKeys(amount);
             Driver.Tap("number_done");
         }
 
@@ -157,7 +147,7 @@ namespace Presentation.Tests.Jobs
             Assert.Equal("Loyalty points 5.00", Tenders(AppData.Transaction));
 
             Driver.Tap("paymentPayPointsButton");
-            Keys("2000");
+            NumpadKeys("2000");
             Assert.Contains("dialog: \"The maximum value is 1955.\"", Driver.Screen());
         }
 
@@ -198,10 +188,10 @@ namespace Presentation.Tests.Jobs
             Assert.Contains("paymentPayCardButton ColoredButton \"Refund to card\"", refund);
 
             Driver.Tap("paymentPayCardButton");
-            Keys("30");
+            NumpadKeys("30");
             Assert.Contains("dialog: \"The maximum value is 26.4.\"", Driver.Screen());
             Driver.DialogButton("positive");
-            Keys("20");
+            NumpadKeys("20");
             Driver.Tap("number_done");
             string card = Driver.Screen();
             Assert.Contains("REFUND", card);

@@ -7,8 +7,6 @@ namespace Presentation.Tests.Jobs
     // Jobs 18-36: building the sale on the sale screen and the sale line screen.
     public class SaleJobTests : JobTest
     {
-        private static readonly string[] digitIds = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
-
         private static void Sale(params string[] barcodes)
         {
             LogIn(typeof(RetailPosActivity));
@@ -21,19 +19,14 @@ namespace Presentation.Tests.Jobs
 
         private static string Numpad(string digits)
         {
-            foreach (char c in digits)
-            {
-                Driver.Tap("number_" + digitIds[c - '0']);
-            }
+            NumpadKeys(digits);
             Driver.Tap("number_done");
             return Driver.Screen();
         }
 
         private static string Manager()
         {
-            Driver.Type("logindialog_username", "901");
-            Driver.Type("logindialog_password", "9999");
-            Driver.DialogButton("positive");
+            Approve();
             return Driver.Screen();
         }
 

@@ -8,7 +8,6 @@ using Presentation.Activities.Base;
 using Presentation.Activities.Login;
 using Presentation.Activities.RetailHome;
 using Presentation.Activities.RetailPos;
-using Presentation.Models;
 using Xunit;
 
 namespace Presentation.Tests.Jobs
@@ -16,11 +15,6 @@ namespace Presentation.Tests.Jobs
     // Jobs 2, 4-7 and 59-68: start-up, login, log-off, hints, settings and the log (jobs 1 and 3: StartJobTests).
     public class StartupSettingsJobTests : JobTest
     {
-        private static void StaffLogin(string staffId, string password)
-        {
-            Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login(staffId, password, false));
-        }
-
         // The login screen's settings item, then the PIN of the back office's terminal.
         private static string OpenSettings(string pin = "1234")
         {
