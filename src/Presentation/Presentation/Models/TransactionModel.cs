@@ -297,6 +297,12 @@ namespace Presentation.Models
             }
         }
 
+        // A change made directly on the sale's objects (a line's unit or variant, a member's coupon picked).
+        public void TransactionChanged(bool recalculatePrices)
+        {
+            ChangeTransaction(transaction => transaction.Calculate(recalculatePrices));
+        }
+
         public void AddLoyaltyContactToTransaction(MemberContact contact)
         {
             ChangeTransaction(transaction => transaction.LoyaltyContact = contact);
