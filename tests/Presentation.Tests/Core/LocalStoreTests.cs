@@ -129,7 +129,7 @@ namespace Presentation.Tests.Core
             BarcodeLookupResult pack = await itemService.GetRetailItemByBarcodeAsync(items, masks, transactions, TestStore.StoreId, "5000000400515");
             Assert.Equal("PACK6", pack.RetailItem.UnitOfMeasure.Id);
             Assert.Equal(new[] { "BTL", "PACK6" }, itemService.ItemUnitOfMeasuresGetByItemId(items, "40050").Select(x => x.Id).OrderBy(x => x));
-            Assert.Equal(7.2m, pack.RetailItem.GetUnitPrice());
+            Assert.Equal(6.0m, pack.RetailItem.GetUnitPrice());
 
             BarcodeLookupResult bananas = await itemService.GetRetailItemByBarcodeAsync(items, masks, transactions, TestStore.StoreId, "2340060015000");
             Assert.Equal("40060", bananas.RetailItem.Id);

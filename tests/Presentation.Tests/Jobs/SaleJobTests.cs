@@ -49,6 +49,13 @@ namespace Presentation.Tests.Jobs
             Assert.Contains("list RecyclerView (2 items)", sale);
             Assert.Contains("total_amount TextView \"26.40 EUR\"", sale);
             Assert.Contains("toast: Item 1234567890123 not found.", sale);
+
+            Driver.Scan("5000000400447");
+            Driver.Scan("5000000400515");
+            sale = Driver.Screen();
+            Assert.Contains("[0] item_name \"Still water\" | item_qty \"Qty: 1\" | item_price \"6.00 EUR\"", sale);
+            Assert.Contains("[1] item_name \"T-shirt\" | item_variant \"M - Red\" | item_qty \"Qty: 1\" | item_price \"21.95 EUR\"", sale);
+            Assert.Contains("total_amount TextView \"54.35 EUR\"", sale);
         }
 
         [Fact]
@@ -184,9 +191,9 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("list", 0);
             Driver.Tap("uom");
             Driver.Tap("items", 1);
-            Assert.Contains("qtyTag TextView \"7.20 EUR / Pack of 6\"", Driver.Screen());
+            Assert.Contains("qtyTag TextView \"6.00 EUR / Pack of 6\"", Driver.Screen());
             Driver.Back();
-            Assert.Contains("[0] item_name \"Still water\" | item_qty \"Qty: 1\" | item_price \"7.20 EUR\"", Driver.Screen());
+            Assert.Contains("[0] item_name \"Still water\" | item_qty \"Qty: 1\" | item_price \"6.00 EUR\"", Driver.Screen());
         }
 
         [Fact]

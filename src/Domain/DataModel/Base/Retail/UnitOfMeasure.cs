@@ -23,5 +23,7 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Retail
         public string Id { get; set; }
         public string ItemId { get; set; }
         public decimal QtyPerUnitOfMeasure { get; set; }
+        // The unit's own price incl. tax; null when it is priced as base price × QtyPerUnitOfMeasure.
+        public decimal? Price { get; set; }
     }
 }

@@ -13,6 +13,8 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Retail
         public string Dimension4 { get; set; }
         public string Dimension5 { get; set; }
         public string Dimension6 { get; set; }
+        // The variant's own unit price incl. tax; null when it has the item's price.
+        public decimal? Price { get; set; }
 
         public override string ToString()
         {

@@ -35,11 +35,16 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Items
         public List<ItemUnitOfMeasure> ItemUnitOfMeasures { get; set; }
         public List<ImageView> Images { get; set; }
 
-        // Price of one of the selected unit of measure (base price × its quantity per unit).
+        // Price of one of the selected variant and unit of measure, as the back office prices: the variant's own
+        // price, else the unit's own price, else base price × the unit's quantity per unit.
         public decimal GetUnitPrice()
         {
+            if (SelectedVariant?.Price != null)
+            {
+                return SelectedVariant.Price.Value;
+            }
             ItemUnitOfMeasure unit = UnitOfMeasure == null ? null : ItemUnitOfMeasures?.FirstOrDefault(x => x.Id == UnitOfMeasure.Id);
-            return unit == null ? Price : Price * unit.QtyPerUnitOfMeasure;
+            return unit == null ? Price : unit.Price ?? Price * unit.QtyPerUnitOfMeasure;
         }
     }
 

@@ -99,13 +99,12 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
 
         private static RetailItem ToItem(SQLiteConnection db, ItemRow row)
         {
-            PriceRow price = db.Table<PriceRow>().Where(x => x.ItemId == row.Id && x.VariantId == "" && x.UnitOfMeasureId == "").FirstOrDefault();
             UnitOfMeasureRow unit = db.Find<UnitOfMeasureRow>(row.BaseUnitOfMeasure ?? string.Empty);
             return new RetailItem(row.Id)
             {
                 Description = row.Description ?? string.Empty,
                 Detail = row.Detail ?? string.Empty,
-                Price = price?.UnitPrice ?? 0m,
+                Price = PriceOf(db, row.Id, string.Empty, string.Empty) ?? 0m,
                 TaxPercent = row.VatPercent,
                 Blocked = row.Blocked,
                 CrossSellingExists = row.CrossSellingExists,
@@ -129,14 +128,21 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
                 Dimension3 = x.Dimension3,
                 Dimension4 = x.Dimension4,
                 Dimension5 = x.Dimension5,
-                Dimension6 = x.Dimension6
+                Dimension6 = x.Dimension6,
+                Price = PriceOf(db, itemId, x.VariantId, string.Empty)
             }).OrderBy(x => x.Id).ToList();
         }
 
         private static List<ItemUnitOfMeasure> ItemUnits(SQLiteConnection db, string itemId)
         {
             return db.Table<ItemUnitOfMeasureRow>().Where(x => x.ItemId == itemId).ToList()
-                .Select(x => new ItemUnitOfMeasure { Id = x.UnitOfMeasureId, ItemId = x.ItemId, QtyPerUnitOfMeasure = x.QtyPerUnit }).ToList();
+                .Select(x => new ItemUnitOfMeasure { Id = x.UnitOfMeasureId, ItemId = x.ItemId, QtyPerUnitOfMeasure = x.QtyPerUnit, Price = PriceOf(db, itemId, string.Empty, x.UnitOfMeasureId) }).ToList();
+        }
+
+        // The replicated price of the item, of one of its variants or of one of its units ("" for none); null when it has none.
+        private static decimal? PriceOf(SQLiteConnection db, string itemId, string variantId, string uomId)
+        {
+            return db.Table<PriceRow>().Where(x => x.ItemId == itemId && x.VariantId == variantId && x.UnitOfMeasureId == uomId).FirstOrDefault()?.UnitPrice;
         }
 
         private static List<ImageView> Images(SQLiteConnection db, string itemId, string variantId)
