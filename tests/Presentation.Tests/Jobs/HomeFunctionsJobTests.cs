@@ -1,7 +1,6 @@
 using System.Text.RegularExpressions;
 using Android.Runtime;
 using Presentation.Activities.RetailHome;
-using Presentation.Utils;
 using Xunit;
 
 namespace Presentation.Tests.Jobs
@@ -26,16 +25,6 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("paymentPayCashButton");
             Driver.Tap("number_done");
             Driver.DialogButton("negative");
-        }
-
-        // The app closed and started again on the same data, then the same staff logs in.
-        private static string Restart()
-        {
-            Driver.Boot(Driver.DataFolder);
-            AppData.Clear();
-            AppData.Terminal = null;
-            AppData.InitialReplicationDone = false;
-            return LogIn(typeof(RetailHomeActivity));
         }
 
         private static string XReport()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Android.Runtime;
+using Presentation.Activities.RetailHome;
 using Presentation.Models;
 using Presentation.Utils;
 using Xunit;
@@ -38,6 +39,16 @@ namespace Presentation.Tests.Jobs
             StaffLogin(staffId, password);
             Driver.StartActivity(activity);
             return Driver.Screen();
+        }
+
+        // The app closed and started again on the same data, then the same staff logs in.
+        protected static string Restart()
+        {
+            Driver.Boot(Driver.DataFolder);
+            AppData.Clear();
+            AppData.Terminal = null;
+            AppData.InitialReplicationDone = false;
+            return LogIn(typeof(RetailHomeActivity));
         }
 
         // The app's own login of a staff member, as the login screen calls it.

@@ -185,27 +185,33 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void UnitOfMeasureChangesThePrice()
+        public void UnitOfMeasureChangesThePriceAndIsKeptOverARestart()
         {
             Sale("5000000400508");
             Driver.Tap("list", 0);
             Driver.Tap("uom");
             Driver.Tap("items", 1);
-            Assert.Contains("qtyTag TextView \"6.00 EUR / Pack of 6\"", Driver.Screen());
+            string line = Driver.Screen();
+            Assert.Contains("qtyTag TextView \"6.00 EUR / Pack of 6\"", line);
+            Assert.Contains("lbl_approxTotal", line);
             Driver.Back();
             Assert.Contains("[0] item_name \"Still water\" | item_qty \"Qty: 1\" | item_price \"6.00 EUR\"", Driver.Screen());
+            Assert.Contains("[0] item_name \"Still water\" | item_qty \"Qty: 1\" | item_price \"6.00 EUR\"", Restart());
         }
 
         [Fact]
-        public void VariantOfTheLineChanges()
+        public void VariantOfTheLineChangesThePriceAndIsKeptOverARestart()
         {
             Sale("5000000400416");
             Driver.Tap("list", 0);
             Driver.Tap("variantId");
             Driver.Tap("items", 3);
-            Assert.Contains("variantId TextView \"M - Red\"", Driver.Screen());
+            string line = Driver.Screen();
+            Assert.Contains("variantId TextView \"M - Red\"", line);
+            Assert.Contains("qtyTag TextView \"21.95 EUR / Piece\"", line);
             Driver.Back();
             Assert.Contains("[0] item_name \"T-shirt\" | item_variant \"M - Red\"", Driver.Screen());
+            Assert.Contains("[0] item_name \"T-shirt\" | item_variant \"M - Red\" | item_qty \"Qty: 1\" | item_price \"21.95 EUR\"", Restart());
         }
 
         [Fact]

@@ -563,6 +563,7 @@ namespace Presentation.Activities.RetailItemDetail
                     {
                         saleLine.Item.UnitOfMeasure = unitOfMeasure;
                         AppData.Transaction.Calculate(true);
+                        transactionModel.TransactionChanged(true);
                         Update();
                     }
                 }
@@ -572,6 +573,7 @@ namespace Presentation.Activities.RetailItemDetail
                     if (saleLine.Item is RetailItem ri)
                     {
                         ri.SelectedVariant = ri.Variants.FirstOrDefault(x => x.Id == variantId);
+                        transactionModel.TransactionChanged(true);
                         Update();
                     }
                 }
