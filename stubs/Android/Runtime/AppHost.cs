@@ -37,6 +37,7 @@ namespace Android.Runtime
         private static readonly object gate = new object();
         private static readonly List<Tuple<BroadcastReceiver, IntentFilter, Context>> receivers = new List<Tuple<BroadcastReceiver, IntentFilter, Context>>();
         private static readonly HashSet<Activity> menusToBuild = new HashSet<Activity>();
+        private static readonly List<long> launching = new List<long>();
         private static int layoutPosted;
 
         internal static string DataFolder;
@@ -118,7 +119,21 @@ namespace Android.Runtime
         internal static void StartActivity(Context from, Intent intent, int requestCode, object requester)
         {
             var copy = new Intent(intent);
-            Looper.Post(() => Launch(copy, requestCode, requester));
+            long handler = Looper.IsUiThread ? Looper.Message : -1;
+            lock (launching)
+            {
+                launching.Add(handler);
+            }
+            Looper.Post(() =>
+            {
+                bool last;
+                lock (launching)
+                {
+                    launching.Remove(handler);
+                    last = handler < 0 || !launching.Contains(handler);
+                }
+                Launch(copy, requestCode, requester, last);
+            });
         }
 
         private static Type Resolve(Intent intent)
@@ -141,7 +156,8 @@ namespace Android.Runtime
             return null;
         }
 
-        private static void Launch(Intent intent, int requestCode, object requester)
+        // Of the activities one handler starts, only the last is resumed; one it covers is resumed when it comes back on top.
+        private static void Launch(Intent intent, int requestCode, object requester, bool resume)
         {
             var type = Resolve(intent);
             if (type == null)
@@ -168,7 +184,10 @@ namespace Android.Runtime
                     {
                         Pause(target);
                         target.OnNewIntent(intent);
-                        Resume(target);
+                        if (resume)
+                        {
+                            Resume(target);
+                        }
                         return;
                     }
                     Destroy(target);
@@ -179,7 +198,10 @@ namespace Android.Runtime
             {
                 Pause(top);
                 top.OnNewIntent(intent);
-                Resume(top);
+                if (resume)
+                {
+                    Resume(top);
+                }
                 return;
             }
             if (top != null)
@@ -203,12 +225,12 @@ namespace Android.Runtime
                 activity.MoveFragments(FragmentManagerImpl.Started);
                 activity.State = ActivityState.Started;
                 activity.OnPostCreate(null);
-                if (!activity.Finishing)
+                if (!activity.Finishing && resume)
                 {
                     ResumeCore(activity);
                 }
             }
-            if (top != null && top != Top && Stack.Contains(top) && top.State == ActivityState.Paused)
+            if (top != null && top != Top && Stack.Contains(top))
             {
                 Stop(top);
             }

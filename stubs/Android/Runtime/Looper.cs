@@ -18,6 +18,9 @@ namespace Android.Runtime
 
         internal static bool IsUiThread => Thread.CurrentThread == thread;
 
+        // The message the UI thread is handling: each handler run has its own number.
+        internal static long Message => version;
+
         internal static void Start()
         {
             lock (gate)
