@@ -49,6 +49,10 @@ namespace Presentation.Activities.LoyaltyContact
                     {
                         publishedOffer.Selected = !publishedOffer.Selected;
                         adapter.NotifyDataSetChanged();
+                        if (loyaltyContact == AppData.Transaction?.LoyaltyContact)
+                        {
+                            new TransactionModel(Activity).TransactionChanged(false);
+                        }
                     });
                 }
                 else
