@@ -110,11 +110,14 @@ namespace Presentation.Tests.Jobs
         [Fact]
         public void Job53AddAndRemoveTheContactOnTheSale()
         {
-            string sale = Do(() => { OpenSarah(); Driver.Tap("addToTransaction"); });
-            Assert.Contains("[0] item_title \"Sarah Jones - 2,500 points\"", sale);
-            Assert.Equal("10021", AppData.Transaction.LoyaltyContact.Cards[0].Id);
+            LogIn(typeof(RetailHomeActivity));
+            Driver.Tap("searchButton");
+            Driver.Tap("tabLayout", 1);
+            Driver.Scan("10022");
+            Assert.Contains("[0] item_title \"Tom Brown - 0 points\"", Do(() => Driver.Tap("addToTransaction")));
+            Assert.Equal("10022", AppData.Transaction.LoyaltyContact.Cards[0].Id);
             Assert.Contains("addToTransaction ColoredButton \"Remove from sale\"", Do(() => Driver.Tap("list", 0)));
-            Assert.DoesNotContain("Sarah Jones", Do(() => Driver.Tap("addToTransaction")));
+            Assert.DoesNotContain("Tom Brown", Do(() => Driver.Tap("addToTransaction")));
             Assert.Null(AppData.Transaction.LoyaltyContact);
         }
 
@@ -124,6 +127,7 @@ namespace Presentation.Tests.Jobs
             OpenSarah();
             Driver.Tap("addToTransaction");
             Driver.Scan("5000000400201");
+            Driver.Tap("swipe_refresh_layout");
             Driver.Tap("list", 0);
             Driver.Tap("tabLayout", 1);
             Assert.Contains("buttons: positive \"Apply\"", Do(() => Driver.Tap("offer_and_coupon_list", 1)));
