@@ -1,11 +1,16 @@
 // Stand-in for the LS Pay Demo terminal: a payment terminal without hardware. It connects on request,
 // approves purchases and voids and accepts refunds (Pending, as the app's RefundService expects) for
 // the amount asked, with an authorisation code, a masked demo card and customer/merchant receipts
-// built from the request. Answers are kept for the process so a lost payment can be recovered.
+// built from the request. Its answers are kept in order in a journal in the app's data folder, as a
+// terminal keeps its own when the app restarts; asked for a transaction, it answers with the latest one,
+// so a lost payment can be recovered.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Net;
+using System.Text.Json;
 using System.Threading;
 using System.Threading.Tasks;
 using LSPay.Domain;
@@ -107,7 +112,7 @@ namespace LSPay.Demo
             (TenderType.Maestro, "0235")
         };
 
-        private static readonly Dictionary<string, TransactionResponse> answers = new Dictionary<string, TransactionResponse>();
+        private static readonly object journalSync = new object();
         private static int sequence;
 
         private readonly DemoTerminal terminal;
@@ -142,12 +147,15 @@ namespace LSPay.Demo
 
         public Task<TransactionResponse> GetTransactionAsync(TransactionIdentification id)
         {
-            lock (answers)
+            lock (journalSync)
             {
-                answers.TryGetValue(id?.EFTTransactionId ?? string.Empty, out var response);
-                return Task.FromResult(response);
+                string last = File.Exists(JournalPath) ? File.ReadLines(JournalPath).LastOrDefault() : null;
+                return Task.FromResult(last == null ? null : JsonSerializer.Deserialize<TransactionResponse>(last));
             }
         }
+
+        // One answer a line, oldest first.
+        private static string JournalPath => Path.Combine(Android.App.Application.Context.FilesDir.AbsolutePath, "DemoTerminalJournal.jsonl");
 
         private static string NewEftId()
         {
@@ -174,9 +182,9 @@ namespace LSPay.Demo
             response.CustomerReceipt = BuildReceipt(response, authCode, "CUSTOMER COPY");
             response.MerchantReceipt = BuildReceipt(response, authCode, "MERCHANT COPY");
 
-            lock (answers)
+            lock (journalSync)
             {
-                answers[eftTransactionId ?? string.Empty] = response;
+                File.AppendAllText(JournalPath, JsonSerializer.Serialize(response) + Environment.NewLine);
             }
             terminal.Log(LoggingLevel.Debug, $"Demo terminal {type} {status} {Money(amounts.TotalAmount, amounts)} ref {eftTransactionId}");
             return response;

@@ -28,16 +28,6 @@ namespace Presentation.Tests.Jobs
             Driver.DialogButton("negative");
         }
 
-        // The app closed and started again on the same data, then the same staff logs in.
-        private static string Restart()
-        {
-            Driver.Boot(Driver.DataFolder);
-            AppData.Clear();
-            AppData.Terminal = null;
-            AppData.InitialReplicationDone = false;
-            return LogIn(typeof(RetailHomeActivity));
-        }
-
         private static string XReport()
         {
             Driver.Tap("xReportButton");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Android.Runtime;
+using Presentation.Activities.RetailHome;
 using Presentation.Models;
 using Presentation.Utils;
 using Xunit;
@@ -44,6 +45,16 @@ namespace Presentation.Tests.Jobs
         protected static void StaffLogin(string staffId, string password)
         {
             Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login(staffId, password, false));
+        }
+
+        // The app closed and started again on the same data, then the same staff logs in.
+        protected static string Restart()
+        {
+            Driver.Boot(Driver.DataFolder);
+            AppData.Clear();
+            AppData.Terminal = null;
+            AppData.InitialReplicationDone = false;
+            return LogIn(typeof(RetailHomeActivity));
         }
 
         // The manager permission dialog answered with a manager's credentials.

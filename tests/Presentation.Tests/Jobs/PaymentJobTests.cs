@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using Android.Runtime;
+using LSPay.Domain.EFT;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using Presentation.Activities.RetailPos;
@@ -229,7 +230,7 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void RecoverACardPaymentAfterALostConnection()
+        public void RecoverACardPaymentAfterALostConnectionAndAfterACrash()
         {
             StartSale(Beans, Mug);
             Driver.Tap("btn_submit");
@@ -248,8 +249,23 @@ namespace Presentation.Tests.Jobs
             Assert.False(AppData.Transaction.CouldHaveLostPaymentData);
             Assert.Equal("Card 10.00", Tenders(AppData.Transaction));
 
-            Driver.Tap("paymentPayCashButton");
-            Assert.Contains("activity: NumpadActivity", Driver.Screen());
+            // The app stops after the terminal approved 5.00: the payment is not recorded, the sale is kept flagged.
+            Driver.Run(async () =>
+            {
+                await ((IPED)AppData.SettingsService.GetEaManagement().GetEFT()).PurchaseAsync(new PurchaseRequest { AmountBreakdown = new AmountBreakdown { TotalAmount = 5 } });
+                AppData.Transaction.CouldHaveLostPaymentData = true;
+                new TransactionRepository().SaveUnfinishedTransaction(AppData.Transaction);
+            });
+            Restart();
+            Driver.Tap("btn_submit");
+            Assert.Contains("TOTAL                       5.00", Driver.Screen());
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+            Assert.Contains("paymentPaidTextView TextView \"15.00 EUR\"", Driver.Screen());
+            Pay("paymentPayCashButton", "11.40");
+            Driver.DialogButton("negative");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Assert.Equal("Card 10.00; Card 5.00; Cash 11.40", Tenders(Posted()));
         }
 
         [Fact]
