@@ -300,6 +300,12 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("home");
             Assert.Contains("paymentPaidTextView TextView \"0.00 EUR\"", Driver.Screen());
             Assert.Equal("Card 10.00 voided; Card 10.00", Tenders(AppData.Transaction));
+
+            Pay("paymentPayCashButton", "26.40");
+            Driver.DialogButton("positive");
+            string receipt = Driver.Screen();
+            Assert.Contains("Cash                               26.40", receipt);
+            Assert.DoesNotContain("Card                               10.00", receipt);
         }
     }
 }

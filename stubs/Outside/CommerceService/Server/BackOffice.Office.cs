@@ -180,7 +180,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 lines.Add(Columns("Discount total", Amount(t.TotalDiscount.Value, currency)));
             foreach (var tax in t.SaleLines.Where(x => !x.Voided).GroupBy(x => x.TaxPercent))
                 lines.Add(Columns("VAT " + tax.Key.ToString("0.##", CultureInfo.InvariantCulture) + "%", Amount(tax.Sum(x => x.TaxAmount.Value), currency)));
-            foreach (PaymentLine payment in t.TenderLines.Where(x => !x.Voided && x.Payment != null))
+            foreach (PaymentLine payment in t.TenderLines.Where(x => !x.Voided && x.Payment != null && x.Payment.TransactionType != PaymentTransactionType.Void))
                 lines.Add(Columns(payment.Payment.TenderType?.Name + (string.IsNullOrEmpty(payment.Payment.CardNumber) ? string.Empty : " " + payment.Payment.CardNumber), Amount(payment.Payment.Amount.Value, currency)));
             if (t.BalanceAmount.Value < 0 && t.GrossAmount.Value >= 0)
                 lines.Add(Columns("Change", Amount(-t.BalanceAmount.Value, currency)));
