@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Android.Runtime;
 using LSPay.Domain.EFT;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
@@ -153,24 +154,26 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void GiveChangeWhenCashIsOverTenderedThenPostTheSale()
+        public void GiveChangeWhenCashIsOverTenderedThenPostTheSaleOffline()
         {
-            StartSale(Beans, Chocolate);
+            StartSale(Beans, Mug);
+            Driver.Network(false);
             Driver.Tap("btn_submit");
             Pay("paymentPayCashButton", "50");
             string change = Driver.Screen();
             Assert.Contains("activity: CashBackActivity", change);
-            Assert.Contains("cash_back_amount TextView \"29.50 EUR\"", change);
+            Assert.Contains("cash_back_amount TextView \"23.60 EUR\"", change);
 
             Driver.Tap("finishCashback");
-            Assert.Contains("paymentTotalTextView TextView \"0.00 EUR\"", Driver.Screen());
+            string prompt = Driver.Screen();
+            Assert.Contains("paymentTotalTextView TextView \"0.00 EUR\"", prompt);
+            Assert.Single(Regex.Matches(prompt, "Print a receipt"));
             Driver.DialogButton("positive");
             string receipt = Driver.Screen();
-            Assert.Contains("Cash                               50.00", receipt);
-            Assert.Contains("Cash                              -29.50", receipt);
+            Assert.Contains("Paid Cash                          26.40", receipt);
             Driver.DialogButton("positive");
             Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
-            Assert.Equal("Cash 50.00; Cash -29.50", Tenders(Posted()));
+            Assert.Equal("Cash 50.00; Cash -23.60", Tenders(Posted()));
         }
 
         [Fact]

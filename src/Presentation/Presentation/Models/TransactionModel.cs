@@ -794,7 +794,8 @@ namespace Presentation.Models
                     {
                         transaction.OfflinePosted = true;
                         transaction.EndDateTime = DateTime.Now;
-                        LocalRepository.OfflineTransactionSave(transaction, string.Empty);
+                        // Saved off the UI thread and awaited, as the network post is.
+                        await Task.Run(() => LocalRepository.OfflineTransactionSave(transaction, string.Empty));
                         SaveToJournal(transaction);
                         return true;
                     }
