@@ -5,7 +5,7 @@
 // ImeDone(id), Menu(id or title; "home" is the up button), Back(), DialogButton("positive"|"negative"|"neutral"|"N"),
 // PickListItem(id, index), Scan(code) (Zebra DataWedge broadcast), Camera(code) (ZXing camera), Network(on), Wait(ms).
 // WaitIdle() waits until the UI queue is empty and no async-void operation is pending (or a dialog or the camera waits for the user).
-// Screen() returns the screen as text (and clears the toasts/printer lines it shows); Print(line) is the printer output hook;
+// Screen() returns the screen as text (and clears the toasts/printer/e-mail lines it shows); Print(line) is the printer output hook;
 // Run(action) runs code on the UI thread; Find(id) returns a visible view; Errors lists exceptions the UI thread caught.
 using System;
 using System.Collections.Generic;
@@ -138,6 +138,7 @@ namespace Android.Runtime
             {
                 printerHooked = true;
                 output.GetEvent("LinePrinted").AddEventHandler(null, new Action<string>(Print));
+                output.GetEvent("LineEmailed")?.AddEventHandler(null, new Action<string>(line => AppHost.Emit("email: " + line)));
             }
         }
 

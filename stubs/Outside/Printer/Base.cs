@@ -1,6 +1,6 @@
 // Stand-in for the LS Omni printer library (Infrastructure.Devices.Printer.Base): the printer types the
 // app can choose and the base of the printer stand-ins. There is no printer here: each printed line
-// goes to PrinterOutput, which the device shows as its printer output.
+// goes to PrinterOutput, which the device shows as its printer output; so do e-mailed receipts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -97,6 +97,22 @@ namespace Infrastructure.Devices.Printer.Base
             }
             LinePrinted?.Invoke(line);
         }
+
+        // Raised for each line of an e-mailed receipt, the address first, on the thread that sends it.
+        public static event Action<string> LineEmailed;
+
+        // An e-mailed receipt: the address, then the receipt's lines as a printer of that width prints them.
+        internal static void Email(string address, List<PrintLine> receipt, int width)
+        {
+            LineEmailed?.Invoke(address);
+            foreach (PrintLine line in receipt)
+            {
+                foreach (string text in BasePrinter.Render(line, width))
+                {
+                    LineEmailed?.Invoke(text);
+                }
+            }
+        }
     }
 
     public abstract class BasePrinter
@@ -144,7 +160,7 @@ namespace Infrastructure.Devices.Printer.Base
 
             foreach (PrintLine line in lines)
             {
-                foreach (string text in Render(line))
+                foreach (string text in Render(line, PrintWidth))
                 {
                     PrinterOutput.Print(text);
                 }
@@ -152,11 +168,11 @@ namespace Infrastructure.Devices.Printer.Base
             return Task.FromResult(true);
         }
 
-        private IEnumerable<string> Render(PrintLine line)
+        internal static IEnumerable<string> Render(PrintLine line, int printWidth)
         {
             if (line.LineType == PrintLineType.StarLine)
             {
-                return new[] { new string('*', PrintWidth) };
+                return new[] { new string('*', printWidth) };
             }
             if (line.LineType == PrintLineType.NewLine)
             {
@@ -175,7 +191,7 @@ namespace Infrastructure.Devices.Printer.Base
             foreach (string part in (line.Text ?? string.Empty).Replace("\r\n", "\n").Split('\n'))
             {
                 string text = part.TrimEnd();
-                int width = line.FontSize == FontSize.XL ? Math.Max(1, PrintWidth / 2) : PrintWidth;
+                int width = line.FontSize == FontSize.XL ? Math.Max(1, printWidth / 2) : printWidth;
                 if (text.Length == 0)
                 {
                     result.Add(string.Empty);

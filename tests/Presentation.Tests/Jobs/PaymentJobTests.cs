@@ -33,6 +33,15 @@ namespace Presentation.Tests.Jobs
             }
         }
 
+        private static void AddMember(string name)
+        {
+            Driver.Menu("action_loyalty_or_customer");
+            Driver.Type("searchKey", name);
+            Driver.ImeDone("searchKey");
+            Driver.Tap("list", 0);
+            Driver.Tap("addToTransaction");
+        }
+
         private static void Pay(string button, string amount)
         {
             Driver.Tap(button);
@@ -134,11 +143,7 @@ namespace Presentation.Tests.Jobs
         public void PayWithLoyaltyPointsUpToTheBalanceInPoints()
         {
             StartSale(Beans, Mug);
-            Driver.Menu("action_loyalty_or_customer");
-            Driver.Type("searchKey", "Sarah");
-            Driver.ImeDone("searchKey");
-            Driver.Tap("list", 0);
-            Driver.Tap("addToTransaction");
+            AddMember("Sarah");
             Driver.Tap("btn_submit");
             Assert.Contains("transactionLine3TextView TextView \"Sarah Jones - 2,500 points available\"", Driver.Screen());
 
@@ -212,24 +217,28 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void FinishTheSalePostsPrintsTheReceiptAndClearsTheSale()
+        public void FinishTheSalePostsPrintsAndEmailsTheReceiptAndClearsTheSale()
         {
             StartSale(Beans, Mug);
+            AddMember("Tom");
             Driver.Tap("btn_submit");
-            Pay("paymentPayCashButton", "26.40");
+            Pay("paymentPayCashButton", "24.55");
             Assert.Contains("dialog: \"Receipt\" \"Print a receipt?\"", Driver.Screen());
             Driver.DialogButton("positive");
             string receipt = Driver.Screen();
             Assert.Contains("Espresso beans 1 kg                18.50", receipt);
             Assert.Contains("Coffee mug                          7.90", receipt);
-            Assert.Contains("TOTAL EUR                          26.40", receipt);
+            Assert.Contains("TOTAL EUR                          24.55", receipt);
             Driver.DialogButton("positive");
 
-            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            string home = Driver.Screen();
+            Assert.Contains("activity: RetailHomeActivity", home);
             Assert.Null(AppData.Transaction);
             RetailTransaction posted = Posted();
             Assert.Contains("Receipt " + posted.ReceiptNumber, receipt);
-            Assert.Equal("Cash 26.40", Tenders(posted));
+            Assert.Contains("email: tom.brown@example.com\nemail: Main Street Store", home.Replace("\r", ""));
+            Assert.Contains("email: Receipt " + posted.ReceiptNumber, home);
+            Assert.Equal("Cash 24.55", Tenders(posted));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Infrastructure.Devices.Printer.Base;
 using LSRetail.Omni.Domain.DataModel.Base;
 using LSRetail.Omni.Domain.DataModel.Base.Printer;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
@@ -107,7 +108,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             }
         }
 
-        // Sends the receipt to the given address, or to the sale's member or customer; returns the address used.
+        // Sends the receipt to the given address, or to the sale's member or customer (the device shows it); returns the address used.
         public static string EmailReceipt(string receiptNumber, string email)
         {
             CheckOnline();
@@ -120,6 +121,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                     email = t.LoyaltyContact?.Email ?? t.Customer?.Email;
                 if (string.IsNullOrWhiteSpace(email))
                     throw Failure(StatusCode.Error, "No e-mail address for receipt " + receiptNumber);
+                PrinterOutput.Email(email, ReceiptLines(t), ReceiptWidth);
                 return email;
             }
         }
