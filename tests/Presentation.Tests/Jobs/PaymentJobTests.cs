@@ -1,6 +1,8 @@
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Android.Runtime;
+using LSPay.Domain.EFT;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using Presentation.Activities.RetailPos;
@@ -29,6 +31,15 @@ namespace Presentation.Tests.Jobs
             {
                 Driver.Scan(barcode);
             }
+        }
+
+        private static void AddMember(string name)
+        {
+            Driver.Menu("action_loyalty_or_customer");
+            Driver.Type("searchKey", name);
+            Driver.ImeDone("searchKey");
+            Driver.Tap("list", 0);
+            Driver.Tap("addToTransaction");
         }
 
         private static void Pay(string button, string amount)
@@ -132,11 +143,7 @@ namespace Presentation.Tests.Jobs
         public void PayWithLoyaltyPointsUpToTheBalanceInPoints()
         {
             StartSale(Beans, Mug);
-            Driver.Menu("action_loyalty_or_customer");
-            Driver.Type("searchKey", "Sarah");
-            Driver.ImeDone("searchKey");
-            Driver.Tap("list", 0);
-            Driver.Tap("addToTransaction");
+            AddMember("Sarah");
             Driver.Tap("btn_submit");
             Assert.Contains("transactionLine3TextView TextView \"Sarah Jones - 2,500 points available\"", Driver.Screen());
 
@@ -152,24 +159,26 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void GiveChangeWhenCashIsOverTenderedThenPostTheSale()
+        public void GiveChangeWhenCashIsOverTenderedThenPostTheSaleOffline()
         {
-            StartSale(Beans, Chocolate);
+            StartSale(Beans, Mug);
+            Driver.Network(false);
             Driver.Tap("btn_submit");
             Pay("paymentPayCashButton", "50");
             string change = Driver.Screen();
             Assert.Contains("activity: CashBackActivity", change);
-            Assert.Contains("cash_back_amount TextView \"29.50 EUR\"", change);
+            Assert.Contains("cash_back_amount TextView \"23.60 EUR\"", change);
 
             Driver.Tap("finishCashback");
-            Assert.Contains("paymentTotalTextView TextView \"0.00 EUR\"", Driver.Screen());
+            string prompt = Driver.Screen();
+            Assert.Contains("paymentTotalTextView TextView \"0.00 EUR\"", prompt);
+            Assert.Single(Regex.Matches(prompt, "Print a receipt"));
             Driver.DialogButton("positive");
             string receipt = Driver.Screen();
-            Assert.Contains("Cash                               50.00", receipt);
-            Assert.Contains("Cash                              -29.50", receipt);
+            Assert.Contains("Paid Cash                          26.40", receipt);
             Driver.DialogButton("positive");
             Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
-            Assert.Equal("Cash 50.00; Cash -29.50", Tenders(Posted()));
+            Assert.Equal("Cash 50.00; Cash -23.60", Tenders(Posted()));
         }
 
         [Fact]
@@ -208,28 +217,32 @@ namespace Presentation.Tests.Jobs
         }
 
         [Fact]
-        public void FinishTheSalePostsPrintsTheReceiptAndClearsTheSale()
+        public void FinishTheSalePostsPrintsAndEmailsTheReceiptAndClearsTheSale()
         {
             StartSale(Beans, Mug);
+            AddMember("Tom");
             Driver.Tap("btn_submit");
-            Pay("paymentPayCashButton", "26.40");
+            Pay("paymentPayCashButton", "24.55");
             Assert.Contains("dialog: \"Receipt\" \"Print a receipt?\"", Driver.Screen());
             Driver.DialogButton("positive");
             string receipt = Driver.Screen();
             Assert.Contains("Espresso beans 1 kg                18.50", receipt);
             Assert.Contains("Coffee mug                          7.90", receipt);
-            Assert.Contains("TOTAL EUR                          26.40", receipt);
+            Assert.Contains("TOTAL EUR                          24.55", receipt);
             Driver.DialogButton("positive");
 
-            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            string home = Driver.Screen();
+            Assert.Contains("activity: RetailHomeActivity", home);
             Assert.Null(AppData.Transaction);
             RetailTransaction posted = Posted();
             Assert.Contains("Receipt " + posted.ReceiptNumber, receipt);
-            Assert.Equal("Cash 26.40", Tenders(posted));
+            Assert.Contains("email: tom.brown@example.com\nemail: Main Street Store", home.Replace("\r", ""));
+            Assert.Contains("email: Receipt " + posted.ReceiptNumber, home);
+            Assert.Equal("Cash 24.55", Tenders(posted));
         }
 
         [Fact]
-        public void RecoverACardPaymentAfterALostConnection()
+        public void RecoverACardPaymentAfterALostConnectionAndAfterACrash()
         {
             StartSale(Beans, Mug);
             Driver.Tap("btn_submit");
@@ -248,8 +261,23 @@ namespace Presentation.Tests.Jobs
             Assert.False(AppData.Transaction.CouldHaveLostPaymentData);
             Assert.Equal("Card 10.00", Tenders(AppData.Transaction));
 
-            Driver.Tap("paymentPayCashButton");
-            Assert.Contains("activity: NumpadActivity", Driver.Screen());
+            // The app stops after the terminal approved 5.00: the payment is not recorded, the sale is kept flagged.
+            Driver.Run(async () =>
+            {
+                await ((IPED)AppData.SettingsService.GetEaManagement().GetEFT()).PurchaseAsync(new PurchaseRequest { AmountBreakdown = new AmountBreakdown { TotalAmount = 5 } });
+                AppData.Transaction.CouldHaveLostPaymentData = true;
+                new TransactionRepository().SaveUnfinishedTransaction(AppData.Transaction);
+            });
+            Restart();
+            Driver.Tap("btn_submit");
+            Assert.Contains("TOTAL                       5.00", Driver.Screen());
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+            Assert.Contains("paymentPaidTextView TextView \"15.00 EUR\"", Driver.Screen());
+            Pay("paymentPayCashButton", "11.40");
+            Driver.DialogButton("negative");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Assert.Equal("Card 10.00; Card 5.00; Cash 11.40", Tenders(Posted()));
         }
 
         [Fact]
@@ -284,6 +312,12 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("home");
             Assert.Contains("paymentPaidTextView TextView \"0.00 EUR\"", Driver.Screen());
             Assert.Equal("Card 10.00 voided; Card 10.00", Tenders(AppData.Transaction));
+
+            Pay("paymentPayCashButton", "26.40");
+            Driver.DialogButton("positive");
+            string receipt = Driver.Screen();
+            Assert.Contains("Cash                               26.40", receipt);
+            Assert.DoesNotContain("Card                               10.00", receipt);
         }
     }
 }

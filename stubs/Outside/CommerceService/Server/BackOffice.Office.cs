@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Infrastructure.Devices.Printer.Base;
 using LSRetail.Omni.Domain.DataModel.Base;
 using LSRetail.Omni.Domain.DataModel.Base.Printer;
 using LSRetail.Omni.Domain.DataModel.Base.Retail;
@@ -107,7 +108,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
             }
         }
 
-        // Sends the receipt to the given address, or to the sale's member or customer; returns the address used.
+        // Sends the receipt to the given address, or to the sale's member or customer (the device shows it); returns the address used.
         public static string EmailReceipt(string receiptNumber, string email)
         {
             CheckOnline();
@@ -120,6 +121,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                     email = t.LoyaltyContact?.Email ?? t.Customer?.Email;
                 if (string.IsNullOrWhiteSpace(email))
                     throw Failure(StatusCode.Error, "No e-mail address for receipt " + receiptNumber);
+                PrinterOutput.Email(email, ReceiptLines(t), ReceiptWidth);
                 return email;
             }
         }
@@ -180,7 +182,7 @@ namespace LSRetail.Omni.Infrastructure.Data.OmniService.Pos.Services
                 lines.Add(Columns("Discount total", Amount(t.TotalDiscount.Value, currency)));
             foreach (var tax in t.SaleLines.Where(x => !x.Voided).GroupBy(x => x.TaxPercent))
                 lines.Add(Columns("VAT " + tax.Key.ToString("0.##", CultureInfo.InvariantCulture) + "%", Amount(tax.Sum(x => x.TaxAmount.Value), currency)));
-            foreach (PaymentLine payment in t.TenderLines.Where(x => !x.Voided && x.Payment != null))
+            foreach (PaymentLine payment in t.TenderLines.Where(x => !x.Voided && x.Payment != null && x.Payment.TransactionType != PaymentTransactionType.Void))
                 lines.Add(Columns(payment.Payment.TenderType?.Name + (string.IsNullOrEmpty(payment.Payment.CardNumber) ? string.Empty : " " + payment.Payment.CardNumber), Amount(payment.Payment.Amount.Value, currency)));
             if (t.BalanceAmount.Value < 0 && t.GrossAmount.Value >= 0)
                 lines.Add(Columns("Change", Amount(-t.BalanceAmount.Value, currency)));
