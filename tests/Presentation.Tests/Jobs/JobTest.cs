@@ -57,16 +57,6 @@ namespace Presentation.Tests.Jobs
             Driver.Run(async () => await new UserModel(Android.App.Application.Context, true).Login(staffId, password, false));
         }
 
-        // The app closed and started again on the same data, then the same staff logs in.
-        protected static string Restart()
-        {
-            Driver.Boot(Driver.DataFolder);
-            AppData.Clear();
-            AppData.Terminal = null;
-            AppData.InitialReplicationDone = false;
-            return LogIn(typeof(RetailHomeActivity));
-        }
-
         // The manager permission dialog answered with a manager's credentials.
         protected static void Approve(string staffId = "901", string password = "9999")
         {
