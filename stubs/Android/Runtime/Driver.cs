@@ -138,7 +138,7 @@ namespace Android.Runtime
             {
                 printerHooked = true;
                 output.GetEvent("LinePrinted").AddEventHandler(null, new Action<string>(Print));
-                output.GetEvent("LineEmailed")?.AddEventHandler(null, new Action<string>(line => AppHost.Emit("email: " + line)));
+                output.GetEvent("LineEmailed").AddEventHandler(null, new Action<string>(line => AppHost.Emit("email: " + line)));
             }
         }
 
