@@ -6,7 +6,7 @@
 // PickListItem(id, index), Scan(code) (Zebra DataWedge broadcast), Camera(code) (ZXing camera), Network(on), Wait(ms).
 // WaitIdle() waits until the UI queue is empty and no async-void operation is pending (or a dialog or the camera waits for the user).
 // Screen() returns the screen as text (and clears the toasts/printer/e-mail lines it shows); Print(line) is the printer output hook;
-// Run(action) runs code on the UI thread; Find(id) returns a visible view; Errors lists exceptions the UI thread caught.
+// Run(action) runs code on the UI thread (an async action until it ends); Find(id) returns a visible view; Errors lists exceptions the UI thread caught.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +14,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -108,6 +109,12 @@ namespace Android.Runtime
         {
             Looper.Invoke(action);
             WaitIdle();
+        }
+
+        // An async action runs as the app's async handlers do: WaitIdle() waits until it has ended.
+        public static void Run(Func<Task> action)
+        {
+            Run(new Action(async () => await action()));
         }
 
         public static T Run<T>(Func<T> func)

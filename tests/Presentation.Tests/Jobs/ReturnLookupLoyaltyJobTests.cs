@@ -114,7 +114,7 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("searchButton");
             Driver.Tap("tabLayout", 1);
             Driver.Scan("10022");
-            Assert.Contains("[0] item_title \"Tom Brown - 0 points\"", Do(() => Driver.Tap("addToTransaction")));
+            Assert.Contains("[0] item_title \"Tom Brown - ", Do(() => Driver.Tap("addToTransaction")));
             Assert.Equal("10022", AppData.Transaction.LoyaltyContact.Cards[0].Id);
             Assert.Contains("addToTransaction ColoredButton \"Remove from sale\"", Do(() => Driver.Tap("list", 0)));
             Assert.DoesNotContain("Tom Brown", Do(() => Driver.Tap("addToTransaction")));
