@@ -111,7 +111,6 @@ namespace Presentation.Tests.Jobs
         public void XAndZReportsNeedAManagerAndPrint()
         {
             LogIn(typeof(RetailHomeActivity));
-            ChoosePrinter();
             Driver.Tap("posFunctionsButton");
             Driver.Tap("zReportButton");
             Assert.Contains("dialog: \"Manager permission: XZReportPos\"", Driver.Screen());
@@ -120,6 +119,9 @@ namespace Presentation.Tests.Jobs
             Driver.DialogButton("positive");
             Approve();
             Assert.Contains("dialog: \"Print Z report?\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            Assert.Contains("dialog: \"Printing failed. Try again?\"", Driver.Screen());
+            ChoosePrinter();
             Driver.DialogButton("positive");
             Assert.Contains("printer: Z REPORT", Driver.Screen());
 

@@ -955,7 +955,15 @@ namespace Presentation.Models
             {
                 var report = await RemoteRepository.XZReportGetAsync(storeId, terminalId, staffId, isXReport);
                 progressDialog.Dismiss();
-                await new PrintModel(Context).PrintXZReport(report);
+                while (!await new PrintModel(Context).PrintXZReport(report))
+                {
+                    var dialog = new AsyncDialog(Context);
+                    dialog.SetMessage(Resource.String.print_failed_try_again);
+                    dialog.SetPositiveButton(Resource.String.yes);
+                    dialog.SetNegativeButton(Resource.String.no);
+                    if (await dialog.Show() != AsyncDialog.PosDialogResult.Positive)
+                        break;
+                }
             }
             catch (Exception ex)
             {
