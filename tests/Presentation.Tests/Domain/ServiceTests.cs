@@ -48,6 +48,7 @@ namespace Presentation.Tests.Domain
 
             public Hint HintGet(string staffId, Hint.HintTypes type) => Hints.TryGetValue((staffId, type), out var h) ? h : null;
             public void HintSave(Hint hint) => Hints[(hint.StaffId, hint.Type)] = hint;
+            public void HintDelete(string staffId, Hint.HintTypes type) => Hints.Remove((staffId, type));
             public void Save(LogEntry log) => Logs.Add(log);
             public List<LogEntry> GetAll() => Logs;
             public Terminal GetTerminal(string terminalId) => terminalId == "T1" ? new Terminal("T1") { Features = null } : null;

@@ -115,6 +115,9 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("action_resetHint");
             Driver.Tap("nextButton");
             Assert.Contains("hint: Data update", Driver.Screen());
+            Driver.Back();
+            Driver.Tap("nextButton");
+            Assert.Contains("hint: Data update", Driver.Screen());
         }
 
         [Fact]

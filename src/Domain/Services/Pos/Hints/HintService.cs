@@ -8,9 +8,10 @@ namespace LSRetail.Omni.Domain.Services.Pos.Hints
         // null when the staff member has no record of that hint yet.
         Hint HintGet(string staffId, Hint.HintTypes type);
         void HintSave(Hint hint);
+        void HintDelete(string staffId, Hint.HintTypes type);
     }
 
-    // Hints per staff member and type: each is shown Hint.DefaultShowCount times unless cleared.
+    // Hints per staff member and type: each is shown its replicated setup count (else Hint.DefaultShowCount) times unless cleared.
     public class HintService
     {
         private readonly IHintRepository repository;
@@ -40,9 +41,13 @@ namespace LSRetail.Omni.Domain.Services.Pos.Hints
             SetAll(staffId, 0);
         }
 
+        // Each hint starts again from the count it started from: the replicated setup.
         public void ResetHints(string staffId)
         {
-            SetAll(staffId, Hint.DefaultShowCount);
+            foreach (Hint.HintTypes type in Enum.GetValues(typeof(Hint.HintTypes)))
+            {
+                repository.HintDelete(staffId, type);
+            }
         }
 
         private void SetAll(string staffId, int showCount)

@@ -32,5 +32,10 @@ namespace LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Hints
                 ShowCountLeft = hint.ShowCountLeft
             });
         }
+
+        public void HintDelete(string staffId, Hint.HintTypes type)
+        {
+            SqliteHelper.Delete<HintRow>(Tables.Key(staffId, type));
+        }
     }
 }
