@@ -133,6 +133,7 @@ namespace Presentation.Tests.Jobs
         public void GeneralSettingsAreKeptAndBadNumbersDiscardTheEdits()
         {
             Driver.StartLauncher();
+            Assert.Contains("decimalFormatSpinner Spinner [Decimal comma (1.234.567,89) | *Decimal point (1,234,567.89)]", Driver.Screen());
             Driver.Type("txtBatchSize", "500");
             Driver.Type("txtUpdateFrequency", "30");
             Driver.Back();

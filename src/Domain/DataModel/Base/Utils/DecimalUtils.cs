@@ -5,12 +5,12 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Utils
 {
     public static class DecimalUtils
     {
-        // 0 is "not set" for the app and is treated as US.
+        // 0 is "not set" for the app and is treated as US, which is the decimal point format.
         public enum DecimalFormat
         {
             US = 1,
             Comma = 2,
-            Point = 3
+            Point = US
         }
 
         public static DecimalCultureInfo GetCultureInfo(DecimalFormat format)
