@@ -150,6 +150,9 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("list", 0);
             Driver.Tap("qtyTag");
             Assert.Contains("dialog: \"Manager permission: OverridePrice\"", Numpad("15"));
+            Approve("101", "1234");
+            Assert.Contains("dialog: \"Staff 101 does not have this permission.\"", Driver.Screen());
+            Driver.DialogButton("positive");
             string line = Manager();
             Assert.Contains("qtyTag TextView \"15.00 EUR / Piece\"", line);
             Assert.Contains("total_amount TextView \"15.00 EUR\"", line);

@@ -79,7 +79,7 @@ namespace Presentation.Dialogs
                     case PermissionEntry.FloatEntry:
                         return manager.CanFloatingDecleration();
                     case PermissionEntry.OverridePrice:
-                        return manager.CanPriceOverride() != PriceOverridePermission.NotAllowed;
+                        return manager.CanPriceOverride() == PriceOverridePermission.Allowed;
                     case PermissionEntry.DiscountOverMaximum:
                     case PermissionEntry.DiscountPercentage:
                         return staff == null || manager.MaxTotalDiscountPercent() > staff.MaxTotalDiscountPercent();
