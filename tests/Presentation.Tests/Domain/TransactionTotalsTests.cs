@@ -82,7 +82,7 @@ namespace Presentation.Tests.Domain
             SaleLine line = t.AddSaleLine(Item("A", 10m), 1m);
             SaleLine fixedPrice = t.AddSaleLine(Item("B", 10m, discountAllowed: false), 1m);
 
-            Assert.Throws<ArgumentOutOfRangeException>(() => t.SetLineDiscountAmount(line, 10.01m));
+            Assert.Equal(UIErrorMsgCode.InvalidInput, Assert.Throws<UIException>(() => t.SetLineDiscountAmount(line, 10.01m)).ErrorMsgCode);
             Assert.Throws<ArgumentOutOfRangeException>(() => t.SetLineDiscountPercent(line, 101m));
             Assert.Throws<InvalidOperationException>(() => t.SetLineDiscountPercent(fixedPrice, 5m));
         }

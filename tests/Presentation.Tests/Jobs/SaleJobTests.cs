@@ -167,6 +167,11 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("popup_line_discount_amount");
             Assert.Contains("total TextView \"17.50 EUR\"", Numpad("1"));
             Driver.Tap("discount");
+            Driver.Menu("popup_line_discount_amount");
+            Numpad("20");
+            Assert.Contains("dialog: \"Invalid input.\"", Manager());
+            Driver.DialogButton("positive");
+            Driver.Tap("discount");
             Driver.Menu("popup_line_discount_percent");
             Assert.Contains("dialog: \"Manager permission: OverrideDiscountLine\"", Numpad("50"));
             string line = Manager();

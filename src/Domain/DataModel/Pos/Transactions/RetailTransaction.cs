@@ -170,7 +170,7 @@ namespace LSRetail.Omni.Domain.DataModel.Pos.Transactions
             CheckDiscountAllowed(line);
             if (amount < 0 || amount > Math.Abs(line.Amount))
             {
-                throw new ArgumentOutOfRangeException(nameof(amount), "The discount exceeds the line amount");
+                throw new UIException(UIErrorMsgCode.InvalidInput, "The discount exceeds the line amount");
             }
             line.LineDiscount = new Discount { EntryType = DiscountEntryType.Amount, Amount = new Money(amount, Currency) };
             Changed();
