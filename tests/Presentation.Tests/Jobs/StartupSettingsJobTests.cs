@@ -115,6 +115,9 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("action_resetHint");
             Driver.Tap("nextButton");
             Assert.Contains("hint: Data update", Driver.Screen());
+            Driver.Back();
+            Driver.Tap("nextButton");
+            Assert.Contains("hint: Data update", Driver.Screen());
         }
 
         [Fact]
@@ -130,6 +133,7 @@ namespace Presentation.Tests.Jobs
         public void GeneralSettingsAreKeptAndBadNumbersDiscardTheEdits()
         {
             Driver.StartLauncher();
+            Assert.Contains("decimalFormatSpinner Spinner [Decimal comma (1.234.567,89) | *Decimal point (1,234,567.89)]", Driver.Screen());
             Driver.Type("txtBatchSize", "500");
             Driver.Type("txtUpdateFrequency", "30");
             Driver.Back();
