@@ -193,7 +193,7 @@ namespace Presentation.Activities.RetailPos
 				{
 					Intent intent1 = new Intent();
 					intent1.SetClass(this, typeof(NumpadActivity));
-					if (AppData.Transaction != null && AppData.Transaction.TotalDiscount != null)
+					if (AppData.Transaction != null && AppData.Transaction.ManualDiscount != null)
 					{
 						if (AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Percentage && AppData.Transaction.ManualDiscount.Percentage > 0)
 							intent1.PutExtra(IntentConstants.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Percentage.ToString());
@@ -208,7 +208,7 @@ namespace Presentation.Activities.RetailPos
 				{
 					Intent intent2 = new Intent();
 					intent2.SetClass(this, typeof(NumpadActivity));
-					if (AppData.Transaction != null && AppData.Transaction.TotalDiscount != null)
+					if (AppData.Transaction != null && AppData.Transaction.ManualDiscount != null)
 					{
 						if (AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.DiscountAmount && AppData.Transaction.ManualDiscount.Amount.Value > 0)
 							intent2.PutExtra(IntentConstants.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Amount.Value.ToString());
@@ -314,7 +314,7 @@ namespace Presentation.Activities.RetailPos
             {
                 if (exc.StatusCode == StatusCode.TotalDiscountMaximumAmount)
                 {
-                    if (AppData.TerminalGetCurrent(this).Staff.MaxTotalDiscountPercent() < amount)
+                    if ((AppData.TerminalGetCurrent(this).Staff.MaxTotalDiscountPercent() / 100) * AppData.Transaction.GrossAmount.Value < amount)
                     {
                         AsyncDialog.PosDialogResult managerPermissionResult =
                             await new ManagerPermissionDialog(this, PermissionEntry.DiscountOverMaximum).Show();
