@@ -61,7 +61,7 @@ namespace Presentation.Activities.PluMenu
         private async void LoadPluMenu()
         {
             var items = await itemModel.GetPluMenuRetailItems();
-            if (items != null)
+            if (items != null && Activity != null)
             {
                 this.pager.Adapter = new PluMenuPagerAdapter(this.ChildFragmentManager, items);
                 viewPagerIndicator.SetViewPager(this.pager);

@@ -27,7 +27,7 @@ namespace Presentation.Activities.PluMenu
             
             foreach (var item in items.OrderBy(x=>x.PageId).ToList())
             {
-                if(this.pages.Count == 0 || this.pages.Count < item.PageId)
+                if(this.pages.Count == 0 || this.pages[this.pages.Count-1].Items[0].PageId != item.PageId)
                 {
                     this.pages.Add(new PluMenuPage() { });
                 }

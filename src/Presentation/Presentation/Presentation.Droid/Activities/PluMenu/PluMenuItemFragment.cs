@@ -24,6 +24,8 @@ namespace Presentation.Activities.PluMenu
         {
             var f = new PluMenuItemFragment();
             f.pluMenuPage = page;
+            f.Arguments = new Bundle();
+            f.Arguments.PutString("PluMenuPage", new GenericJsonConverter<PluMenuPage>().SerializeItem(page));
             return f;
         }
 
@@ -31,6 +33,10 @@ namespace Presentation.Activities.PluMenu
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             transactionModel = new TransactionModel(Activity, null);
+            if (pluMenuPage == null)
+            {
+                pluMenuPage = new GenericJsonConverter<PluMenuPage>().DeserializeItem(Arguments.GetString("PluMenuPage"));
+            }
             var view = Utils.Utils.ViewUtils.Inflate(inflater, Resource.Layout.pluMenuItemFragment, null);
 
             foreach (var item in pluMenuPage.Items)
