@@ -382,7 +382,7 @@ namespace Presentation.Activities.RetailItemDetail
                         intent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.NewQuantity));
                         intent.PutExtra("NumpadMax", 10000.ToString());
                         intent.PutExtra("NumpadDefaultAmount", saleLine.Quantity.ToString(culture));
-                        intent.PutExtra("NumpadDecimals", saleLine.Item.UnitOfMeasure.Decimals);
+                        intent.PutExtra("NumpadDecimals", saleLine.Item.UnitOfMeasure?.Decimals ?? 0);
                         StartActivityForResult(intent, OverrideQtyRequestCode);
                         break;
                     }
@@ -634,8 +634,8 @@ namespace Presentation.Activities.RetailItemDetail
             PriceOverridePermission priceOverridePermission = AppData.TerminalGetCurrent(Context).Staff.CanPriceOverride();
 
             if (priceOverridePermission == PriceOverridePermission.NotAllowed
-                || priceOverridePermission == PriceOverridePermission.UpOnly && price > saleLine.UnitPriceWithTax.Value
-                || priceOverridePermission == PriceOverridePermission.DownOnly && price < saleLine.UnitPriceWithTax.Value)
+                || priceOverridePermission == PriceOverridePermission.UpOnly && price < saleLine.UnitPriceWithTax.Value
+                || priceOverridePermission == PriceOverridePermission.DownOnly && price > saleLine.UnitPriceWithTax.Value)
             {
                 var result = await new ManagerPermissionDialog(Context, PermissionEntry.OverridePrice).Show();
                 if (result != AsyncDialog.PosDialogResult.Option1)
