@@ -45,7 +45,9 @@ namespace Presentation.Activities.RetailItemSearch
 
         public static RetailItemSearchFragment NewInstance(bool hasBarcodeScanner, RetailItemSearchMode mode = RetailItemSearchMode.ItemSearch)
         {
-            return new RetailItemSearchFragment { HasBarcodeScanner = hasBarcodeScanner, mode = mode };
+            Bundle arguments = new Bundle();
+            arguments.PutInt("SearchMode", (int)mode);
+            return new RetailItemSearchFragment { HasBarcodeScanner = hasBarcodeScanner, mode = mode, Arguments = arguments };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -220,6 +222,10 @@ namespace Presentation.Activities.RetailItemSearch
             else if (mode == RetailItemSearchMode.ItemLookup)
             {
                 BarcodeLookupResult item = await retailItemModel.GetRetailItemByBarcode(code, true);
+                if (item?.RetailItem == null)
+                {
+                    return;
+                }
                 string itemVariantId = string.Empty;
 
                 if (item?.RetailItem.SelectedVariant != null)
