@@ -139,7 +139,7 @@ namespace Presentation.Activities.RetailPos
             {
                 if (AppData.Transaction.LoyaltyContact is UnknownMemberContact)
                 {
-                    MemberContact memberContact = await loyaltyContactModel.GetLoyaltyContactByContactId(AppData.Transaction.LoyaltyContact.Cards[0].Id);
+                    MemberContact memberContact = await loyaltyContactModel.GetLoyaltyContactByCardId(AppData.Transaction.LoyaltyContact.Cards[0].Id);
                     if (memberContact != null)
                     {
                         transactionModel.AddLoyaltyContactToTransaction(memberContact);

@@ -51,7 +51,7 @@ namespace Presentation.Activities.LoyaltyContact
                 var profilText = stringBuilder.ToString();
                 if (string.IsNullOrEmpty(profilText))
                 {
-                    view.FindViewById(Resource.Id.memberProfiles);
+                    view.FindViewById(Resource.Id.memberProfiles).Visibility = ViewStates.Gone;
                 }
                 else
                 {

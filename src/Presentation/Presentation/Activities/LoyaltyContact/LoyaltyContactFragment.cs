@@ -67,7 +67,7 @@ namespace Presentation.Activities.LoyaltyContact
             {
                 if (AppData.Transaction.LoyaltyContact is UnknownMemberContact)
                 {
-                    var loyContact = await loyaltyContactModel.GetLoyaltyContactByContactId(AppData.Transaction.LoyaltyContact.Cards[0].Id);
+                    var loyContact = await loyaltyContactModel.GetLoyaltyContactByCardId(AppData.Transaction.LoyaltyContact.Cards[0].Id);
                     if (loyContact == null || loyContact is UnknownMemberContact)
                     {
                         Activity.Finish();
