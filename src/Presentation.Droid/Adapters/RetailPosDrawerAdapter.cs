@@ -134,7 +134,8 @@ namespace Presentation.Adapters
 
             public void OnClick(View v)
             {
-                itemClicked(AdapterPosition);
+                if (AdapterPosition >= 0)
+                    itemClicked(AdapterPosition);
             }
         }
 

@@ -191,14 +191,14 @@ namespace Presentation.Adapters
 
                 if (image == null)
                 {
-                    if (saleLineViewHolder?.Image != null && saleLineViewHolder.Image.Tag.ToString() == saleLine.Item.Id)
+                    if (saleLineViewHolder?.Image != null && saleLineViewHolder.Image.Tag?.ToString() == saleLine.Item.Id)
                     {
                         saleLineViewHolder.Image.Tag = null;
                     }
                 }
                 else
                 {
-                    if (saleLineViewHolder?.Image != null && saleLineViewHolder.Image.Tag.ToString() == saleLine.Item.Id)
+                    if (saleLineViewHolder?.Image != null && saleLineViewHolder.Image.Tag?.ToString() == saleLine.Item.Id)
                     {
                         saleLineViewHolder.Image.Tag = null;
                         saleLineViewHolder.Image.SetImageDrawable(new ImageUtils.CircleDrawable(ImageUtils.DecodeImage(image.Image)));
@@ -210,7 +210,7 @@ namespace Presentation.Adapters
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             return new RetailPosReturnViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.ProductCatalogue_ProductListItemReturn, parent, true),
-                (position, clickType) => { itemClickedListener(transation.SaleLines[position], clickType); });
+                (position, clickType) => { if (position >= 0) itemClickedListener(transation.SaleLines[position], clickType); });
         }
 
         private class RetailPosReturnViewHolder : RecyclerView.ViewHolder, View.IOnClickListener

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Android.Content;
+using Android.Text;
 using Android.Widget;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
 using LSRetail.Omni.GUIExtensions.Android.Dialog;
@@ -32,6 +33,7 @@ namespace Presentation.Dialogs
                 var password = new EditText(context);
                 password.Id = Resource.Id.logindialog_password;
                 password.Hint = "Password";
+                password.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
                 layout.AddView(staffId);
                 layout.AddView(password);
 

@@ -41,7 +41,8 @@ namespace Presentation.Adapters
             return new SelectUnitOfMeasureViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.viewholder_unit_of_measure, parent, true),
                 position =>
                 {
-                    itemClickedListener(items[position]);
+                    if (position >= 0)
+                        itemClickedListener(items[position]);
                 });
         }
 

@@ -62,7 +62,8 @@ namespace Presentation.Adapters
             return new SelectVariantViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.viewholder_variant, parent, true),
                 position =>
                 {
-                    itemClickedListener(items[position]);
+                    if (position >= 0)
+                        itemClickedListener(items[position]);
                 });
         }
 
