@@ -1,5 +1,6 @@
 using Android.Runtime;
 using Presentation.Activities.RetailPos;
+using Presentation.Utils;
 using Xunit;
 
 namespace Presentation.Tests.Jobs
@@ -96,10 +97,15 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("btn1");
             Driver.Tap("btn2");
             Assert.Contains("total_amount TextView \"26.40 EUR\"", Driver.Screen());
+            // The back office's pages 1 and 3: the second page holds all of page 3.
+            Driver.PickListItem("pluMenuPager", 1);
+            Driver.Tap("btn2");
+            Assert.Contains("total_amount TextView \"30.90 EUR\"", Driver.Screen());
             Driver.Back();
             string sale = Driver.Screen();
-            Assert.Contains("[0] item_name \"Coffee mug\"", sale);
-            Assert.Contains("[1] item_name \"Espresso beans 1 kg\"", sale);
+            Assert.Contains("[0] item_name \"Notebook A5\"", sale);
+            Assert.Contains("[1] item_name \"Coffee mug\"", sale);
+            Assert.Contains("[2] item_name \"Espresso beans 1 kg\"", sale);
         }
 
         [Fact]
@@ -149,11 +155,14 @@ namespace Presentation.Tests.Jobs
             Sale("5000000400102");
             Driver.Tap("list", 0);
             Driver.Tap("qtyTag");
-            Assert.Contains("dialog: \"Manager permission: OverridePrice\"", Numpad("15"));
+            Assert.Contains("dialog: \"Manager permission: OverridePrice\"", Numpad("20"));
             Approve("101", "1234");
             Assert.Contains("dialog: \"Staff 101 does not have this permission.\"", Driver.Screen());
             Driver.DialogButton("positive");
-            string line = Manager();
+            Assert.Contains("qtyTag TextView \"20.00 EUR / Piece\"", Manager());
+            // The cashier may only lower prices: that needs no manager.
+            Driver.Tap("qtyTag");
+            string line = Numpad("15");
             Assert.Contains("qtyTag TextView \"15.00 EUR / Piece\"", line);
             Assert.Contains("total_amount TextView \"15.00 EUR\"", line);
         }
@@ -261,6 +270,11 @@ namespace Presentation.Tests.Jobs
             sale = Manager();
             Assert.Contains("tv_discount TextView \"Discount: 12.00 EUR\"", sale);
             Assert.Contains("total_amount TextView \"14.40 EUR\"", sale);
+
+            // A limit given only as a percent (10 %) is a percent of the sale.
+            Driver.Run(() => AppData.TerminalGetCurrent(Android.App.Application.Context).Staff.TotalDiscountMaxAmount = 0m);
+            Drawer(3);
+            Assert.Contains("dialog: \"Manager permission: DiscountOverMaximum\"", Numpad("5"));
         }
 
         [Fact]
