@@ -137,6 +137,24 @@ namespace Presentation.Tests.Jobs
             RetailTransaction posted = Posted();
             Assert.Equal("Card 26.40", Tenders(posted));
             Assert.StartsWith("************", posted.TenderLines[0].Payment.CardNumber);
+
+            // A mug returned with 5.00 of it paid back in cash, then taken after all: the items come to nothing, the card pays the 5.00.
+            Driver.Tap("nextButton");
+            Driver.Menu("home");
+            Driver.Tap("items", 7);
+            Driver.Scan(Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCashButton", "5");
+            Driver.Menu("home");
+            Driver.Scan(Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCardButton", "5");
+            Assert.Contains("MERCHANT COPY", Driver.Screen());
+            Driver.DialogButton("positive");
+            Driver.DialogButton("negative");
+            Driver.DialogButton("negative");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
+            Assert.Equal("Cash -5.00; Card 5.00", Tenders(new TransactionRepository().JournalTransactionsGet().First()));
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace PaymentService
 
             if (transaction is RetailTransaction t)
             {
-                var Total = t.TaxAmount.Value / (t.GrossAmount.Value - t.IncomeExpenseAmount.Value);
+                var Total = t.GrossAmount.Value != t.IncomeExpenseAmount.Value ? t.TaxAmount.Value / (t.GrossAmount.Value - t.IncomeExpenseAmount.Value) : 0;
                 if (amount > Math.Abs(t.BalanceAmount.Value))
                 {
                     amountBreakdown.CashbackAmount = amount - Math.Abs(t.BalanceAmount.Value);
