@@ -1,4 +1,5 @@
 using Android.Runtime;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
 using Presentation.Activities.RetailPos;
 using Xunit;
 
@@ -270,6 +271,20 @@ namespace Presentation.Tests.Jobs
             Driver.Back();
             Driver.DialogButton("negative");
             Assert.Contains("list RecyclerView (2 items)", Driver.Screen());
+
+            // A void that can be neither posted nor kept offline leaves the sale as it was.
+            Driver.Network(false);
+            Driver.Run(() => SqliteHelper.Run(db => { db.Execute("DROP TABLE OfflineTransactions"); }));
+            Drawer(1);
+            Driver.DialogButton("positive");
+            Assert.Contains("dialog: \"Database import error.\"", Driver.Screen());
+            Driver.DialogButton("positive");
+            Driver.Run(() => SqliteHelper.Run(db => SqliteHelper.CreateSchema(db)));
+            Driver.Network(true);
+            Driver.Tap("btn_submit");
+            Assert.Contains("paymentTotalTextView TextView \"26.40 EUR\"", Driver.Screen());
+            Driver.Menu("home");
+
             Drawer(1);
             Assert.Contains("dialog: \"Void sale?\"", Driver.Screen());
             Driver.DialogButton("positive");

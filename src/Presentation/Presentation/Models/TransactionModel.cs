@@ -593,12 +593,15 @@ namespace Presentation.Models
 
             if (transaction.NumberOfSaleLines > 0 || transaction.TenderLines.Count > 0)
             {
-                transaction.SaleLines.ForEach(x => x.Voided = true);
+                var voidedLines = transaction.SaleLines.Where(x => !x.Voided).ToList();
+                voidedLines.ForEach(x => x.Voided = true);
                 transaction.Voided = true;
                 transaction.Calculate(false);
                 if (!await PostAsync(transaction, true))
                 {
+                    voidedLines.ForEach(x => x.Voided = false);
                     transaction.Voided = false;
+                    transaction.Calculate(false);
                     return false;
                 }
             }
