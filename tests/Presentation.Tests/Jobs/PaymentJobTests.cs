@@ -197,6 +197,17 @@ namespace Presentation.Tests.Jobs
             Driver.DialogButton("positive");
             Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
             Assert.Equal("Cash 50.00; Cash -23.60", Tenders(Posted()));
+
+            // Offline again, on a printer that does not connect (the 100i): the failed receipt is offered again.
+            Driver.Run(() => Utils.Utils.PreferenceUtils.SetInt(Android.App.Application.Context, "SelectedPrinter", 6));
+            Driver.Tap("nextButton");
+            Driver.Scan(Mug);
+            Driver.Tap("btn_submit");
+            Pay("paymentPayCashButton", "7.90");
+            Driver.DialogButton("positive");
+            Assert.Contains("dialog: \"Printing failed. Try again?\"", Driver.Screen());
+            Driver.DialogButton("negative");
+            Assert.Contains("activity: RetailHomeActivity", Driver.Screen());
         }
 
         [Fact]

@@ -584,7 +584,7 @@ namespace Presentation.Models
                     lines.Add(printLine.LineText);
                 }
 
-                await Print(lines);
+                if (!await Print(lines)) throw new Exception();
             }
             catch (Exception ex)
             {
