@@ -338,11 +338,18 @@ namespace PaymentService
             {
                 stoppingScanner = false;
 
-                await Task.Run(() =>
+                try
                 {
-                    var scanner = GetBarcodeScanner();
-                    scanner?.PowerOff();
-                });
+                    await Task.Run(() =>
+                    {
+                        var scanner = GetBarcodeScanner();
+                        scanner?.PowerOff();
+                    });
+                }
+                catch (Exception)
+                {
+                    // ignored
+                }
             }
         }
 
