@@ -208,7 +208,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             TenderTypeName tenderline = TenderTypeName.Cash;
 
             EditTextDialog dialog = new EditTextDialog(this.Activity);
-            dialog.SetTitle(Resource.String.TenderDeclaration);
+            dialog.SetTitle(Resource.String.functions_float_entry);
             dialog.SetPositiveButton(Resource.String.Ok);
             dialog.SetNegativeButton(Resource.String.Cancel);
             AsyncDialog.PosDialogResult result1 = await dialog.Show();
