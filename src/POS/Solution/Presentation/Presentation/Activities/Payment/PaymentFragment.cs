@@ -711,7 +711,7 @@ namespace Presentation.Activities.Payment
                     }
                     this.status = PaymentStatus.PrintedTransactionReceipt;
                 }
-                if (this.status <= PaymentStatus.SentReceiptEmail)
+                if (this.status < PaymentStatus.SentReceiptEmail)
                 {
                     if (AppData.TerminalGetCurrent(this.Activity).Features.GetFlagBool(FeatureFlagName.EmailReceipt, true))
                         await this.transactionModel.EmailReceipt("");
