@@ -190,8 +190,9 @@ namespace Presentation.Activities.Payment
                 this.cashTender = await this.transactionModel.GetTenderTypeByNameAsync(TenderTypeName.Cash, AppData.TerminalGetCurrent(this.Activity).Store.Id);
                 this.cardTender = await this.transactionModel.GetTenderTypeByNameAsync(TenderTypeName.Card, AppData.TerminalGetCurrent(this.Activity).Store.Id);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await HandleError(ex);
             }
 
             if (this.cashTender == null || this.cashTender is UnknownTenderType || !this.cashTender.ValidOnMobilePOS)
