@@ -799,7 +799,7 @@ namespace Presentation.Activities.Payment
             if (isConnected)
             {
                 this.sendToRegisterButton.Enabled = true;
-                this.payPointsButton.Enabled = true;
+                this.payPointsButton.Enabled = !this.refundMode && AppData.Transaction.BalanceAmount.Value != decimal.Zero;
 
                 if (this.isInitialized && AppData.Transaction.IsDirty)
                 {
