@@ -194,7 +194,7 @@ namespace PaymentService
                         transactionResponse.Ids.TransactionId,
                         transactionResponse.VerificationMethod,
                         transactionResponse.AuthorizationStatus,
-                        PaymentTransactionType.Payment,
+                        PaymentTransactionType.Refund,
                         transactionResponse.CustomerReceipt,
                         transactionResponse.MerchantReceipt);
             }
