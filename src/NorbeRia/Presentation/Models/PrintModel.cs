@@ -372,7 +372,7 @@ namespace Presentation.Models
                 dialog.SetNegativeButton(Resource.String.no);
                 if (await dialog.Show() == LSRetail.Omni.GUIExtensions.Android.Dialog.AsyncDialog.PosDialogResult.Positive)
                 {
-                    return await PrintTransactionReceipt(transaction, transaction.OfflinePosted);
+                    return await PrintTransactionReceipt(transaction, printOffline);
                 }
             }
             finally
