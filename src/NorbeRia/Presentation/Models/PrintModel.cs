@@ -410,7 +410,7 @@ namespace Presentation.Models
 
         private async Task<bool> Print(List<PrintLine> printLines)
         {
-            if (printLines == null || printLines.Count <= 1)
+            if (printLines == null || printLines.Count == 0)
             {
                 return true;
             }
