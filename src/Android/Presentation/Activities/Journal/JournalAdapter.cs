@@ -83,6 +83,8 @@ namespace Presentation.Activities.Journal
 
             public void OnClick(View v)
             {
+                if (base.AdapterPosition == RecyclerView.NoPosition)
+                    return;
                 itemClicked(base.AdapterPosition);
             }
         }
