@@ -150,7 +150,10 @@ namespace PaymentService
                         paymentLine = AppData.Transaction.TenderLines.FirstOrDefault(x => x.Payment.TransactionId == transactionResponse.Ids.TransactionId && x.Payment.TenderType.Function == TenderTypes.TenderTypeFunction.Payment && (x.Payment.TransactionType == PaymentTransactionType.Sale || x.Payment.TransactionType == PaymentTransactionType.Refund));
                     }
 
-                    await HandleVoidResponseAsync(transactionResponse, AppData.Transaction, AppData.TerminalGetCurrent(Context), paymentLine, true);
+                    if (paymentLine != null)
+                    {
+                        await HandleVoidResponseAsync(transactionResponse, AppData.Transaction, AppData.TerminalGetCurrent(Context), paymentLine, true);
+                    }
 
                     AppData.Transaction.CouldHaveLostPaymentData = false;
                 }
