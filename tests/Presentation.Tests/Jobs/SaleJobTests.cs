@@ -279,6 +279,7 @@ namespace Presentation.Tests.Jobs
             Driver.DialogButton("positive");
             Assert.Contains("dialog: \"Database import error.\"", Driver.Screen());
             Driver.DialogButton("positive");
+            Assert.False(Presentation.Utils.AppData.Transaction.OfflinePosted);
             Driver.Run(() => SqliteHelper.Run(db => SqliteHelper.CreateSchema(db)));
             Driver.Network(true);
             Driver.Tap("btn_submit");

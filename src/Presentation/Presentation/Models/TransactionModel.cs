@@ -804,6 +804,8 @@ namespace Presentation.Models
                     }
                     catch (Exception saveException)
                     {
+                        transaction.OfflinePosted = false;
+                        transaction.EndDateTime = null;
                         ex = saveException;
                     }
                 }
