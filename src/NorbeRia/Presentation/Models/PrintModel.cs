@@ -372,7 +372,7 @@ namespace Presentation.Models
                 dialog.SetNegativeButton(Resource.String.no);
                 if (await dialog.Show() == LSRetail.Omni.GUIExtensions.Android.Dialog.AsyncDialog.PosDialogResult.Positive)
                 {
-                    return await PrintTransactionReceipt(transaction, transaction.OfflinePosted);
+                    return await PrintTransactionReceipt(transaction, printOffline);
                 }
             }
             finally
@@ -410,7 +410,7 @@ namespace Presentation.Models
 
         private async Task<bool> Print(List<PrintLine> printLines)
         {
-            if (printLines == null || printLines.Count <= 1)
+            if (printLines == null || printLines.Count == 0)
             {
                 return true;
             }
@@ -584,7 +584,7 @@ namespace Presentation.Models
                     lines.Add(printLine.LineText);
                 }
 
-                await Print(lines);
+                if (!await Print(lines)) throw new Exception();
             }
             catch (Exception ex)
             {

@@ -190,8 +190,9 @@ namespace Presentation.Activities.Payment
                 this.cashTender = await this.transactionModel.GetTenderTypeByNameAsync(TenderTypeName.Cash, AppData.TerminalGetCurrent(this.Activity).Store.Id);
                 this.cardTender = await this.transactionModel.GetTenderTypeByNameAsync(TenderTypeName.Card, AppData.TerminalGetCurrent(this.Activity).Store.Id);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                await HandleError(ex);
             }
 
             if (this.cashTender == null || this.cashTender is UnknownTenderType || !this.cashTender.ValidOnMobilePOS)
@@ -711,7 +712,7 @@ namespace Presentation.Activities.Payment
                     }
                     this.status = PaymentStatus.PrintedTransactionReceipt;
                 }
-                if (this.status <= PaymentStatus.SentReceiptEmail)
+                if (this.status < PaymentStatus.SentReceiptEmail)
                 {
                     if (AppData.TerminalGetCurrent(this.Activity).Features.GetFlagBool(FeatureFlagName.EmailReceipt, true))
                         await this.transactionModel.EmailReceipt("");
@@ -798,7 +799,7 @@ namespace Presentation.Activities.Payment
             if (isConnected)
             {
                 this.sendToRegisterButton.Enabled = true;
-                this.payPointsButton.Enabled = true;
+                this.payPointsButton.Enabled = !this.refundMode && AppData.Transaction.BalanceAmount.Value != decimal.Zero;
 
                 if (this.isInitialized && AppData.Transaction.IsDirty)
                 {
