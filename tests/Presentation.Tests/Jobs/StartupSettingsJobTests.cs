@@ -1,13 +1,18 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Android.Content;
 using Android.Runtime;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Log;
 using Presentation.Activities.Base;
 using Presentation.Activities.Login;
 using Presentation.Activities.RetailHome;
 using Presentation.Activities.RetailPos;
+using Presentation.Utils;
+using SQLite;
 using Xunit;
 
 namespace Presentation.Tests.Jobs
@@ -33,11 +38,35 @@ namespace Presentation.Tests.Jobs
             Assert.Contains("dialog: \"Data update failed.\"", Driver.Screen());
             Driver.DialogButton("positive");
             Driver.Network(true);
+            using (var other = new SQLiteConnection(SqliteHelper.DatabaseFilePath))
+            {
+                // another connection reading the store holds off every write, the log's too
+                other.BeginTransaction();
+                other.ExecuteScalar<int>("SELECT COUNT(*) FROM sqlite_master");
+                Driver.Menu("download_menu");
+                Assert.Contains("dialog: \"Data update failed.\"", Driver.Screen());
+                Driver.DialogButton("positive");
+                other.Rollback();
+            }
             Driver.Menu("download_menu");
             Assert.Contains("The trial period has expired.", Driver.Screen());
+            // the update timer, after the full replication, runs a delta one
+            var timer = (System.Timers.Timer)typeof(PosApplication).GetField("replicationTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Android.App.Application.Context);
+            timer.AutoReset = false;
+            timer.Interval = 200;
+            for (int i = 0; i < 300 && new LogRepository().GetAll().Count(x => x.Message.StartsWith("Replication finished")) < 3; i++)
+            {
+                Driver.Wait(100);
+            }
+            while (AppData.IsReplicating)
+            {
+                Driver.Wait(100);
+            }
             Driver.Menu("login_menu_log");
             Driver.Tap("viewpager", 1);
-            Assert.Equal(2, Regex.Matches(Driver.Screen(), "Replication finished").Count);
+            string updates = Driver.Screen();
+            Assert.Equal(3, Regex.Matches(updates, "Replication finished").Count);
+            Assert.Equal("Delta replication started", Regex.Match(updates, "(Full|Delta) replication started").Value);
         }
 
         [Fact]

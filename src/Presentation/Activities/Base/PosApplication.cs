@@ -27,6 +27,7 @@ namespace Presentation.Activities.Base
         private Timer pingTimer;
         private Timer offlineTimer;
         private bool offlineTimerSet;
+        private readonly object replicationLock = new object();
         private UtilityRepository utilityRepository;
         private TransactionModel transactionModel;
 
@@ -112,7 +113,7 @@ namespace Presentation.Activities.Base
 
         private async void ReplicationTimerOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
         {
-            await Replicate(PreferenceUtils.GetBool(Android.App.Application.Context, "FullReplicationDone", false));
+            await Replicate(!PreferenceUtils.GetBool(Android.App.Application.Context, "FullReplicationDone", false));
         }
 
         public async void StartReplication(bool fullReplication)
@@ -122,12 +123,15 @@ namespace Presentation.Activities.Base
 
         public async Task Replicate(bool fullReplication)
         {
-            if (AppData.IsReplicating)
+            lock (replicationLock)
             {
-                return;
-            }
+                if (AppData.IsReplicating)
+                {
+                    return;
+                }
 
-            AppData.IsReplicating = true;
+                AppData.IsReplicating = true;
+            }
             BroadcastUtils.SendBroadcast(Android.App.Application.Context, BroadcastUtils.Replication_Start);
 
             CheckDBStatus();

@@ -126,7 +126,14 @@ namespace Presentation.Models
                 LogUtils.Log(ex.StackTrace);
 
             LogService logService = new LogService(new LogRepository());
-            await logService.SaveAsync(new Log { Stacktrace = ex.StackTrace, Message = ex.Message, LogLevel = LogLevel.Error, LogType = LogType.System });
+            try
+            {
+                await logService.SaveAsync(new Log { Stacktrace = ex.StackTrace, Message = ex.Message, LogLevel = LogLevel.Error, LogType = LogType.System });
+            }
+            catch(Exception)
+            {
+                // do nothing we failed to write to log
+            }
         }
 
         /// <summary>
