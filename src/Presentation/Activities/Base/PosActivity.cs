@@ -329,13 +329,22 @@ namespace Presentation.Activities.Base
                     break;
                 case BroadcastUtils.Replication_Start:
                     Window.AddFlags(WindowManagerFlags.KeepScreenOn);
-                    replicationView.Visibility = ViewStates.Visible;
+                    if (replicationView != null)
+                    {
+                        replicationView.Visibility = ViewStates.Visible;
+                    }
                     break;
                 case BroadcastUtils.Replication_Update:
-                    replicationTextView.Text = intent.GetStringExtra("MessageExtra");
+                    if (replicationTextView != null)
+                    {
+                        replicationTextView.Text = intent.GetStringExtra("MessageExtra");
+                    }
                     break;
                 case BroadcastUtils.Replication_End:
-                    replicationView.Visibility = ViewStates.Gone;
+                    if (replicationView != null)
+                    {
+                        replicationView.Visibility = ViewStates.Gone;
+                    }
                     Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
                     break;
                 case BroadcastUtils.ReplicationError:
@@ -376,6 +385,7 @@ namespace Presentation.Activities.Base
                 int statusBarHeight = rect.Top;
                 var styledAttributes = ObtainStyledAttributes(new int[] { Resource.Attribute.actionBarSize });
                 int actionBarHeight = styledAttributes.GetDimensionPixelSize(0, 0);
+                styledAttributes.Recycle();
 
                 return new WindowManagerLayoutParams(
                     ViewGroup.LayoutParams.MatchParent,
