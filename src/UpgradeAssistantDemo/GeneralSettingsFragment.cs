@@ -157,6 +157,7 @@ namespace Presentation.Activities.Settings
 
 			if (loadConfigOnStartUp)
 			{
+				loadConfigOnStartUp = false;
 				LoadConfig(false);
 			}
 		}
@@ -385,7 +386,8 @@ namespace Presentation.Activities.Settings
 				var config = new SettingsConfig();
 				string content = String.Empty;
 
-				using (Java.IO.FileReader fileReader = new Java.IO.FileReader(Activity.ContentResolver.OpenFileDescriptor(data.Data, "r").FileDescriptor))
+				ParcelFileDescriptor descriptor = Activity.ContentResolver.OpenFileDescriptor(data.Data, "r");
+				using (Java.IO.FileReader fileReader = new Java.IO.FileReader(descriptor.FileDescriptor))
 				using (Java.IO.BufferedReader bufferReader = new BufferedReader(fileReader))
 				{
 					string line;
@@ -394,6 +396,7 @@ namespace Presentation.Activities.Settings
 						content += line;
 					}
 				}
+				descriptor.Close();
 
 				try
 				{
@@ -527,7 +530,7 @@ namespace Presentation.Activities.Settings
 					}
 				case Resource.Id.btnPingServer:
 					{
-						ServiceUtils.InitWebService(DeviceUtils.GetDeviceId(Activity.ContentResolver), AppType.MobilePOS, url.Text, lsKey.Text, Convert.ToInt32(timeout.Text), "en");
+						ServiceUtils.InitWebService(DeviceUtils.GetDeviceId(Activity.ContentResolver), AppType.MobilePOS, url.Text, lsKey.Text, Int32.TryParse(timeout.Text, out int pingTimeout) ? pingTimeout : PreferenceUtils.GetInt(Activity, "Timeout", 20), "en");
 						ProgressDialog pd = new ProgressDialog(Activity);
 						pd.SetCancelable(false);
 						pd.SetTitle(Resources.GetString(Resource.String.PingDialogTitle));

@@ -202,6 +202,10 @@ namespace Android.OS
         }
 
         public Java.IO.FileDescriptor FileDescriptor { get; }
+
+        public void Close()
+        {
+        }
     }
 }
 

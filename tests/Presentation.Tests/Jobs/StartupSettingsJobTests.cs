@@ -8,6 +8,7 @@ using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Log;
 using Presentation.Activities.Base;
+using Presentation.Activities.Log;
 using Presentation.Activities.Login;
 using Presentation.Activities.RetailHome;
 using Presentation.Activities.RetailPos;
@@ -206,6 +207,10 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("btnPingServer");
             Assert.Contains("dialog: \"PONG OK>", Driver.Screen());
             Driver.DialogButton("positive");
+            Driver.Type("txtTimeout", "");
+            Driver.Tap("btnPingServer");
+            Assert.Contains("dialog: \"PONG OK>", Driver.Screen());
+            Driver.DialogButton("positive");
             Driver.Type("txtUrl", "backoffice/appjson.svc");
             Driver.Tap("btnPingServer");
             Assert.Contains("dialog: \"Invalid URI", Driver.Screen());
@@ -232,6 +237,9 @@ namespace Presentation.Tests.Jobs
             Driver.Type("paxSettingValue", "TERM42");
             Driver.Tap("pedSpinner", 0);
             Driver.Tap("pedSpinner", 7);
+            Assert.Contains("paxSettingValue TextInputEditText \"TERM42\"", Driver.Screen());
+            Driver.StartActivity(typeof(LogActivity));
+            Driver.Back();
             Assert.Contains("paxSettingValue TextInputEditText \"TERM42\"", Driver.Screen());
             Driver.Type("paxSettingValue", "");
             Assert.Contains("hint=\"Terminal ID\" error=\"Invalid value.\"", Driver.Screen());

@@ -167,6 +167,7 @@ namespace Presentation.Activities.Settings
             base.OnResume();
             printWidth.AddTextChangedListener(this);
             printerNetworkAddress.AddTextChangedListener(this);
+            LoadValues();
         }
 
         public override void OnPause()
