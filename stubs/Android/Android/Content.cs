@@ -194,13 +194,14 @@ namespace Android.Content
     public class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string ActionOpenDocument = "android.intent.action.OPEN_DOCUMENT";
         public const string ActionChooser = "android.intent.action.CHOOSER";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryOpenable = "android.intent.category.OPENABLE";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraStream = "android.intent.extra.STREAM";
-        private const string ExtraIntent = "android.intent.extra.INTENT";
+        public const string ExtraIntent = "android.intent.extra.INTENT";
         private const string ExtraTitle = "android.intent.extra.TITLE";
 
         private Bundle extras;
@@ -320,6 +321,12 @@ namespace Android.Content
             return this;
         }
 
+        public Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value)
+        {
+            Put().Values[name] = value;
+            return this;
+        }
+
         public Intent PutExtras(Bundle extras)
         {
             if (extras != null)
@@ -335,6 +342,16 @@ namespace Android.Content
         public string GetStringExtra(string name)
         {
             return extras?.GetString(name);
+        }
+
+        public Java.Lang.Object GetParcelableExtra(string name)
+        {
+            return extras != null && extras.Values.TryGetValue(name, out var value) ? value as Java.Lang.Object : null;
+        }
+
+        public IList<IParcelable> GetParcelableArrayListExtra(string name)
+        {
+            return extras != null && extras.Values.TryGetValue(name, out var value) ? value as IList<IParcelable> : null;
         }
 
         public override string ToString()

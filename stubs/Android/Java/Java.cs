@@ -140,7 +140,14 @@ namespace Java.IO
 
         public bool SetReadable(bool readable, bool ownerOnly)
         {
-            return Exists();
+            if (!Exists() || OperatingSystem.IsWindows())
+            {
+                return Exists();
+            }
+            var bits = ownerOnly ? System.IO.UnixFileMode.UserRead : System.IO.UnixFileMode.UserRead | System.IO.UnixFileMode.GroupRead | System.IO.UnixFileMode.OtherRead;
+            var mode = System.IO.File.GetUnixFileMode(path);
+            System.IO.File.SetUnixFileMode(path, readable ? mode | bits : mode & ~bits);
+            return true;
         }
 
         public bool CanWrite()

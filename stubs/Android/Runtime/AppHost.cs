@@ -52,6 +52,7 @@ namespace Android.Runtime
         internal static readonly List<Activity> Stack = new List<Activity>();
         internal static readonly List<Dialog> Dialogs = new List<Dialog>();
         internal static IHostPopup Popup;
+        internal static Intent LastExternal;
         internal static readonly List<string> Output = new List<string>();
         internal static readonly List<string> Errors = new List<string>();
         internal static readonly CameraScanner Camera = new CameraScanner();
@@ -163,6 +164,7 @@ namespace Android.Runtime
             if (type == null)
             {
                 Emit("external: " + intent);
+                LastExternal = intent;
                 if (requestCode >= 0)
                 {
                     DeliverResult(requester, requestCode, Result.Canceled, null);

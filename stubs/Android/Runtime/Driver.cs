@@ -6,7 +6,8 @@
 // PickListItem(id, index), Scan(code) (Zebra DataWedge broadcast), Camera(code) (ZXing camera), Network(on), Wait(ms).
 // WaitIdle() waits until the UI queue is empty and no async-void operation is pending (or a dialog or the camera waits for the user).
 // Screen() returns the screen as text (and clears the toasts/printer/e-mail lines it shows); Print(line) is the printer output hook;
-// Run(action) runs code on the UI thread (an async action until it ends); Find(id) returns a visible view; Errors lists exceptions the UI thread caught.
+// Run(action) runs code on the UI thread (an async action until it ends); Find(id) returns a visible view; Errors lists exceptions the UI thread caught;
+// LastExternal is the last intent started outside the app.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,6 +37,9 @@ namespace Android.Runtime
         public static bool NetworkOn => AppHost.NetworkOn;
 
         public static Activity CurrentActivity => Looper.Invoke(() => AppHost.Top);
+
+        // The last intent the app started that no activity of its own handles (a chooser, the mail app...).
+        public static Intent LastExternal => Looper.Invoke(() => AppHost.LastExternal);
 
         public static IReadOnlyList<string> Errors
         {

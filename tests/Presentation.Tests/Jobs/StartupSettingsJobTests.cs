@@ -302,8 +302,11 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("login_menu_log");
             Driver.Menu("menu_send_logs");
             Assert.Contains("external: Intent { act=android.intent.action.CHOOSER }", Driver.Screen());
+            Assert.True(System.OperatingSystem.IsWindows() || File.GetUnixFileMode(Path.Combine(Driver.DataFolder, "external", "files", "android_logs.txt")).HasFlag(UnixFileMode.UserRead));
             Driver.Menu("menu_send_logs_and_database");
             Assert.Contains("external: Intent { act=android.intent.action.CHOOSER }", Driver.Screen());
+            var mail = (Intent)Driver.LastExternal.GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal(new[] { "android_logs.txt", "MelriVikMobilePos.db3" }, mail.GetParcelableArrayListExtra(Intent.ExtraStream).Select(x => Path.GetFileName(x.ToString())));
             Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "android_logs.txt")));
             Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "MelriVikMobilePos.db3")));
         }

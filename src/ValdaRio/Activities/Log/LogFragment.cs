@@ -127,12 +127,13 @@ namespace Presentation.Activities.Log
         {
             string androidLogFilename = System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, "MelriVikMobilePos.db3");
 
-            Intent emailIntent = new Intent(Intent.ActionSend);
+            Intent emailIntent = new Intent(Intent.ActionSendMultiple);
 
             File attachment = new File(androidLogFilename);
             Uri atParsed = FileProvider.GetUriForFile(Activity, "com.melrivik", attachment);
+            Uri logsParsed = FileProvider.GetUriForFile(Activity, "com.melrivik", new File(System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, "android_logs.txt")));
             emailIntent.PutExtra(Intent.ExtraSubject, "Logger");
-            emailIntent.PutExtra(Intent.ExtraStream, atParsed);
+            emailIntent.PutParcelableArrayListExtra(Intent.ExtraStream, new List<IParcelable> { logsParsed, atParsed });
             emailIntent.SetType("message/rfc822");
             Intent chooser = Intent.CreateChooser(emailIntent, "Send mail...");
             chooser.SetFlags(ActivityFlags.GrantReadUriPermission);
@@ -146,7 +147,7 @@ namespace Presentation.Activities.Log
             Intent emailIntent = new Intent(Intent.ActionSend);
 
             File attachment = new File(androidLogFilename);
-            attachment.SetReadable(false, false);
+            attachment.SetReadable(true, false);
             Uri atParsed = FileProvider.GetUriForFile(Activity, "com.melrivik", attachment);
             emailIntent.PutExtra(Intent.ExtraSubject, "Logger");
             emailIntent.PutExtra(Intent.ExtraStream, atParsed);
