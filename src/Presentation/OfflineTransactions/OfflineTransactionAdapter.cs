@@ -85,6 +85,10 @@ namespace Presentation.Activities.OfflineTransactions
 
             public void OnClick(View v)
             {
+                if (AdapterPosition == RecyclerView.NoPosition)
+                {
+                    return;
+                }
                 itemClicked(AdapterPosition);
             }
         }

@@ -11,6 +11,7 @@ namespace AndroidX.RecyclerView.Widget
     public class RecyclerView : ViewGroup
     {
         public const int Vertical = 1;
+        public const int NoPosition = -1;
 
         private Adapter adapter;
         internal bool Dirty;
