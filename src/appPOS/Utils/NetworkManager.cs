@@ -45,15 +45,18 @@ namespace Presentation.Utils
             }
 
             var application = Android.App.Application.Context as PosApplication;
-            if (source == NetworkChangeSource.ServerConnection && !isConnected && !pinging)
+            lock (locker)
             {
-                pinging = true;
-                application?.StartPingTimer();
-            }
-            else if (source == NetworkChangeSource.ServerConnection && isConnected && pinging)
-            {
-                pinging = false;
-                application?.StopPingTimer();
+                if (source == NetworkChangeSource.ServerConnection && !isConnected && !pinging)
+                {
+                    pinging = true;
+                    application?.StartPingTimer();
+                }
+                else if (source == NetworkChangeSource.ServerConnection && isConnected && pinging)
+                {
+                    pinging = false;
+                    application?.StopPingTimer();
+                }
             }
 
             if (wasConnected != nowConnected)

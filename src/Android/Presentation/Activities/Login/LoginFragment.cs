@@ -470,6 +470,10 @@ namespace Presentation.Activities.Login
 
                 }
                 int result = WriteInInternalMemory(filename, folder, data, out absolutePath);
+                if (result != 0)
+                {
+                    absolutePath = string.Empty;
+                }
             }
             return absolutePath;
         }
@@ -536,9 +540,10 @@ namespace Presentation.Activities.Login
             }
             try
             {
-                if (Activity.Assets.Open(name) != null)
+                var asset = Activity.Assets.Open(name);
+                if (asset != null)
                 {
-                    using (var binaryReader = new System.IO.StreamReader(Activity.Assets.Open(name)))
+                    using (var binaryReader = new System.IO.StreamReader(asset))
                     {
                         using (var ms = new System.IO.MemoryStream())
                         {
