@@ -1,13 +1,19 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Android.Content;
 using Android.Runtime;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
 using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
+using LSRetail.Mobile.POS.Core.Infrastructure.Data.SQLite.Log;
 using Presentation.Activities.Base;
+using Presentation.Activities.Log;
 using Presentation.Activities.Login;
 using Presentation.Activities.RetailHome;
 using Presentation.Activities.RetailPos;
+using Presentation.Utils;
+using SQLite;
 using Xunit;
 
 namespace Presentation.Tests.Jobs
@@ -33,11 +39,35 @@ namespace Presentation.Tests.Jobs
             Assert.Contains("dialog: \"Data update failed.\"", Driver.Screen());
             Driver.DialogButton("positive");
             Driver.Network(true);
+            using (var other = new SQLiteConnection(SqliteHelper.DatabaseFilePath))
+            {
+                // another connection reading the store holds off every write, the log's too
+                other.BeginTransaction();
+                other.ExecuteScalar<int>("SELECT COUNT(*) FROM sqlite_master");
+                Driver.Menu("download_menu");
+                Assert.Contains("dialog: \"Data update failed.\"", Driver.Screen());
+                Driver.DialogButton("positive");
+                other.Rollback();
+            }
             Driver.Menu("download_menu");
             Assert.Contains("The trial period has expired.", Driver.Screen());
+            // the update timer, after the full replication, runs a delta one
+            var timer = (System.Timers.Timer)typeof(PosApplication).GetField("replicationTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Android.App.Application.Context);
+            timer.AutoReset = false;
+            timer.Interval = 200;
+            for (int i = 0; i < 300 && new LogRepository().GetAll().Count(x => x.Message.StartsWith("Replication finished")) < 3; i++)
+            {
+                Driver.Wait(100);
+            }
+            while (AppData.IsReplicating)
+            {
+                Driver.Wait(100);
+            }
             Driver.Menu("login_menu_log");
             Driver.Tap("viewpager", 1);
-            Assert.Equal(2, Regex.Matches(Driver.Screen(), "Replication finished").Count);
+            string updates = Driver.Screen();
+            Assert.Equal(3, Regex.Matches(updates, "Replication finished").Count);
+            Assert.Equal("Delta replication started", Regex.Match(updates, "(Full|Delta) replication started").Value);
         }
 
         [Fact]
@@ -177,6 +207,10 @@ namespace Presentation.Tests.Jobs
             Driver.Tap("btnPingServer");
             Assert.Contains("dialog: \"PONG OK>", Driver.Screen());
             Driver.DialogButton("positive");
+            Driver.Type("txtTimeout", "");
+            Driver.Tap("btnPingServer");
+            Assert.Contains("dialog: \"PONG OK>", Driver.Screen());
+            Driver.DialogButton("positive");
             Driver.Type("txtUrl", "backoffice/appjson.svc");
             Driver.Tap("btnPingServer");
             Assert.Contains("dialog: \"Invalid URI", Driver.Screen());
@@ -203,6 +237,9 @@ namespace Presentation.Tests.Jobs
             Driver.Type("paxSettingValue", "TERM42");
             Driver.Tap("pedSpinner", 0);
             Driver.Tap("pedSpinner", 7);
+            Assert.Contains("paxSettingValue TextInputEditText \"TERM42\"", Driver.Screen());
+            Driver.StartActivity(typeof(LogActivity));
+            Driver.Back();
             Assert.Contains("paxSettingValue TextInputEditText \"TERM42\"", Driver.Screen());
             Driver.Type("paxSettingValue", "");
             Assert.Contains("hint=\"Terminal ID\" error=\"Invalid value.\"", Driver.Screen());
@@ -265,8 +302,11 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("login_menu_log");
             Driver.Menu("menu_send_logs");
             Assert.Contains("external: Intent { act=android.intent.action.CHOOSER }", Driver.Screen());
+            Assert.True(System.OperatingSystem.IsWindows() || File.GetUnixFileMode(Path.Combine(Driver.DataFolder, "external", "files", "android_logs.txt")).HasFlag(UnixFileMode.UserRead));
             Driver.Menu("menu_send_logs_and_database");
             Assert.Contains("external: Intent { act=android.intent.action.CHOOSER }", Driver.Screen());
+            var mail = (Intent)Driver.LastExternal.GetParcelableExtra(Intent.ExtraIntent);
+            Assert.Equal(new[] { "android_logs.txt", "MelriVikMobilePos.db3" }, mail.GetParcelableArrayListExtra(Intent.ExtraStream).Select(x => Path.GetFileName(x.ToString())));
             Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "android_logs.txt")));
             Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "MelriVikMobilePos.db3")));
         }
