@@ -134,7 +134,7 @@ namespace Presentation.Adapters
 
             public void OnClick(View v)
             {
-                if (AdapterPosition >= 0)
+                if (AdapterPosition != RecyclerView.NoPosition)
                     itemClicked(AdapterPosition);
             }
         }

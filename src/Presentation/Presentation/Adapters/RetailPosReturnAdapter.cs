@@ -210,7 +210,7 @@ namespace Presentation.Adapters
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             return new RetailPosReturnViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.ProductCatalogue_ProductListItemReturn, parent, true),
-                (position, clickType) => { if (position >= 0) itemClickedListener(transation.SaleLines[position], clickType); });
+                (position, clickType) => { if (position != RecyclerView.NoPosition) itemClickedListener(transation.SaleLines[position], clickType); });
         }
 
         private class RetailPosReturnViewHolder : RecyclerView.ViewHolder, View.IOnClickListener

@@ -41,7 +41,7 @@ namespace Presentation.Adapters
             return new SelectUnitOfMeasureViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.viewholder_unit_of_measure, parent, true),
                 position =>
                 {
-                    if (position >= 0)
+                    if (position != RecyclerView.NoPosition)
                         itemClickedListener(items[position]);
                 });
         }

@@ -62,7 +62,7 @@ namespace Presentation.Adapters
             return new SelectVariantViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.viewholder_variant, parent, true),
                 position =>
                 {
-                    if (position >= 0)
+                    if (position != RecyclerView.NoPosition)
                         itemClickedListener(items[position]);
                 });
         }
