@@ -63,7 +63,7 @@ namespace Presentation.Activities.RetailHomeFunctions
                     break;
                 case Resource.Id.recallButton:
                     Intent intentRecall = new Intent();
-                    intentRecall.SetClass(this.Activity, typeof(SuspnededTransactions.SuspendedTransactionsActivity));
+                    intentRecall.SetClass(this.Activity, typeof(SuspendedTransactions.SuspendedTransactionsActivity));
                     StartActivity(intentRecall);
                     break;
                 case Resource.Id.xReportButton:

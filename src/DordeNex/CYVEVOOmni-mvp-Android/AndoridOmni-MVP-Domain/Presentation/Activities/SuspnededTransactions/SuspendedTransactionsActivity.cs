@@ -6,7 +6,7 @@ using Android.Views;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailPos;
 
-namespace Presentation.Activities.SuspnededTransactions
+namespace Presentation.Activities.SuspendedTransactions
 {
     [Activity(Label = "SuspendedTransactionsActivity",
         ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]

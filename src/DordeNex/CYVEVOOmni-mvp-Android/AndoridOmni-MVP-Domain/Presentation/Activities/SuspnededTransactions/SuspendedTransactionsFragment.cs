@@ -16,7 +16,7 @@ using System;
 using System.Collections.Generic;
 using Fragment = AndroidX.Fragment.App.Fragment;
 
-namespace Presentation.Activities.SuspnededTransactions
+namespace Presentation.Activities.SuspendedTransactions
 {
     public class SuspendedTransactionsFragment : PosFragment, IRefreshListener, SwipeRefreshLayout.IOnRefreshListener
     {
