@@ -44,7 +44,7 @@ namespace Presentation.Tests.Domain
         public void PercentOnlyTotalLimitThrowsTheCodeTheSaleScreenCatches()
         {
             var staff = new Staff { TotalDiscountMaxPercent = 15m };
-            DordaViaException e = Assert.ThrowsAny<DordaViaException>(() => staff.MaxTotalDiscountAmount());
+            LSOmniException e = Assert.ThrowsAny<LSOmniException>(() => staff.MaxTotalDiscountAmount());
             Assert.Equal(StatusCode.TotalDiscountMaximumAmount, e.StatusCode);
         }
 

@@ -2,11 +2,14 @@ using System;
 
 namespace LSRetail.Omni.Domain.DataModel.Base
 {
-    public class LSOmniException : DordaViaException
+    public class LSOmniException : Exception
     {
         public LSOmniException(StatusCode statusCode, string message = null, Exception innerException = null)
-            : base(statusCode, message, innerException)
+            : base(message ?? statusCode.ToString(), innerException)
         {
+            StatusCode = statusCode;
         }
+
+        public StatusCode StatusCode { get; private set; }
     }
 }
