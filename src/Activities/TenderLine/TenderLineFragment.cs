@@ -97,7 +97,7 @@ namespace Presentation.Activities.TenderLine
             switch (item.ItemId)
             {
                 case Resource.Id.menu_reprint_receipt:
-                    ReprintCustomerRepceipt(selectedTenderLine);
+                    ReprintCustomerReceipt(selectedTenderLine);
                     break;
                 case Resource.Id.menu_void_tender_line:
                     VoidTenderLine(selectedTenderLine);
@@ -108,7 +108,7 @@ namespace Presentation.Activities.TenderLine
             return true;
         }
 
-        private async void ReprintCustomerRepceipt(PaymentLine tenderLine)
+        private async void ReprintCustomerReceipt(PaymentLine tenderLine)
         {
             if (tenderLine.Payment.TenderType.Function != TenderTypeFunction.CreditCard)
             {
