@@ -37,8 +37,7 @@ namespace Presentation.Activities.TenderLine
 
         public static TenderLineFragment NewInstance()
         {
-            TenderLineFragment fragment = new TenderLineFragment();
-            return fragment;
+            return new TenderLineFragment();
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
