@@ -58,7 +58,7 @@ namespace Presentation.Activities.TenderLine
             items.HasFixedSize = true;
 
             items.SetAdapter(adapter);
-            List<PaymentLine> tenders = ((PayableTransaction)AppData.Transaction).TenderLines.Where(x => x.Payment.TenderType.Function != TenderTypeFunction.CreditCard || (x.Payment.TenderType.Function == TenderTypeFunction.CreditCard && x.Payment.TransactionType != PaymentTransactionType.Void && x.Payment.AuthorizationStatus != AuthorizationStatus.NotSet)).ToList();
+            List<PaymentLine> tenders = AppData.Transaction.TenderLines.Where(x => x.Payment.TenderType.Function != TenderTypeFunction.CreditCard || (x.Payment.TenderType.Function == TenderTypeFunction.CreditCard && x.Payment.TransactionType != PaymentTransactionType.Void && x.Payment.AuthorizationStatus != AuthorizationStatus.NotSet)).ToList();
             adapter.SetItems(tenders);
 
             return view;
@@ -124,7 +124,7 @@ namespace Presentation.Activities.TenderLine
             {
                 if (tenderLine.Voided)
                 {
-                    var allTenders = ((PayableTransaction)AppData.Transaction).TenderLines.Where(line => line.Payment.TenderType.Function == TenderTypeFunction.CreditCard 
+                    var allTenders = AppData.Transaction.TenderLines.Where(line => line.Payment.TenderType.Function == TenderTypeFunction.CreditCard 
                                                                                                       && line.Payment.EFTTransactionId == tenderLine.Payment.EFTTransactionId).ToList();
 
                     await printModel.PrintTenderLineReceipts(allTenders, false, PrintModel.ReceiptType.Customer);
@@ -156,7 +156,7 @@ namespace Presentation.Activities.TenderLine
                 }
                 else
                 {
-                    ((PayableTransaction)AppData.Transaction).VoidTenderLine(tenderLine.LineNumber);
+                    AppData.Transaction.VoidTenderLine(tenderLine.LineNumber);
                 }
 
                 progressDialog.Dismiss();
@@ -169,7 +169,7 @@ namespace Presentation.Activities.TenderLine
         {
             base.OnResume();
 
-            if (((PayableTransaction)AppData.Transaction).TenderLines.Count == 0)
+            if (AppData.Transaction.TenderLines.Count == 0)
             {
                 AsyncDialog alertDialog = new AsyncDialog(Activity);
                 alertDialog.SetMessage(Resource.String.void_sale_msg);
