@@ -76,7 +76,7 @@ namespace Presentation.Activities.RetailHomeFunctions
                     TenderDeclaration();
                     break;
                 case Resource.Id.floatEntryButton:
-                    FlotEntry();
+                    FloatEntry();
                     break;
             }
         }
@@ -194,7 +194,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             }
         }
 
-        private async void FlotEntry()
+        private async void FloatEntry()
         {
             if (!AppData.TerminalGetCurrent(this.Context).Staff.CanFloatingDecleration())
             {
