@@ -25,7 +25,7 @@ namespace Presentation.Activities.RetailHomeFunctions
         private ColoredButton offlineTransactionButton;
         private ColoredButton zReportButton;
         private ColoredButton floatEntryButton;
-        private ColoredButton tenderDeclerationButton;
+        private ColoredButton tenderDeclarationButton;
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
@@ -35,7 +35,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             xReportButton = view.FindViewById<ColoredButton>(Resource.Id.xReportButton);
             offlineTransactionButton = view.FindViewById<ColoredButton>(Resource.Id.offlineTransactionButton);
             zReportButton = view.FindViewById<ColoredButton>(Resource.Id.zReportButton);
-            tenderDeclerationButton = view.FindViewById<ColoredButton>(Resource.Id.tenderDecelerationButton);
+            tenderDeclarationButton = view.FindViewById<ColoredButton>(Resource.Id.tenderDecelerationButton);
             floatEntryButton = view.FindViewById<ColoredButton>(Resource.Id.floatEntryButton);
 
             recallButton.SetOnClickListener(this);
@@ -43,7 +43,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             xReportButton.SetOnClickListener(this);
             offlineTransactionButton.SetOnClickListener(this);
             zReportButton.SetOnClickListener(this);
-            tenderDeclerationButton.SetOnClickListener(this);
+            tenderDeclarationButton.SetOnClickListener(this);
             floatEntryButton.SetOnClickListener(this);
             
             return view;
@@ -92,7 +92,7 @@ namespace Presentation.Activities.RetailHomeFunctions
                 offlineTransactionButton.Enabled = true;
                 zReportButton.Enabled = true;
                 floatEntryButton.Enabled = true;
-                tenderDeclerationButton.Enabled = true;
+                tenderDeclarationButton.Enabled = true;
             }
             else
             {
@@ -102,7 +102,7 @@ namespace Presentation.Activities.RetailHomeFunctions
                 offlineTransactionButton.Enabled = true;
                 zReportButton.Enabled = false;
                 floatEntryButton.Enabled = false;
-                tenderDeclerationButton.Enabled = false;
+                tenderDeclarationButton.Enabled = false;
             }
         }
 
