@@ -171,7 +171,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             }
 
             transactionModel = new TransactionModel(this.Activity, null);
-            TenderTypeName tenderline = TenderTypeName.Cash;
+            TenderTypeName tenderType = TenderTypeName.Cash;
 
             EditTextDialog dialog = new EditTextDialog(this.Activity);
             dialog.SetTitle(Resource.String.TenderDeclaration);
@@ -182,7 +182,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             {
                 if (DecimalUtils.IsNumeric(dialog.EditText.Text))
                 {
-                    transactionModel.ShiftChange(AppData.TerminalGetCurrent(this.Activity).Store.Id, AppData.TerminalGetCurrent(this.Activity).Id, AppData.TerminalGetCurrent(this.Activity).Staff.Id, DecimalUtils.ParseDecimal(dialog.EditText.Text), false, tenderline);
+                    transactionModel.ShiftChange(AppData.TerminalGetCurrent(this.Activity).Store.Id, AppData.TerminalGetCurrent(this.Activity).Id, AppData.TerminalGetCurrent(this.Activity).Staff.Id, DecimalUtils.ParseDecimal(dialog.EditText.Text), false, tenderType);
                 }
                 else
                 {
@@ -205,7 +205,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             }
 
             transactionModel = new TransactionModel(this.Activity, null);
-            TenderTypeName tenderline = TenderTypeName.Cash;
+            TenderTypeName tenderType = TenderTypeName.Cash;
 
             EditTextDialog dialog = new EditTextDialog(this.Activity);
             dialog.SetTitle(Resource.String.functions_float_entry);
@@ -216,7 +216,7 @@ namespace Presentation.Activities.RetailHomeFunctions
             {
                 if (DecimalUtils.IsNumeric(dialog.EditText.Text))
                 {
-                    transactionModel.ShiftChange(AppData.TerminalGetCurrent(this.Activity).Store.Id, AppData.TerminalGetCurrent(this.Activity).Id, AppData.TerminalGetCurrent(this.Activity).Staff.Id, DecimalUtils.ParseDecimal(dialog.EditText.Text), true, tenderline);
+                    transactionModel.ShiftChange(AppData.TerminalGetCurrent(this.Activity).Store.Id, AppData.TerminalGetCurrent(this.Activity).Id, AppData.TerminalGetCurrent(this.Activity).Staff.Id, DecimalUtils.ParseDecimal(dialog.EditText.Text), true, tenderType);
                 }
                 else
                 {
