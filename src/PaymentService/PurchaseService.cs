@@ -138,11 +138,11 @@ namespace PaymentService
                 await HandleError(e);
                 return null;
             }
-            if (ped is ISession fsesionPed)
+            if (ped is ISession finishSessionPed)
             {
                 try
                 {
-                    await fsesionPed.FinishSessionAsync();
+                    await finishSessionPed.FinishSessionAsync();
                 }
                 catch (Exception ex) { }
             }
