@@ -59,15 +59,15 @@ namespace PaymentService
 
             if (transaction is RetailTransaction t)
             {
-                var Total = t.GrossAmount.Value != t.IncomeExpenseAmount.Value ? t.TaxAmount.Value / (t.GrossAmount.Value - t.IncomeExpenseAmount.Value) : 0;
+                var taxPercentage = t.GrossAmount.Value != t.IncomeExpenseAmount.Value ? t.TaxAmount.Value / (t.GrossAmount.Value - t.IncomeExpenseAmount.Value) : 0;
                 if (amount > Math.Abs(t.BalanceAmount.Value))
                 {
                     amountBreakdown.CashbackAmount = amount - Math.Abs(t.BalanceAmount.Value);
-                    amountBreakdown.TaxAmount = Total * Math.Abs(t.BalanceAmount.Value);
+                    amountBreakdown.TaxAmount = taxPercentage * Math.Abs(t.BalanceAmount.Value);
                 }
                 else
                 {
-                    amountBreakdown.TaxAmount = Total * Math.Abs(amount);
+                    amountBreakdown.TaxAmount = taxPercentage * Math.Abs(amount);
                 }
             }
 
