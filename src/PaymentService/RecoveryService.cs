@@ -50,7 +50,7 @@ namespace PaymentService
 
             bool success = false;
 
-            string lastEftTransactionId = Plugin.Settings.CrossSettings.Current.GetValueOrDefault("LastEftTransactionIdKey", string.Empty);
+            string lastEftTransactionId = Plugin.Settings.CrossSettings.Current.GetValueOrDefault(Constants.LastEftTransactionIdKey, string.Empty);
             if (!string.IsNullOrEmpty(lastEftTransactionId))
             {
                 EFT.TransactionResponse response = null;
@@ -107,7 +107,7 @@ namespace PaymentService
         {
             bool success = false;
 
-            string lastEftTransactionId = Plugin.Settings.CrossSettings.Current.GetValueOrDefault("LastEftTransactionIdKey", string.Empty);
+            string lastEftTransactionId = Plugin.Settings.CrossSettings.Current.GetValueOrDefault(Constants.LastEftTransactionIdKey, string.Empty);
             if (transactionResponse == null)
             {
                 // No transaction exists, assume rollback has happened on current transaction line and that the payment was not recorded.

@@ -176,7 +176,7 @@ namespace PaymentService
             }
             else
             {
-                Plugin.Settings.CrossSettings.Current.AddOrUpdateValue("LastEftTransactionIdKey", transactionResponse.Ids.EFTTransactionId);
+                Plugin.Settings.CrossSettings.Current.AddOrUpdateValue(Constants.LastEftTransactionIdKey, transactionResponse.Ids.EFTTransactionId);
             }
 
             try

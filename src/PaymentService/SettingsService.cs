@@ -54,14 +54,14 @@ namespace PaymentService
 
         public void SetPaymentServiceProvider(ExternalAccessoryType type)
         {
-            CrossSettings.Current.AddOrUpdateValue("SelectedPaymentServiceProviderKey", Enum.GetName(typeof(ExternalAccessoryType), type));
+            CrossSettings.Current.AddOrUpdateValue(Constants.SelectedPaymentServiceProviderKey, Enum.GetName(typeof(ExternalAccessoryType), type));
             Clear();
         }
 
         public ExternalAccessoryType GetPaymentServiceProvider(
             ExternalAccessoryType defaultPaymentServiceProvider = ExternalAccessoryType.UNDEFINED)
         {
-            var pspName = CrossSettings.Current.GetValueOrDefault("SelectedPaymentServiceProviderKey", string.Empty);
+            var pspName = CrossSettings.Current.GetValueOrDefault(Constants.SelectedPaymentServiceProviderKey, string.Empty);
 
             if (string.IsNullOrEmpty(pspName))
             {

@@ -168,7 +168,7 @@ namespace PaymentService
         {
             if (transactionResponse.AuthorizationStatus == AuthorizationStatus.Approved)
             {
-                CrossSettings.Current.AddOrUpdateValue("LastEftTransactionIdKey", transactionResponse.Ids.EFTTransactionId);
+                CrossSettings.Current.AddOrUpdateValue(Constants.LastEftTransactionIdKey, transactionResponse.Ids.EFTTransactionId);
 
                 AddCardTender(
                     new Money(transactionResponse.AmountBreakdown.TotalAmount, payableTransaction.Terminal.Store.Currency),
