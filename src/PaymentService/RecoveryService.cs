@@ -117,13 +117,12 @@ namespace PaymentService
             {
                 if (transactionResponse.Ids.EFTTransactionId != lastEftTransactionId)
                 {
-                    var eftresp = transactionResponse;
                     if (transactionResponse.AuthorizationStatus == EFT.AuthorizationStatus.Pending
                         && transactionResponse.CustomerReceipt == null
                         && transactionResponse.MerchantReceipt == null)
                     {
 
-                        await purchaseService.HandlePurchaseResponseAsync(eftresp, transaction, cardTenderType, false);
+                        await purchaseService.HandlePurchaseResponseAsync(transactionResponse, transaction, cardTenderType, false);
                         if (transaction.TenderLines.FirstOrDefault(x => x.Payment.TenderType.Function == LSRetail.Omni.Domain.DataModel.Pos.TenderTypes.TenderTypeFunction.Card && x.Payment.EFTTransactionId == transactionResponse.Ids.EFTTransactionId) != null)
                         {
                             // Void success payment to get back in sync with the periphery
@@ -133,7 +132,7 @@ namespace PaymentService
                     }
                     else
                     {
-                        await purchaseService.HandlePurchaseResponseAsync(eftresp, transaction, cardTenderType);
+                        await purchaseService.HandlePurchaseResponseAsync(transactionResponse, transaction, cardTenderType);
                         success = true;
                     }
                 }
@@ -147,13 +146,12 @@ namespace PaymentService
             {
                 if (transactionResponse.Ids.EFTTransactionId != lastEftTransactionId)
                 {
-                    var eftresp = transactionResponse;
                     if (transactionResponse.AuthorizationStatus == EFT.AuthorizationStatus.Pending
                         && transactionResponse.CustomerReceipt == null
                         && transactionResponse.MerchantReceipt == null)
                     {
 
-                        await refundService.HandleRefundResponseAsync(eftresp, transaction, cardTenderType, false);
+                        await refundService.HandleRefundResponseAsync(transactionResponse, transaction, cardTenderType, false);
                         if (transaction.TenderLines.FirstOrDefault(x => x.Payment.TenderType.Function == LSRetail.Omni.Domain.DataModel.Pos.TenderTypes.TenderTypeFunction.Card && x.Payment.EFTTransactionId == transactionResponse.Ids.EFTTransactionId) != null)
                         {
                             // Void success payment to get back in sync with the periphery
@@ -163,7 +161,7 @@ namespace PaymentService
                     }
                     else
                     {
-                        await refundService.HandleRefundResponseAsync(eftresp, transaction, cardTenderType);
+                        await refundService.HandleRefundResponseAsync(transactionResponse, transaction, cardTenderType);
                         success = true;
                     }
                 }
@@ -182,8 +180,7 @@ namespace PaymentService
 
                 if (paymentLine != null && !paymentLine.Voided)
                 {
-                    var eftresp = transactionResponse;
-                    await voidService.HandleVoidResponseAsync(eftresp, transaction, terminal, paymentLine, true);
+                    await voidService.HandleVoidResponseAsync(transactionResponse, transaction, terminal, paymentLine, true);
                     success = true;
                 }
                 else
