@@ -17,28 +17,28 @@ namespace PaymentService
         public void Log(DateTime timeStamp, LoggingLevel logLevel, string message)
         {
 
-            LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Trace;
+            LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel posLogLevel = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Trace;
             if (logLevel == LoggingLevel.Exception)
             {
-                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Error;
+                posLogLevel = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Error;
             }
             else if (logLevel == LoggingLevel.Fatal || logLevel == LoggingLevel.Error)
             {
-                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Warning;
+                posLogLevel = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Warning;
             }
             else if (logLevel == LoggingLevel.Warning)
             {
-                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Information;
+                posLogLevel = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Information;
             }
             else if (logLevel == LoggingLevel.Debug)
             {
-                logLevel1 = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Debug;
+                posLogLevel = LSRetail.Omni.Domain.DataModel.Pos.Log.LogLevel.Debug;
             }
 
             logRepository.Save(new LSRetail.Omni.Domain.DataModel.Pos.Log.Log()
             {
                 Message = message,
-                LogLevel = logLevel1,
+                LogLevel = posLogLevel,
                 LogType = LogType.Application,
                 TimeStamp = timeStamp
             });
