@@ -104,7 +104,7 @@ namespace PaymentService
             {
                 exception = e;
 
-                if ((exception is EAException exception1 && exception1.ErrorCode == EAException.EAErrorCode.D_BROKEN_PIPE))
+                if ((exception is EAException eaException && eaException.ErrorCode == EAException.EAErrorCode.D_BROKEN_PIPE))
                 {
                     transaction.CouldHaveLostPaymentData = true;
                 }
