@@ -483,8 +483,7 @@ namespace Presentation.Models
                 string vat = string.Empty;
                 if (transaction.SaleLines != null && transaction.SaleLines.Count > 0)
                 {
-                    var vatTEmp = taxCalc.GetItemTaxPercentage(transaction.SaleLines[0].Item as RetailItem, transaction);
-                    vat = vatTEmp.ToString("0.##");
+                    vat = taxCalc.GetItemTaxPercentage(transaction.SaleLines[0].Item as RetailItem, transaction).ToString("0.##");
                 }
 
                 xmlManager.ReplaceText(printLines, "[RN]", transaction.ReceiptNumber);                                              //Receipt No
