@@ -93,7 +93,7 @@ namespace Presentation.Models
 
             if (AppData.Printer.ConnectionType == PrinterConnectionTypes.None)
             {
-                if (PreferenceUtils.GetInt(Context, "SelectedExternalAccessory", 0) == 51)
+                if (PreferenceUtils.GetInt(Context, "SelectedExternalAccessory", 0) == (int)LSPay.Factory.Droid.ExternalAccessoryType.AltaPay)
                 {
                     string fontPath = PreferenceUtils.GetString(Context, "AltaPayFontPath", "");
                     printerConnected = await AppData.Printer.Connect(fontPath);
