@@ -512,12 +512,12 @@ namespace Presentation.Models
                         var column2Template = printLine.Column2.Text;
                         var column3Template = printLine.Column3.Text;
 
-                        foreach (SaleLine saleLines in transaction.SaleLines)
+                        foreach (SaleLine saleLine in transaction.SaleLines)
                         {
-                            if (!saleLines.Voided)
+                            if (!saleLine.Voided)
                             {
                                 string dim2Txt = string.Empty;
-                                if (saleLines.Item is RetailItem item)
+                                if (saleLine.Item is RetailItem item)
                                 {
                                     dim2Txt += $" {item.SelectedVariant?.Dimension1}";
                                 }
@@ -526,42 +526,42 @@ namespace Presentation.Models
 
                                 if (column1Template.Contains("[TLD]"))    //Item Desc
                                 {
-                                    printLine.Column1.Text = column1Template.Replace("[TLD]", saleLines.Item.Description);
+                                    printLine.Column1.Text = column1Template.Replace("[TLD]", saleLine.Item.Description);
                                     printLine.Column1.Text += dim2Txt;
-                                    printLine.Column1.Text += "(" + saleLines.Quantity.ToString() + ")"; //Add quantity
+                                    printLine.Column1.Text += "(" + saleLine.Quantity.ToString() + ")"; //Add quantity
                                 }
 
                                 if (column1Template.Contains("[TLP]"))    //Item Price
                                 {
-                                    printLine.Column1.Text = column1Template.Replace("[TLP]", saleLines.GrossAmount.ValueFormattedForReceipt);
+                                    printLine.Column1.Text = column1Template.Replace("[TLP]", saleLine.GrossAmount.ValueFormattedForReceipt);
                                 }
 
                                 // Column 2
 
                                 if (column2Template.Contains("[TLD]"))  //Item Desc
                                 {
-                                    printLine.Column2.Text = column2Template.Replace("[TLD]", saleLines.Item.Description);
+                                    printLine.Column2.Text = column2Template.Replace("[TLD]", saleLine.Item.Description);
                                     printLine.Column2.Text += dim2Txt;
-                                    printLine.Column2.Text += "(" + saleLines.Quantity.ToString() + ")"; //Add quantity
+                                    printLine.Column2.Text += "(" + saleLine.Quantity.ToString() + ")"; //Add quantity
                                 }
 
                                 if (column2Template.Contains("[TLP]"))  //Item Price
                                 {
-                                    printLine.Column2.Text = column2Template.Replace("[TLP]", saleLines.GrossAmount.ValueFormattedForReceipt);
+                                    printLine.Column2.Text = column2Template.Replace("[TLP]", saleLine.GrossAmount.ValueFormattedForReceipt);
                                 }
 
                                 // Column 3
 
                                 if (column3Template.Contains("[TLD]"))  //Item Desc
                                 {
-                                    printLine.Column3.Text = column3Template.Replace("[TLD]", saleLines.Item.Description);
+                                    printLine.Column3.Text = column3Template.Replace("[TLD]", saleLine.Item.Description);
                                     printLine.Column3.Text += dim2Txt;
-                                    printLine.Column3.Text += "(" + saleLines.Quantity.ToString() + ")"; //Add quantity
+                                    printLine.Column3.Text += "(" + saleLine.Quantity.ToString() + ")"; //Add quantity
                                 }
 
                                 if (column3Template.Contains("[TLP]"))  //Item Price
                                 {
-                                    printLine.Column3.Text = column3Template.Replace("[TLP]", saleLines.GrossAmount.ValueFormattedForReceipt);
+                                    printLine.Column3.Text = column3Template.Replace("[TLP]", saleLine.GrossAmount.ValueFormattedForReceipt);
                                 }
                                 lineText += xmlManager.FormatTextColumns(printLine.Column1, printLine.Column2, printLine.Column3) + Environment.NewLine;
                             }
