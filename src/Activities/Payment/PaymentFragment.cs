@@ -755,7 +755,7 @@ namespace Presentation.Activities.Payment
         {
             base.BroadcastReceived(intent);
             string action = intent.Action;
-            if (action == "Com.Lsretail.Omni.Pos.TransactionUpdated" || action == "Com.Lsretail.Omni.Pos.RetailItemAddedToTransaction")
+            if (action == BroadcastUtils.TransactionUpdated || action == BroadcastUtils.RetailItemAddedToTransaction)
             {
                 DisplayTransaction();
             }
