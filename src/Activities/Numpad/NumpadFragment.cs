@@ -272,7 +272,7 @@ namespace Presentation.Activities.Numpad
             UpdateAmount();
         }
 
-        private void AddCommaSeperator()
+        private void AddCommaSeparator()
         {
             if (!amountText.Contains(DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity))))
             {
@@ -392,7 +392,7 @@ namespace Presentation.Activities.Numpad
                     break;
 
                 case Resource.Id.number_comma:
-                    AddCommaSeperator();
+                    AddCommaSeparator();
                     break;
 
                 case Resource.Id.number_done:
