@@ -87,8 +87,8 @@ namespace Presentation.Activities.Numpad
                 decimal result;
                 try
                 {
-                    NumberFormatInfo numberSeperator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
-                    result = decimal.Parse(amountText, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeperator);
+                    NumberFormatInfo numberSeparator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
+                    result = decimal.Parse(amountText, NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeparator);
                 }
                 catch(OverflowException overflow)
                 {
@@ -166,8 +166,8 @@ namespace Presentation.Activities.Numpad
 
             if (Arguments.ContainsKey("NumpadDefaultAmount"))
             {
-                NumberFormatInfo numberSeperator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
-                Decimal.TryParse(Arguments.GetString("NumpadDefaultAmount"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeperator, out defaultAmount);
+                NumberFormatInfo numberSeparator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
+                Decimal.TryParse(Arguments.GetString("NumpadDefaultAmount"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeparator, out defaultAmount);
                 baseAmount = defaultAmount;
             }
             else
@@ -177,8 +177,8 @@ namespace Presentation.Activities.Numpad
 
             if (Arguments.ContainsKey("NumpadOriginalAmount"))
             {
-                NumberFormatInfo numberSeperator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
-                decimal.TryParse(Arguments.GetString("NumpadOriginalAmount"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeperator, out originalAmount);
+                NumberFormatInfo numberSeparator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
+                decimal.TryParse(Arguments.GetString("NumpadOriginalAmount"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeparator, out originalAmount);
             }
             else
             {
@@ -189,8 +189,8 @@ namespace Presentation.Activities.Numpad
             {
                 decimal maxvalue;
                 maxvalue = 0;
-                NumberFormatInfo numberSeperator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
-                decimal.TryParse(Arguments.GetString("NumpadMax"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeperator, out maxvalue);
+                NumberFormatInfo numberSeparator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
+                decimal.TryParse(Arguments.GetString("NumpadMax"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeparator, out maxvalue);
                 if(maxvalue > 0)
                 {
                     maxValue = maxvalue;
@@ -313,8 +313,8 @@ namespace Presentation.Activities.Numpad
             }
             else
             {
-                NumberFormatInfo numberSeperator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
-                displayText = Amount.ToString(numberSeperator);
+                NumberFormatInfo numberSeparator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
+                displayText = Amount.ToString(numberSeparator);
             }
 
             if (amountText.EndsWith(DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity))))
