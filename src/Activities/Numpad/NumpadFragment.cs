@@ -187,8 +187,7 @@ namespace Presentation.Activities.Numpad
 
             if (Arguments.ContainsKey("NumpadMax"))
             {
-                decimal maxvalue;
-                maxvalue = 0;
+                decimal maxvalue = 0;
                 NumberFormatInfo numberSeparator = DecimalUtils.GetCultureInfo(PosDecimalUtils.GetDecimalFormat(Activity));
                 decimal.TryParse(Arguments.GetString("NumpadMax"), NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands, numberSeparator, out maxvalue);
                 if(maxvalue > 0)
