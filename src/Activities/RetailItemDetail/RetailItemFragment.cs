@@ -42,7 +42,7 @@ namespace Presentation.Activities.RetailItemDetail
         private const int OverrideQtyRequestCode = 0;
         private const int OverridePriceRequestCode = 1;
         private const int LineDiscountAmountRequestCode = 2;
-        private const int LineDiscountPercentigeRequestCode = 3;
+        private const int LineDiscountPercentRequestCode = 3;
         private const int SelectVariantRequestCode = 4;
         private const int SelectUomRequestCode = 10;
 
@@ -512,7 +512,7 @@ namespace Presentation.Activities.RetailItemDetail
                         intent.PutExtra("NumpadMode", (int) NumpadFragment.NumpadMode.PercentigeInput);
                         intent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.LineDiscountPercent));
                         intent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.LineDiscountPercentPrompt));
-                        StartActivityForResult(intent, LineDiscountPercentigeRequestCode);
+                        StartActivityForResult(intent, LineDiscountPercentRequestCode);
                     }
                     else
                     {
@@ -550,7 +550,7 @@ namespace Presentation.Activities.RetailItemDetail
                     decimal.TryParse(data.Extras.GetString("NumpadResult"), out var result);
                     LineDiscountAmount(result);
                 }
-                else if (requestCode == LineDiscountPercentigeRequestCode)
+                else if (requestCode == LineDiscountPercentRequestCode)
                 {
                     decimal.TryParse(data.Extras.GetString("NumpadResult"), out var result);
                     LineDiscountPercent(result);
