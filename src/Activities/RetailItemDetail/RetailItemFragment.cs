@@ -161,17 +161,17 @@ namespace Presentation.Activities.RetailItemDetail
             retailItemName.Text = saleLine.Item.Description;
             retailItemDetail.Text = saleLine.Item.Detail.Trim();
 
-            if (((RetailItem)saleLine.Item).SelectedVariant == null)
+            if (saleLine.Item.SelectedVariant == null)
             {
                 variant.Visibility = ViewStates.Gone;
             }
             else
             {
                 variant.Visibility = ViewStates.Visible;
-                variant.Text = ((RetailItem)saleLine.Item).SelectedVariant.ToString();
+                variant.Text = saleLine.Item.SelectedVariant.ToString();
             }
 
-            if (!((RetailItem)saleLine.Item).CrossSellingExists)
+            if (!saleLine.Item.CrossSellingExists)
             {
                 crossSell.Visibility = ViewStates.Gone;
             }
@@ -197,7 +197,7 @@ namespace Presentation.Activities.RetailItemDetail
         private async void LoadImage()
         {
             int imageDimensions = Resources.GetDimensionPixelSize(Resource.Dimension.ImageSize);
-            var image = await retailItemModel.ImageGetByRetailItemId(saleLine.Item.Id, ((RetailItem)saleLine.Item).SelectedVariant?.Id, new ImageSize(imageDimensions, imageDimensions));
+            var image = await retailItemModel.ImageGetByRetailItemId(saleLine.Item.Id, saleLine.Item.SelectedVariant?.Id, new ImageSize(imageDimensions, imageDimensions));
             if (image != null)
                 itemImage.SetImageBitmap(Utils.Utils.ImageUtils.DecodeImage(image.Image, true));
         }
@@ -209,8 +209,8 @@ namespace Presentation.Activities.RetailItemDetail
                 return;
             }
             string variantId = string.Empty;
-            if (((RetailItem)saleLine.Item).SelectedVariant != null)
-                variantId = ((RetailItem)saleLine.Item).SelectedVariant.Id;
+            if (saleLine.Item.SelectedVariant != null)
+                variantId = saleLine.Item.SelectedVariant.Id;
 
             inventories = await retailItemModel.RetailItemsInStockGet(saleLine.Item.Id, variantId);
             if (inventories != null)
