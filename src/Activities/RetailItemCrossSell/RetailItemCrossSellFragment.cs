@@ -96,7 +96,7 @@ namespace Presentation.Activities.RetailItemCrossSell
             {
                 Intent returnIntent = new Intent();
                 returnIntent.PutExtra("SaleLineId",
-                    ((BaseLine)Presentation.Utils.AppData.Transaction.SaleLines[AppData.Transaction.NumberOfSaleLines - 1]).LineNumber);
+                    Presentation.Utils.AppData.Transaction.SaleLines[AppData.Transaction.NumberOfSaleLines - 1].LineNumber);
                 Activity.SetResult(Result.Ok, returnIntent);
                 Activity.Finish();
             }
