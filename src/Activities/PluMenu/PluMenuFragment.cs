@@ -28,8 +28,7 @@ namespace Presentation.Activities.PluMenu
 
         public static PluMenuFragment NewInstance()
         {
-            var fragment = new PluMenuFragment();
-            return fragment;
+            return new PluMenuFragment();
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
