@@ -42,8 +42,7 @@ namespace Presentation.Activities.RetailItemStock
 
             if (Arguments.ContainsKey("RetailItemDescription"))
             {
-                string title = Arguments.GetString("RetailItemDescription");
-                Activity.Title = title;
+                Activity.Title = Arguments.GetString("RetailItemDescription");
             }
 
             var stores = terminalModel.GetStores();
