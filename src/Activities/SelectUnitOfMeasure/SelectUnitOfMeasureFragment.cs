@@ -55,8 +55,7 @@ namespace Presentation.Activities.SelectUnitOfMeasure
             items.HasFixedSize = true;
             items.SetAdapter(adapter);
 
-            List<ItemUnitOfMeasure> itemInfo = itemModel.ItemUnitOfMeasuresGetByItemId(itemId);
-            adapter.SetItems(itemInfo);
+            adapter.SetItems(itemModel.ItemUnitOfMeasuresGetByItemId(itemId));
 
             return view;
         }
