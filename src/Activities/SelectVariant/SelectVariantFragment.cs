@@ -92,8 +92,7 @@ namespace Presentation.Activities.SelectVariant
             items.HasFixedSize = true;
             items.SetAdapter(adapter);
 
-            List<VariantRegistration> iteminfo = itemModel.GetVariantsByItemId(itemId);
-            adapter.SetItems(iteminfo);
+            adapter.SetItems(itemModel.GetVariantsByItemId(itemId));
 
             return view;
         }
