@@ -78,7 +78,7 @@ namespace Presentation.Activities.RetailPos
         protected override void OnCreate(Bundle bundle)
         {
             HasBarcodeScanner = true;
-            HasConnectionBanner = true; ;
+            HasConnectionBanner = true;
             base.OnCreate(bundle);
 			transactionModel = new TransactionModel(this);
 
