@@ -152,8 +152,8 @@ namespace Presentation.Models
 
         public async Task<ImageView> ImageGetByRetailItemId(string itemId, string variantId, ImageSize imageSize)
         {
-            if (imageSize.Height == 0) { imageSize.Height = int.MaxValue; };
-            if (imageSize.Width == 0) { imageSize.Width = int.MaxValue; };
+            if (imageSize.Height == 0) { imageSize.Height = int.MaxValue; }
+            if (imageSize.Width == 0) { imageSize.Width = int.MaxValue; }
 
             try
             {
