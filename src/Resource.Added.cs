@@ -1,5 +1,5 @@
 // Resource ids the app's code, layouts, menus and values use that no Resource.Designer file declares.
-// Stands in for the part of the build-generated Resource class (aapt) that those files lack; values follow
+// Declares the part of the build-generated Resource class (aapt) that those files lack; values follow
 // the aapt scheme 0x7fTTNNNN and start after the highest value of the same kind in the designer files.
 namespace Presentation
 {
