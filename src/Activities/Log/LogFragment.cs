@@ -125,7 +125,7 @@ namespace Presentation.Activities.Log
 
         private void SendEmailAndDatabase()
         {
-            string androidLogFilename = System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, "MelriVikMobilePos.db3");
+            string androidLogFilename = System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, SqliteHelper.DatabaseFileName);
 
             Intent emailIntent = new Intent(Intent.ActionSendMultiple);
 
@@ -164,7 +164,7 @@ namespace Presentation.Activities.Log
             if (sd.CanWrite())
             {
                 string sourceDB = SqliteHelper.DatabaseFilePath;
-                string destDBName = "MelriVikMobilePos.db3";
+                string destDBName = SqliteHelper.DatabaseFileName;
 
                 File source = new File(sourceDB);
                 File dest = new File(sd, destDBName);

@@ -306,9 +306,9 @@ namespace Presentation.Tests.Jobs
             Driver.Menu("menu_send_logs_and_database");
             Assert.Contains("external: Intent { act=android.intent.action.CHOOSER }", Driver.Screen());
             var mail = (Intent)Driver.LastExternal.GetParcelableExtra(Intent.ExtraIntent);
-            Assert.Equal(new[] { "android_logs.txt", "MelriVikMobilePos.db3" }, mail.GetParcelableArrayListExtra(Intent.ExtraStream).Select(x => Path.GetFileName(x.ToString())));
+            Assert.Equal(new[] { "android_logs.txt", "LSRetailMobilePos.db3" }, mail.GetParcelableArrayListExtra(Intent.ExtraStream).Select(x => Path.GetFileName(x.ToString())));
             Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "android_logs.txt")));
-            Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "MelriVikMobilePos.db3")));
+            Assert.True(File.Exists(Path.Combine(Driver.DataFolder, "external", "files", "LSRetailMobilePos.db3")));
         }
     }
 }
