@@ -130,8 +130,8 @@ namespace Presentation.Activities.Log
             Intent emailIntent = new Intent(Intent.ActionSendMultiple);
 
             File attachment = new File(androidLogFilename);
-            Uri atParsed = FileProvider.GetUriForFile(Activity, "com.melrivik", attachment);
-            Uri logsParsed = FileProvider.GetUriForFile(Activity, "com.melrivik", new File(System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, "android_logs.txt")));
+            Uri atParsed = FileProvider.GetUriForFile(Activity, "com.lsretail", attachment);
+            Uri logsParsed = FileProvider.GetUriForFile(Activity, "com.lsretail", new File(System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, "android_logs.txt")));
             emailIntent.PutExtra(Intent.ExtraSubject, "Logger");
             emailIntent.PutParcelableArrayListExtra(Intent.ExtraStream, new List<IParcelable> { logsParsed, atParsed });
             emailIntent.SetType("message/rfc822");
@@ -148,7 +148,7 @@ namespace Presentation.Activities.Log
 
             File attachment = new File(androidLogFilename);
             attachment.SetReadable(true, false);
-            Uri atParsed = FileProvider.GetUriForFile(Activity, "com.melrivik", attachment);
+            Uri atParsed = FileProvider.GetUriForFile(Activity, "com.lsretail", attachment);
             emailIntent.PutExtra(Intent.ExtraSubject, "Logger");
             emailIntent.PutExtra(Intent.ExtraStream, atParsed);
             emailIntent.SetType("message/rfc822");
