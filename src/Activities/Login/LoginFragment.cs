@@ -326,7 +326,7 @@ namespace Presentation.Activities.Login
         public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
         {
             inflater.Inflate(Resource.Menu.login_menu, menu);
-            if (AppUtils.IsPackageInstalled("melrivik.omni.inventory.android", Activity) && AppData.TerminalGetCurrent(Activity) != null && AppData.TerminalGetCurrent(Activity).Features.GetFlagBool(FeatureFlagName.SettingsActivityInventory, true))
+            if (AppUtils.IsPackageInstalled("lsretail.omni.inventory.android", Activity) && AppData.TerminalGetCurrent(Activity) != null && AppData.TerminalGetCurrent(Activity).Features.GetFlagBool(FeatureFlagName.SettingsActivityInventory, true))
             {
                 inflater.Inflate(Resource.Menu.main_dashboard_menu, menu);
             }
@@ -352,7 +352,7 @@ namespace Presentation.Activities.Login
                     PackageManager manager = Context.PackageManager;
                     try
                     {
-                        Intent i = manager.GetLaunchIntentForPackage("melrivik.omni.inventory.android");
+                        Intent i = manager.GetLaunchIntentForPackage("lsretail.omni.inventory.android");
                         if (i == null)
                             return true;
 
@@ -417,7 +417,7 @@ namespace Presentation.Activities.Login
             var manager = Context.PackageManager;
             try
             {
-                var i = manager.GetLaunchIntentForPackage("melrivik.omni.inventory.android");
+                var i = manager.GetLaunchIntentForPackage("lsretail.omni.inventory.android");
                 if (i == null)
                     return;
 
@@ -438,7 +438,7 @@ namespace Presentation.Activities.Login
             var manager = Context.PackageManager;
             try
             {
-                var i = manager.GetLaunchIntentForPackage("melrivik.omni.inventory.android");
+                var i = manager.GetLaunchIntentForPackage("lsretail.omni.inventory.android");
                 if (i == null)
                     return;
 

@@ -155,7 +155,7 @@ namespace Presentation.Activities.RetailHome
         {
             base.OnCreateOptionsMenu(menu, inflater);
 
-            if (Presentation.Utils.Utils.AppUtils.IsPackageInstalled("melrivik.omni.inventory.android", this.Activity) &&
+            if (Presentation.Utils.Utils.AppUtils.IsPackageInstalled("lsretail.omni.inventory.android", this.Activity) &&
                 AppData.TerminalGetCurrent(this.Activity).Features.GetFlagBool(FeatureFlagName.InventoryViewPos, true))
             {
                 inflater.Inflate(Resource.Menu.menu_retail_home_inventory, menu);
