@@ -244,7 +244,7 @@ namespace Presentation.Activities.Settings
 			var config = new SettingsConfig();
 
 			var configFound = false;
-			string configPath = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "MelriVik");
+			string configPath = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.AbsolutePath, "LSRetail");
 			try
 			{
 				string[] files = Directory.GetFiles(configPath);

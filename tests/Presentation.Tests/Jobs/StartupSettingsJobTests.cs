@@ -183,7 +183,7 @@ namespace Presentation.Tests.Jobs
         [Fact]
         public void ConfigurationFileIsOfferedAtFirstStartAndLoadedByTheButton()
         {
-            string folder = Path.Combine(Driver.DataFolder, "sdcard", "MelriVik");
+            string folder = Path.Combine(Driver.DataFolder, "sdcard", "LSRetail");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "pos.xml"), "<SettingsConfig><TerminalId>P0033</TerminalId><UpdateFrequency>15</UpdateFrequency></SettingsConfig>");
             Driver.StartLauncher();
