@@ -49,7 +49,7 @@ namespace Presentation.Activities.Base
             Logger.Init(this);
             Logger.Log(LogLevel.Debug, GetType().Name + ":OnCreate");
 
-            SetStartingOrientaion();
+            SetStartingOrientation();
             AndroidX.AppCompat.App.AppCompatDelegate.CompatVectorFromResourcesEnabled = true;
             base.OnCreate(bundle);
             if (WindowBackgroundColor != 0)
@@ -96,7 +96,7 @@ namespace Presentation.Activities.Base
             }
         }
 
-        protected virtual void SetStartingOrientaion()
+        protected virtual void SetStartingOrientation()
         {
             if (PreferenceUtils.GetBool(this, "UseLandscape", false))
             {

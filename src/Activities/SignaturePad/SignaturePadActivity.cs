@@ -27,7 +27,7 @@ namespace Presentation.Activities.SignaturePad
         {
         }
 
-        protected override void SetStartingOrientaion()
+        protected override void SetStartingOrientation()
         {
             RequestedOrientation = ScreenOrientation.Landscape;
         }
