@@ -167,7 +167,7 @@ namespace Presentation.Activities.Base
                 BaseModel.LogException(replicationError);
 
                 string message = GetString(Resource.String.replication_failed_general);
-                if ((replicationError is LSOmniException) && ((int)(replicationError as LSOmniException).StatusCode == 200))
+                if ((replicationError is LSOmniException) && ((replicationError as LSOmniException).StatusCode == StatusCode.Timeout))
                 {
                     message = GetString(Resource.String.replication_failed_timout);
                 }
