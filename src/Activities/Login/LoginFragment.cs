@@ -409,7 +409,7 @@ namespace Presentation.Activities.Login
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (resultCode != -1) return;
+            if (resultCode != (int)Android.App.Result.Ok) return;
 
             if (requestCode != RetailHomeActivityRequestcode) return;
 
