@@ -300,7 +300,7 @@ namespace Presentation.Activities.Login
             await userModel.Login(userName.Text, password.Text, loginFromInventory);
             if (AppData.TerminalGetCurrent(Activity).Staff != null && !(AppData.TerminalGetCurrent(Activity).Staff is UnknownStaff))
             {
-                if (PreferenceUtils.GetInt(Activity, "SelectedExternalAccessory", 0) == 51)//Altapay
+                if (PreferenceUtils.GetInt(Activity, "SelectedExternalAccessory", 0) == (int)LSPay.Factory.Droid.ExternalAccessoryType.AltaPay)
                 {
                     string path = ExtractFont("Font/RobotoMono-Medium.ttf");
                     PreferenceUtils.SetString(Activity, "AltaPayFontPath", path);
