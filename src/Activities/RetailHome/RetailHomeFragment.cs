@@ -109,11 +109,11 @@ namespace Presentation.Activities.RetailHome
             StartActivity(intent);
         }
 
-        public void Logoff(bool returnUser = false, bool showConfimation = true)
+        public void Logoff(bool returnUser = false, bool showConfirmation = true)
         {
             if (this.Activity is RetailHomeActivity)
             {
-                ((RetailHomeActivity)this.Activity).Logoff(returnUser, showConfimation);
+                ((RetailHomeActivity)this.Activity).Logoff(returnUser, showConfirmation);
             }
         }
 
