@@ -132,9 +132,9 @@ namespace Presentation.Activities.RetailHome
                 case Resource.Id.searchButton:
                     if (AppData.TerminalGetCurrent(this.Activity).Features.GetFlagBool(FeatureFlagName.ItemLook, true))
                     {
-                        Intent intentScanLookp = new Intent();
-                        intentScanLookp.SetClass(this.Activity, typeof(RetailScanLookupActivity));
-                        StartActivity(intentScanLookp);
+                        Intent intentScanLookup = new Intent();
+                        intentScanLookup.SetClass(this.Activity, typeof(RetailScanLookupActivity));
+                        StartActivity(intentScanLookup);
                     }
                     else
                     {
