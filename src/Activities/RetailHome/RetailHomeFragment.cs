@@ -25,8 +25,7 @@ namespace Presentation.Activities.RetailHome
 
         public static RetailHomeFragment NewInstance()
         {
-            var fragment = new RetailHomeFragment();
-            return fragment;
+            return new RetailHomeFragment();
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -62,8 +62,7 @@ namespace Presentation.Activities.Settings
 
 		public static GeneralSettingsFragment NewInstance()
 		{
-			GeneralSettingsFragment psf = new GeneralSettingsFragment();
-			return psf;
+			return new GeneralSettingsFragment();
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
