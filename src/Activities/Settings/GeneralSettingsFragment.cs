@@ -132,7 +132,7 @@ namespace Presentation.Activities.Settings
 		public override void OnResume()
 		{
 			base.OnResume();
-			var ApplicationManager = Activity.PackageManager.GetPackageInfo(Activity.PackageName, 0);
+			var packageInfo = Activity.PackageManager.GetPackageInfo(Activity.PackageName, 0);
 
 			storeId.Text = PreferenceUtils.GetString(Activity, "StoreId", "S0001");
 			terminalId.Text = PreferenceUtils.GetString(Activity, "TerminalId", "P0032");
@@ -143,7 +143,7 @@ namespace Presentation.Activities.Settings
 			lsKey.Text = PreferenceUtils.GetString(Activity, "LsKey", "");
 			timeout.Text = PreferenceUtils.GetInt(Activity, "Timeout", 20).ToString();
 
-			version.Text = string.Format(GetString(Resource.String.AppVersion), ApplicationManager.VersionName) + Environment.NewLine + string.Format(GetString(Resource.String.AppBuildNumber), ApplicationManager.VersionCode);
+			version.Text = string.Format(GetString(Resource.String.AppVersion), packageInfo.VersionName) + Environment.NewLine + string.Format(GetString(Resource.String.AppBuildNumber), packageInfo.VersionCode);
 			if (!(Activity as PosActivity).IsTablet)
 			{
 				useLandScape.Visibility = ViewStates.Gone;
