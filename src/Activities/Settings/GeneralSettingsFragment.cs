@@ -551,10 +551,10 @@ namespace Presentation.Activities.Settings
 						pd.Dismiss();
 						AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
 						builder.SetMessage(pingResult).SetPositiveButton(Resource.String.System_Ok,
-							(EventHandler<DialogClickEventArgs>)((sender, args) =>
+							(sender, args) =>
 							{
 
-							}));
+							});
 						builder.Show();
 						break;
 					}
