@@ -616,11 +616,11 @@ namespace Presentation.Activities.Settings
                         printerLanguageSpinnerAdapter.Clear();
                         printerLanguageSpinnerAdapter.AddAll(printerLanguages);
 
-                        int previousModel = PreferenceUtils.GetInt(Activity, "PrinterLanguage", 0);
-                        var savedModel = printerLanguages.FirstOrDefault(x => (int)x == previousModel);
-                        if (savedModel != PrinterLanguages.None)
+                        int previousLanguage = PreferenceUtils.GetInt(Activity, "PrinterLanguage", 0);
+                        var savedLanguage = printerLanguages.FirstOrDefault(x => (int)x == previousLanguage);
+                        if (savedLanguage != PrinterLanguages.None)
                         {
-                            printerLanguageSpinner.SetSelection(printerLanguages.IndexOf(savedModel));
+                            printerLanguageSpinner.SetSelection(printerLanguages.IndexOf(savedLanguage));
                         }
                     }
                     else
