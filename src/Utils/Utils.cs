@@ -285,7 +285,7 @@ namespace Presentation.Utils
         {
             public static bool NetworkIsOnline(Context context)
             {
-                bool offline = false;
+                bool online = false;
 
                 try
                 {
@@ -295,15 +295,15 @@ namespace Presentation.Utils
                     if (activeConnection != null &&
                         activeConnection.GetState() == NetworkInfo.State.Connected)
                     {
-                        offline = true;
+                        online = true;
                     }
                 }
                 catch (Exception)
                 {
-                    offline = false;
+                    online = false;
                 }
 
-                return offline;
+                return online;
             }
         }
 
