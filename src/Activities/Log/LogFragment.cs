@@ -125,11 +125,11 @@ namespace Presentation.Activities.Log
 
         private void SendEmailAndDatabase()
         {
-            string androidLogFilename = System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, SqliteHelper.DatabaseFileName);
+            string databaseFilename = System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, SqliteHelper.DatabaseFileName);
 
             Intent emailIntent = new Intent(Intent.ActionSendMultiple);
 
-            File attachment = new File(androidLogFilename);
+            File attachment = new File(databaseFilename);
             Uri atParsed = FileProvider.GetUriForFile(Activity, "com.lsretail", attachment);
             Uri logsParsed = FileProvider.GetUriForFile(Activity, "com.lsretail", new File(System.IO.Path.Combine(Activity.GetExternalFilesDir(null).Path, "android_logs.txt")));
             emailIntent.PutExtra(Intent.ExtraSubject, "Logger");
