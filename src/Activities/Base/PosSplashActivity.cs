@@ -111,19 +111,19 @@ namespace Presentation.Activities.Base
                 {
                     if (ActivityCompat.ShouldShowRequestPermissionRationale(this, permissions[i]))
                     {
-                        var alertShowportCameraPermissions = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
-                        alertShowportCameraPermissions.SetMessage(Resource.String.permissions_message_explanation_neg);
-                        alertShowportCameraPermissions.SetPositiveButton(Resource.String.dialog_close, (sender, args) =>
+                        var alertPermissions = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
+                        alertPermissions.SetMessage(Resource.String.permissions_message_explanation_neg);
+                        alertPermissions.SetPositiveButton(Resource.String.dialog_close, (sender, args) =>
                         {
                             Finish();
                         });
-                        alertShowportCameraPermissions.Show();
+                        alertPermissions.Show();
                     }
                     else
                     {
-                        var alertShowportCameraPermissions = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
-                        alertShowportCameraPermissions.SetMessage(GetString(Resource.String.permissions_message_explanation_neg) + System.Environment.NewLine + GetString(Resource.String.permissions_settings_explanation_neg));
-                        alertShowportCameraPermissions.SetPositiveButton(Resource.String.dialog_close, (sender, args) =>
+                        var alertPermissions = new AndroidX.AppCompat.App.AlertDialog.Builder(this);
+                        alertPermissions.SetMessage(GetString(Resource.String.permissions_message_explanation_neg) + System.Environment.NewLine + GetString(Resource.String.permissions_settings_explanation_neg));
+                        alertPermissions.SetPositiveButton(Resource.String.dialog_close, (sender, args) =>
                         {
                             Intent intent = new Intent(Android.Provider.Settings.ActionApplicationDetailsSettings);
                             Android.Net.Uri uri = Android.Net.Uri.FromParts("package", PackageName, null);
@@ -131,7 +131,7 @@ namespace Presentation.Activities.Base
                             StartActivityForResult(intent, 1);
                             initialized = false;
                         });
-                        alertShowportCameraPermissions.Show();
+                        alertPermissions.Show();
                     }
                     return;
                 }
