@@ -487,16 +487,6 @@ namespace Presentation.Utils
 
             public const string ConnectivityChanged = "android.net.conn.CONNECTIVITY_CHANGE";
 
-            public const string Network_Status_Changed = NetworkStatusChanged;
-            public const string Replication_Start = ReplicationStarted;
-            public const string Replication_Update = ReplicationStatusUpdated;
-            public const string Replication_End = ReplicationEnded;
-            public const string TC55ApiScanAction = Motorola_TC55_Scanner;
-            public const string TC55ApiScanLabelQRCode = MotorolaUtils.BarcodeTypeQrCode;
-            public const string TC55ApiScanLabelEAN13 = MotorolaUtils.BarcodeTypeEan13;
-            public const string SE4710BarcodeScanAction = HoneyWell;
-            public const string DatalogicApi4ScanAction = DataLogic;
-
             public static string[] BroadcastActions
             {
                 get { return new string[] { NetworkStatusChanged, TransactionUpdated, RetailItemAddedToTransaction, Logoff,

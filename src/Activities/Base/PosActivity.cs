@@ -272,7 +272,7 @@ namespace Presentation.Activities.Base
         {
             switch (intent.Action)
             {
-                case BroadcastUtils.TC55ApiScanAction:
+                case BroadcastUtils.Motorola_TC55_Scanner:
                     if (intent.Extras != null)
                     {
                         var barcodeType = BarcodeType.EAN13;
@@ -280,9 +280,9 @@ namespace Presentation.Activities.Base
                         var barcodeLabelType = intent.Extras.GetString("com.motorolasolutions.emdk.datawedge.label_type", string.Empty);
                         if (!string.IsNullOrEmpty(barcodeLabelType))
                         {
-                            if (barcodeLabelType == BroadcastUtils.TC55ApiScanLabelQRCode)
+                            if (barcodeLabelType == MotorolaUtils.BarcodeTypeQrCode)
                                 barcodeType = BarcodeType.QRcode;
-                            else if (barcodeLabelType == BroadcastUtils.TC55ApiScanLabelEAN13)
+                            else if (barcodeLabelType == MotorolaUtils.BarcodeTypeEan13)
                                 barcodeType = BarcodeType.EAN13;
                         }
                         if (!string.IsNullOrEmpty(barcodeCode))
@@ -291,7 +291,7 @@ namespace Presentation.Activities.Base
                         }
                     }
                     break;
-                case BroadcastUtils.SE4710BarcodeScanAction:
+                case BroadcastUtils.HoneyWell:
                     if (intent.Extras != null)
                     {
                         var barcodeType = BarcodeType.EAN13;
@@ -302,7 +302,7 @@ namespace Presentation.Activities.Base
                         }
                     }
                     break;
-                case BroadcastUtils.DatalogicApi4ScanAction:
+                case BroadcastUtils.DataLogic:
                     if (intent.Extras != null)
                     {
                         var barcodeCode = intent.Extras.GetString("com.datalogic.decode.intentwedge.barcode_string", string.Empty);
@@ -316,7 +316,7 @@ namespace Presentation.Activities.Base
                 case ConnectivityManager.ConnectivityAction:
                     SetOfflineStatus();
                     break;
-                case BroadcastUtils.Network_Status_Changed:
+                case BroadcastUtils.NetworkStatusChanged:
                     SetConnectionStatusBar();
                     var networkManager = AppData.NetworkManagerGetCurrent(this);
                     NetworkChanged(networkManager.IsConnected);
@@ -327,20 +327,20 @@ namespace Presentation.Activities.Base
                         Logoff();
                     }
                     break;
-                case BroadcastUtils.Replication_Start:
+                case BroadcastUtils.ReplicationStarted:
                     Window.AddFlags(WindowManagerFlags.KeepScreenOn);
                     if (replicationView != null)
                     {
                         replicationView.Visibility = ViewStates.Visible;
                     }
                     break;
-                case BroadcastUtils.Replication_Update:
+                case BroadcastUtils.ReplicationStatusUpdated:
                     if (replicationTextView != null)
                     {
                         replicationTextView.Text = intent.GetStringExtra("MessageExtra");
                     }
                     break;
-                case BroadcastUtils.Replication_End:
+                case BroadcastUtils.ReplicationEnded:
                     if (replicationView != null)
                     {
                         replicationView.Visibility = ViewStates.Gone;

@@ -132,7 +132,7 @@ namespace Presentation.Activities.Base
 
                 AppData.IsReplicating = true;
             }
-            BroadcastUtils.SendBroadcast(Android.App.Application.Context, BroadcastUtils.Replication_Start);
+            BroadcastUtils.SendBroadcast(Android.App.Application.Context, BroadcastUtils.ReplicationStarted);
 
             CheckDBStatus();
 
@@ -158,7 +158,7 @@ namespace Presentation.Activities.Base
             });
             LoadTerminal();
 
-            BroadcastUtils.SendBroadcast(Android.App.Application.Context, BroadcastUtils.Replication_End);
+            BroadcastUtils.SendBroadcast(Android.App.Application.Context, BroadcastUtils.ReplicationEnded);
             AppData.IsReplicating = false;
             if (replicationError != null)
             {
@@ -189,7 +189,7 @@ namespace Presentation.Activities.Base
                 if (!string.IsNullOrEmpty(lastTableStatus))
                 {
                     AppData.LastReplicationMessage = lastTableStatus;
-                    SendBroadcast(BroadcastUtils.Replication_Update, lastTableStatus);
+                    SendBroadcast(BroadcastUtils.ReplicationStatusUpdated, lastTableStatus);
                 }
                 await Task.Delay(500);
                 if (AppData.IsReplicating)

@@ -362,10 +362,10 @@ namespace Android.Runtime
 
         public static void Scan(string code)
         {
-            var action = Constant("TC55ApiScanAction") ?? Constant("Motorola_TC55_Scanner") ?? "LSRetail.Moto.TC55";
+            var action = Constant("Motorola_TC55_Scanner") ?? "LSRetail.Moto.TC55";
             bool digits = code.Length > 0 && code.All(char.IsDigit);
             bool qr = !digits && (code.StartsWith("<") || code.Contains("\n"));
-            var label = digits ? Constant("TC55ApiScanLabelEAN13") ?? "LABEL-TYPE-EAN13" : qr ? Constant("TC55ApiScanLabelQRCode") ?? "LABEL-TYPE-QRCODE" : "LABEL-TYPE-CODE128";
+            var label = digits ? "LABEL-TYPE-EAN13" : qr ? "LABEL-TYPE-QRCODE" : "LABEL-TYPE-CODE128";
             var intent = new Intent(action);
             intent.AddCategory(Intent.CategoryDefault);
             intent.PutExtra("com.motorolasolutions.emdk.datawedge.source", "scanner");
