@@ -90,8 +90,8 @@ namespace Presentation.Activities.RetailPos
             base.BroadcastReceived(intent);
             switch (intent.Action)
             {
-                case Constants.Broadcast.TransactionUpdated:
-                case Constants.Broadcast.RetailItemAddedToTransaction:
+                case BroadcastUtils.TransactionUpdated:
+                case BroadcastUtils.RetailItemAddedToTransaction:
                     UpdateTotals();
                     break;
             }

@@ -94,7 +94,7 @@ namespace Presentation.Activities.RetailPos
         {
             base.BroadcastReceived(intent);
 
-            if (intent.Action == Constants.BroadcastTransactionUpdated)
+            if (intent.Action == BroadcastUtils.TransactionUpdated)
             {
                 UpdateDrawer();
             }
@@ -196,11 +196,11 @@ namespace Presentation.Activities.RetailPos
 					if (AppData.Transaction != null && AppData.Transaction.ManualDiscount != null)
 					{
 						if (AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Percentage && AppData.Transaction.ManualDiscount.Percentage > 0)
-							intent1.PutExtra(IntentConstants.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Percentage.ToString());
+							intent1.PutExtra(BundleUtils.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Percentage.ToString());
 					}
-					intent1.PutExtra(IntentConstants.NumpadMode, (int)NumpadFragment.NumpadMode.PercentigeInput);
-					intent1.PutExtra(IntentConstants.NumpadTitle, Resources.GetString(Resource.String.total_discount));
-					intent1.PutExtra(IntentConstants.NumpadPrompt, Resources.GetString(Resource.String.total_discount_percent_prompt));
+					intent1.PutExtra(BundleUtils.NumpadMode, (int)NumpadFragment.NumpadMode.PercentigeInput);
+					intent1.PutExtra(BundleUtils.NumpadTitle, Resources.GetString(Resource.String.total_discount));
+					intent1.PutExtra(BundleUtils.NumpadPrompt, Resources.GetString(Resource.String.total_discount_percent_prompt));
 					StartActivityForResult(intent1, TotalDiscountPercentResult);
 					break;
 				}
@@ -211,11 +211,11 @@ namespace Presentation.Activities.RetailPos
 					if (AppData.Transaction != null && AppData.Transaction.ManualDiscount != null)
 					{
 						if (AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.DiscountAmount && AppData.Transaction.ManualDiscount.Amount.Value > 0)
-							intent2.PutExtra(IntentConstants.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Amount.Value.ToString());
+							intent2.PutExtra(BundleUtils.NumpadDefaultAmount, AppData.Transaction.ManualDiscount.Amount.Value.ToString());
 					}
-					intent2.PutExtra(IntentConstants.NumpadMode, (int)NumpadFragment.NumpadMode.CurrencyInput);
-					intent2.PutExtra(IntentConstants.NumpadTitle, Resources.GetString(Resource.String.total_amount));
-					intent2.PutExtra(IntentConstants.NumpadPrompt, Resources.GetString(Resource.String.total_discount_amount_prompt));
+					intent2.PutExtra(BundleUtils.NumpadMode, (int)NumpadFragment.NumpadMode.CurrencyInput);
+					intent2.PutExtra(BundleUtils.NumpadTitle, Resources.GetString(Resource.String.total_amount));
+					intent2.PutExtra(BundleUtils.NumpadPrompt, Resources.GetString(Resource.String.total_discount_amount_prompt));
 					StartActivityForResult(intent2, TotalDiscountAmountResult);
 					break;
 				}
@@ -229,7 +229,7 @@ namespace Presentation.Activities.RetailPos
 				{
 					Intent intent = new Intent();
 					intent.SetClass(this, typeof(RetailItemSearchActivity));
-					intent.PutExtra(IntentConstants.RetailItemSearchMode, (int)RetailItemSearchFragment.RetailItemSearchMode.ItemSearch);
+					intent.PutExtra(BundleUtils.SearchMode, (int)RetailItemSearchFragment.RetailItemSearchMode.ItemSearch);
 					StartActivity(intent);
 					break;
 				}
@@ -287,13 +287,13 @@ namespace Presentation.Activities.RetailPos
             if (requestCode == TotalDiscountPercentResult && resultCode == Android.App.Result.Ok)
             {
                 decimal total;
-                decimal.TryParse(data.Extras.GetString(IntentConstants.NumpadResult), out total);
+                decimal.TryParse(data.Extras.GetString(BundleUtils.NumpadResult), out total);
                 TotalDiscountPercent(total);
             }
             else if (requestCode == TotalDiscountAmountResult && resultCode == Android.App.Result.Ok)
             {
                 decimal total;
-                decimal.TryParse(data.Extras.GetString(IntentConstants.NumpadResult), out total);
+                decimal.TryParse(data.Extras.GetString(BundleUtils.NumpadResult), out total);
                 TotalDiscountAmount(total);
             }
         }

@@ -125,7 +125,7 @@ namespace Presentation.Activities.RetailPos
         {
             Intent intent = new Intent();
             intent.SetClass(Activity, typeof(RetailItemActivity));
-            intent.PutExtra(IntentConstants.RetailItemSaleLineId, lineId);
+            intent.PutExtra(BundleUtils.SaleLineId, lineId);
 
             if (Activity is RetailPosActivity)
                 ((RetailPosActivity)Activity).StartActivity(this, intent, typeof(RetailItemActivity));
@@ -151,7 +151,7 @@ namespace Presentation.Activities.RetailPos
                     intent.SetClass(Activity, typeof(LoyaltyContactActivity));
                     if (AppData.Transaction.LoyaltyContact.PublishedOffers != null)
                         if (AppData.Transaction.LoyaltyContact.PublishedOffers.Count(x => x.Selected == true) > 0)
-                            intent.PutExtra(IntentConstants.LoyaltyContactShowCoupons, true);
+                            intent.PutExtra(BundleUtils.ShowCoupons, true);
 
                     StartActivity(intent);
                 }
@@ -182,11 +182,11 @@ namespace Presentation.Activities.RetailPos
 
             switch (intent.Action)
             {
-                case Constants.BroadcastTransactionUpdated:
+                case BroadcastUtils.TransactionUpdated:
                     list.GetAdapter().NotifyDataSetChanged();
                     SetReturnMode();
                     break;
-                case Constants.BroadcastItemAddedToTransaction:
+                case BroadcastUtils.RetailItemAddedToTransaction:
                     list.GetAdapter().NotifyDataSetChanged();
                     SetReturnMode();
                     break;
@@ -349,7 +349,7 @@ namespace Presentation.Activities.RetailPos
         {
             Intent intent = new Intent();
             intent.SetClass(Activity, typeof(LoyaltyContactActivity));
-            intent.PutExtra(IntentConstants.LoyaltyContactLink, result.CardId);
+            intent.PutExtra(BundleUtils.LoyaltyContactCardId, result.CardId);
             StartActivity(intent);
         }
 
