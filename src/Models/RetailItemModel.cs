@@ -18,8 +18,6 @@ using LSRetail.Omni.Domain.DataModel.Loyalty.Replication;
 using LSRetail.Omni.Domain.DataModel.Loyalty.Baskets;
 using Plugin.Settings.Abstractions;
 using static Presentation.Utils.AppData;
-using Presentation.Activities.Popups;
-using Presentation.Extensions;
 using GUIExtensions;
 using LSRetail.Omni.Domain.DataModel.Pos.Barcodes;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.Views;
 using Android.Widget;
-using Presentation.Adapters.Base;
 using AndroidX.RecyclerView.Widget;
 using static Presentation.Utils.Utils;
 using LSRetail.Omni.Domain.DataModel.Pos.Log;

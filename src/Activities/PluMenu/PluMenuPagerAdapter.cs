@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AndroidX.ViewPager.Widget;
-using Presentation.Activities.StaffCreditCustomer;
 using static Android.App.ActionBar;
 using LSRetail.Omni.Domain.DataModel.Pos.Transactions;
 using Android.Runtime;

@@ -10,7 +10,6 @@ using Presentation.Activities.Base;
 using Presentation.Activities.RetailPosReturn;
 using static Presentation.Utils.Utils;
 using Presentation.Views;
-using Presentation.Views.Interfaces;
 using ZXing.Mobile;
 using ZXing.Net.Mobile.Android;
 
