@@ -606,7 +606,7 @@ namespace Presentation.Activities.RetailItemDetail
             }
             catch (LSOmniException x)
             {
-                if (x.StatusCode == LSOmni.Common.Util.OmniStatusCodes.PermissionMaxDiscountPercent)
+                if (x.StatusCode == StatusCode.PermissionMaxDiscountPercent)
                 {
                     if ((AppData.TerminalGetCurrent(Context).Staff.MaxDiscountToGivePercent() / 100) * saleLine.GrossAmount.Value
                         < amount)

@@ -1,6 +1,5 @@
 using LSRetail.Omni.Domain.DataModel.Base;
 using LSRetail.Omni.Domain.DataModel.Base.Setup;
-using LSOmni.Common.Util;
 using Xunit;
 
 namespace Presentation.Tests.Domain
@@ -53,7 +52,7 @@ namespace Presentation.Tests.Domain
         {
             var staff = new Staff { LineDiscountMaxPercent = 20m };
             LSOmniException e = Assert.Throws<LSOmniException>(() => staff.MaxDiscountToGiveAmount());
-            Assert.Equal(OmniStatusCodes.PermissionMaxDiscountPercent, e.StatusCode);
+            Assert.Equal(StatusCode.PermissionMaxDiscountPercent, e.StatusCode);
             Assert.Equal(20m, staff.MaxDiscountToGivePercent());
         }
     }
