@@ -126,7 +126,7 @@ namespace Presentation.Activities.LoyaltyContactSearch
             var connectionItem = menu.FindItem(Resource.Id.search);
             if (AppData.NetworkManagerGetCurrent(Activity).IsConnected)
             {
-                connectionItem.Icon.Alpha = (int)(255);
+                connectionItem.Icon.Alpha = 255;
                 connectionItem.SetEnabled(true);
             }
             else
