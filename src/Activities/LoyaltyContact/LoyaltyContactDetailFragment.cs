@@ -94,7 +94,7 @@ namespace Presentation.Activities.LoyaltyContact
                         StartActivity(homeIntent);
                     }
 
-                    transactionModel.AddLoyaltyContactToTransaction((MemberContact)loyaltyContact);
+                    transactionModel.AddLoyaltyContactToTransaction(loyaltyContact);
                     // Open POS
                     var intent = new Intent();
                     intent.SetClass(Activity, typeof(RetailPosActivity));
@@ -104,7 +104,7 @@ namespace Presentation.Activities.LoyaltyContact
                 }
                 else if (AppData.Transaction.LoyaltyContact == null)
                 {
-                    transactionModel.AddLoyaltyContactToTransaction((MemberContact)loyaltyContact);
+                    transactionModel.AddLoyaltyContactToTransaction(loyaltyContact);
                     Activity.OnBackPressed();
                 }
                 else
