@@ -48,14 +48,14 @@ namespace Presentation.Activities.LoyaltyContact
                 {
                     stringBuilder.Append(profile.Description + System.Environment.NewLine);
                 }
-                var profilText = stringBuilder.ToString();
-                if (string.IsNullOrEmpty(profilText))
+                var profileText = stringBuilder.ToString();
+                if (string.IsNullOrEmpty(profileText))
                 {
                     view.FindViewById(Resource.Id.memberProfiles).Visibility = ViewStates.Gone;
                 }
                 else
                 {
-                    view.FindViewById<TextView>(Resource.Id.memberProfiles).Text = profilText.TrimEnd(System.Environment.NewLine.ToCharArray());
+                    view.FindViewById<TextView>(Resource.Id.memberProfiles).Text = profileText.TrimEnd(System.Environment.NewLine.ToCharArray());
                 }
             }
 
