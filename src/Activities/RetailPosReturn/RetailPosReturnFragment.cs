@@ -202,19 +202,19 @@ namespace Presentation.Activities.RetailPosReturn
         {
             if (!string.IsNullOrEmpty(code))
             {
-                var barcode4 = await retailItemModel.GetRetailItemByBarcode(code, true);
+                var barcode = await retailItemModel.GetRetailItemByBarcode(code, true);
 
-                if (barcode4 == null || barcode4.RetailItem is LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem)
+                if (barcode == null || barcode.RetailItem is LSRetail.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem)
                 {
                     return;
                 }
 
                 var result = receiptTransaction.SaleLines.FirstOrDefault(x =>
                 {
-                    return x.Item.Id == barcode4.RetailItem.Id &&
-                    (barcode4.RetailItem.SelectedVariant == null || barcode4.RetailItem.SelectedVariant.FrameworkCode ==
+                    return x.Item.Id == barcode.RetailItem.Id &&
+                    (barcode.RetailItem.SelectedVariant == null || barcode.RetailItem.SelectedVariant.FrameworkCode ==
                     (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant.FrameworkCode) &&
-                   (barcode4.RetailItem.UnitOfMeasure == null || barcode4.RetailItem.UnitOfMeasure.Id ==
+                   (barcode.RetailItem.UnitOfMeasure == null || barcode.RetailItem.UnitOfMeasure.Id ==
                    (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).UnitOfMeasure.Id);
                 });
                 if (result == null)
@@ -229,10 +229,10 @@ namespace Presentation.Activities.RetailPosReturn
                 foreach (var obj in receiptTransaction.SaleLines)
                 {
                     LSRetail.Omni.Domain.DataModel.Pos.Transactions.SaleLine loySaleLine = obj;
-                    if (loySaleLine.Item.Id == barcode4.RetailItem.Id &&
-                        (barcode4.RetailItem.SelectedVariant == null || barcode4.RetailItem.SelectedVariant.FrameworkCode ==
+                    if (loySaleLine.Item.Id == barcode.RetailItem.Id &&
+                        (barcode.RetailItem.SelectedVariant == null || barcode.RetailItem.SelectedVariant.FrameworkCode ==
                         (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant.FrameworkCode) &&
-                       (barcode4.RetailItem.UnitOfMeasure == null || barcode4.RetailItem.UnitOfMeasure.Id ==
+                       (barcode.RetailItem.UnitOfMeasure == null || barcode.RetailItem.UnitOfMeasure.Id ==
                        (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).UnitOfMeasure.Id))
                     {
                         var transactionSaleLine = AppData.Transaction.SaleLines.FirstOrDefault(x =>
