@@ -70,10 +70,10 @@ namespace Presentation.Activities.RetailPosReturn
             {
                 return !x.Voided && x.Item?.Id == saleLine?.Item?.Id &&
                        (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)?.SelectedVariant?.Id ==
-                       ((saleLine as SaleLine)?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
+                       (saleLine?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
                        ?.SelectedVariant?.Id &&
                        x.Item?.UnitOfMeasure?.Id ==
-                       ((saleLine as SaleLine)?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
+                       (saleLine?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
                        ?.UnitOfMeasure?.Id &&
                        x.OriginalTransactionLineNo == saleLine.LineNumber;
             });
