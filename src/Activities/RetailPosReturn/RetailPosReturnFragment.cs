@@ -226,9 +226,8 @@ namespace Presentation.Activities.RetailPosReturn
                     return;
                 }
 
-                foreach (var obj in receiptTransaction.SaleLines)
+                foreach (var loySaleLine in receiptTransaction.SaleLines)
                 {
-                    LSRetail.Omni.Domain.DataModel.Pos.Transactions.SaleLine loySaleLine = obj;
                     if (loySaleLine.Item.Id == barcode.RetailItem.Id &&
                         (barcode.RetailItem.SelectedVariant == null || barcode.RetailItem.SelectedVariant.FrameworkCode ==
                         (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant.FrameworkCode) &&
