@@ -31,8 +31,7 @@ namespace Presentation.Activities.SuspendedTransactions
 
         public static SuspendedTransactionsFragment NewInstance()
         {
-            SuspendedTransactionsFragment fragment = new SuspendedTransactionsFragment();
-            return fragment;
+            return new SuspendedTransactionsFragment();
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
