@@ -27,7 +27,7 @@ namespace Presentation.Adapters
         private readonly Action<SaleLine, ItemClickType> itemClickedListener;
 
         private RetailItemModel itemModel;
-        private RetailTransaction transation;
+        private RetailTransaction transaction;
 
         public RetailPosReturnAdapter(Context context, Action<SaleLine, ItemClickType> itemClickedListener)
         {
@@ -37,7 +37,7 @@ namespace Presentation.Adapters
 
         public void SetTransaction(RetailTransaction transaction)
         {
-            transation = transaction;
+            this.transaction = transaction;
             NotifyDataSetChanged();
         }
 
@@ -45,15 +45,15 @@ namespace Presentation.Adapters
         {
             get
             {
-                if (transation?.SaleLines == null) return 0;
-                return transation.SaleLines.Count;
+                if (transaction?.SaleLines == null) return 0;
+                return transaction.SaleLines.Count;
             }
         }
 
         public override async void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var saleLineViewHolder = holder as RetailPosReturnViewHolder;
-            var saleLine = transation.SaleLines[position];
+            var saleLine = transaction.SaleLines[position];
             if (saleLine == null || saleLineViewHolder == null) return;
 
 
@@ -210,7 +210,7 @@ namespace Presentation.Adapters
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             return new RetailPosReturnViewHolder(ViewUtils.Inflate(LayoutInflater.From(parent.Context), Resource.Layout.ProductCatalogue_ProductListItemReturn, parent, true),
-                (position, clickType) => { if (position != RecyclerView.NoPosition) itemClickedListener(transation.SaleLines[position], clickType); });
+                (position, clickType) => { if (position != RecyclerView.NoPosition) itemClickedListener(transaction.SaleLines[position], clickType); });
         }
 
         private class RetailPosReturnViewHolder : RecyclerView.ViewHolder, View.IOnClickListener
