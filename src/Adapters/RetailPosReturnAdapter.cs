@@ -60,7 +60,7 @@ namespace Presentation.Adapters
             decimal itemQuantity = 0;
             Money price = null;
             Money discount = null;
-            Money orignalUnitPrice = null;
+            Money originalUnitPrice = null;
 
             var allreadyReturned = AppData.Transaction.SaleLines.FirstOrDefault(x => 
                 !x.Voided && x.Item?.Id == saleLine.Item?.Id
@@ -107,9 +107,9 @@ namespace Presentation.Adapters
             
             saleLineViewHolder.ItemPrice.Text = price.RoundForDisplay(true, DecimalUtils.GetDecimalFormat(saleLineViewHolder.ItemPrice.Context));
 
-            orignalUnitPrice = new Money(saleLine.UnitPriceWithTax.Value, AppData.TerminalGetCurrent(saleLineViewHolder.ItemDiscount.Context).Store.Currency);
+            originalUnitPrice = new Money(saleLine.UnitPriceWithTax.Value, AppData.TerminalGetCurrent(saleLineViewHolder.ItemDiscount.Context).Store.Currency);
 
-            saleLineViewHolder.ItemOriginalPrice.Text = string.Format(saleLineViewHolder.ItemOriginalPrice.Context.GetString(Resource.String.return_unit_price), orignalUnitPrice.RoundForDisplay(true, DecimalUtils.GetDecimalFormat(saleLineViewHolder.ItemDiscount.Context)));
+            saleLineViewHolder.ItemOriginalPrice.Text = string.Format(saleLineViewHolder.ItemOriginalPrice.Context.GetString(Resource.String.return_unit_price), originalUnitPrice.RoundForDisplay(true, DecimalUtils.GetDecimalFormat(saleLineViewHolder.ItemDiscount.Context)));
 
             if (itemQuantity > 0)
             {
