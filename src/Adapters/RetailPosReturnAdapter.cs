@@ -62,24 +62,24 @@ namespace Presentation.Adapters
             Money discount = null;
             Money originalUnitPrice = null;
 
-            var allreadyReturned = AppData.Transaction.SaleLines.FirstOrDefault(x => 
+            var alreadyReturned = AppData.Transaction.SaleLines.FirstOrDefault(x => 
                 !x.Voided && x.Item?.Id == saleLine.Item?.Id
                 && (x.Item as RetailItem)?.SelectedVariant?.Id == (saleLine?.Item as RetailItem)?.SelectedVariant?.Id
                 && x.Item?.UnitOfMeasure?.Id == (saleLine?.Item as RetailItem)?.UnitOfMeasure?.Id
                 && x.OriginalTransactionLineNo == saleLine.LineNumber);
 
-            if(allreadyReturned != null && allreadyReturned.Quantity < 0)
+            if(alreadyReturned != null && alreadyReturned.Quantity < 0)
             {
-                itemQuantity = -allreadyReturned.Quantity;
-                price = allreadyReturned.GrossAmount;
+                itemQuantity = -alreadyReturned.Quantity;
+                price = alreadyReturned.GrossAmount;
 
-                if(allreadyReturned.Discounts.Count == 0)
+                if(alreadyReturned.Discounts.Count == 0)
                 {
-                    discount = allreadyReturned.ManualDiscount.Amount;
+                    discount = alreadyReturned.ManualDiscount.Amount;
                 }
-                else if(allreadyReturned.Discounts.Count > 0)
+                else if(alreadyReturned.Discounts.Count > 0)
                 {
-                    discount = allreadyReturned.Discounts.First().Amount;
+                    discount = alreadyReturned.Discounts.First().Amount;
                 }
             }
             else
@@ -91,9 +91,9 @@ namespace Presentation.Adapters
                     discount = new Money(saleLine.Discounts.First().Amount.Value, AppData.TerminalGetCurrent(saleLineViewHolder.ItemDiscount.Context).Store.Currency);
                     discount.Value = discount.Value / saleLine.Quantity;
                 }
-                else if(allreadyReturned != null && allreadyReturned.ManualDiscount.Amount.Value != 0)
+                else if(alreadyReturned != null && alreadyReturned.ManualDiscount.Amount.Value != 0)
                 {
-                    discount = new Money(allreadyReturned.ManualDiscount.Amount.Value, AppData.TerminalGetCurrent(saleLineViewHolder.ItemDiscount.Context).Store.Currency);
+                    discount = new Money(alreadyReturned.ManualDiscount.Amount.Value, AppData.TerminalGetCurrent(saleLineViewHolder.ItemDiscount.Context).Store.Currency);
                     discount.Value = discount.Value / saleLine.Quantity;
                 }
                 else
@@ -123,11 +123,11 @@ namespace Presentation.Adapters
             }
             
 
-            if (allreadyReturned != null)
+            if (alreadyReturned != null)
             {
-                if ((allreadyReturned.Voided || allreadyReturned.IsReturnLine))
+                if ((alreadyReturned.Voided || alreadyReturned.IsReturnLine))
                 {
-                    if(allreadyReturned.Quantity != 0)
+                    if(alreadyReturned.Quantity != 0)
                     {
                         saleLineViewHolder.ItemPrice.SetTextColor(new Color(ContextCompat.GetColor(saleLineViewHolder.ItemPrice.Context, Resource.Color.TransactionQtyReturn)));
                     }
