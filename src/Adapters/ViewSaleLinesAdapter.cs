@@ -51,7 +51,7 @@ namespace Presentation.Adapters
         private bool HasLoyaltyContactOrCustomer()
         {
             return AppData.Transaction.LoyaltyContact != null || 
-                ((PayableTransaction)AppData.Transaction).Customer != null;
+                AppData.Transaction.Customer != null;
         }
 
         public override int ItemCount
@@ -219,15 +219,15 @@ namespace Presentation.Adapters
                         viewHolder.ItemCoupons.Visibility = ViewStates.Gone;
                     }
                 }
-                else if (((PayableTransaction)AppData.Transaction).Customer != null)
+                else if (AppData.Transaction.Customer != null)
                 {
-                    if (((PayableTransaction)AppData.Transaction).Customer is UnknownCustomer)
+                    if (AppData.Transaction.Customer is UnknownCustomer)
                     {
                         viewHolder.ItemTitle.Text = viewHolder.ItemTitle.Context.GetString(Resource.String.not_connected_to_customer);
                     }
                     else
                     {
-                        viewHolder.ItemTitle.Text = ((PayableTransaction)AppData.Transaction).Customer.Name;
+                        viewHolder.ItemTitle.Text = AppData.Transaction.Customer.Name;
                     }
                     viewHolder.ItemCoupons.Visibility = ViewStates.Gone;
                 }
