@@ -69,11 +69,11 @@ namespace Presentation.Activities.RetailPosReturn
             var transactionSaleLine = AppData.Transaction.SaleLines.FirstOrDefault(x =>
             {
                 return !x.Voided && x.Item?.Id == saleLine?.Item?.Id &&
-                       (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)?.SelectedVariant?.Id ==
-                       (saleLine?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
+                       x.Item?.SelectedVariant?.Id ==
+                       saleLine?.Item
                        ?.SelectedVariant?.Id &&
                        x.Item?.UnitOfMeasure?.Id ==
-                       (saleLine?.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
+                       saleLine?.Item
                        ?.UnitOfMeasure?.Id &&
                        x.OriginalTransactionLineNo == saleLine.LineNumber;
             });
@@ -88,7 +88,7 @@ namespace Presentation.Activities.RetailPosReturn
                         {
                             transactionModel.AddItemToRetailTransaction(
                                 new LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem(saleLine.Item.Id),
-                                (saleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant,
+                                saleLine.Item.SelectedVariant,
                                 -1,
                                 saleLine.LineNumber,
                                 saleLine);
@@ -97,7 +97,7 @@ namespace Presentation.Activities.RetailPosReturn
                         {
                             transactionModel.AddItemToRetailTransaction(
                                 new LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem(saleLine.Item.Id),
-                                (saleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant,
+                                saleLine.Item.SelectedVariant,
                                 -saleLine.ReturnQuantity, // Just add the single quantity
                                 saleLine.LineNumber,
                                 saleLine);
@@ -213,9 +213,9 @@ namespace Presentation.Activities.RetailPosReturn
                 {
                     return x.Item.Id == barcode.RetailItem.Id &&
                     (barcode.RetailItem.SelectedVariant == null || barcode.RetailItem.SelectedVariant.FrameworkCode ==
-                    (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant.FrameworkCode) &&
+                    x.Item.SelectedVariant.FrameworkCode) &&
                    (barcode.RetailItem.UnitOfMeasure == null || barcode.RetailItem.UnitOfMeasure.Id ==
-                   (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).UnitOfMeasure.Id);
+                   x.Item.UnitOfMeasure.Id);
                 });
                 if (result == null)
                 {
@@ -230,18 +230,18 @@ namespace Presentation.Activities.RetailPosReturn
                 {
                     if (loySaleLine.Item.Id == barcode.RetailItem.Id &&
                         (barcode.RetailItem.SelectedVariant == null || barcode.RetailItem.SelectedVariant.FrameworkCode ==
-                        (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).SelectedVariant.FrameworkCode) &&
+                        loySaleLine.Item.SelectedVariant.FrameworkCode) &&
                        (barcode.RetailItem.UnitOfMeasure == null || barcode.RetailItem.UnitOfMeasure.Id ==
-                       (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem).UnitOfMeasure.Id))
+                       loySaleLine.Item.UnitOfMeasure.Id))
                     {
                         var transactionSaleLine = AppData.Transaction.SaleLines.FirstOrDefault(x =>
                         {
                             return !x.Voided && x.Item?.Id == loySaleLine?.Item?.Id &&
-                                   (x.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)?.SelectedVariant?.Id ==
-                                   (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
+                                   x.Item?.SelectedVariant?.Id ==
+                                   loySaleLine.Item
                                    ?.SelectedVariant?.Id &&
                                    x.Item?.UnitOfMeasure?.Id ==
-                                   (loySaleLine.Item as LSRetail.Omni.Domain.DataModel.Pos.Items.RetailItem)
+                                   loySaleLine.Item
                                    ?.UnitOfMeasure?.Id && 
                                    x.OriginalTransactionLineNo == loySaleLine.LineNumber;
                         });
