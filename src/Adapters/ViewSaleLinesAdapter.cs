@@ -155,10 +155,10 @@ namespace Presentation.Adapters
                 if (line.Item != null)
                 {
                     viewHolder.ItemName.Text = line.Item.Description;
-                    if (line.Item is RetailItem && (line.Item as RetailItem).SelectedVariant != null)
+                    if (line.Item is RetailItem && line.Item.SelectedVariant != null)
                     {
                         viewHolder.ItemVariant.Visibility = ViewStates.Visible;
-                        viewHolder.ItemVariant.Text = (line.Item as RetailItem).SelectedVariant.ToString();
+                        viewHolder.ItemVariant.Text = line.Item.SelectedVariant.ToString();
                     }
                     else
                     {
@@ -170,7 +170,7 @@ namespace Presentation.Adapters
 
                     viewHolder.Image.Tag = line.Item.Id;
                     int size = 100;
-                    Image image = await itemModel.ImageGetByRetailItemId(line.Item.Id, ((RetailItem)line.Item).SelectedVariant?.Id, new ImageSize(size, size));
+                    Image image = await itemModel.ImageGetByRetailItemId(line.Item.Id, line.Item.SelectedVariant?.Id, new ImageSize(size, size));
                     if (image == null)
                     {             
                         if (viewHolder?.Image != null && viewHolder.Image.Tag.ToString() == line.Item.Id)
