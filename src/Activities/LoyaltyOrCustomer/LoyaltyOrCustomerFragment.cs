@@ -31,7 +31,7 @@ namespace Presentation.Activities.LoyaltyOrCustomer
             tabLayout.SetTabTextColors(new Color(ContextCompat.GetColor(Activity, Resource.Color.default_tabbarTextColor)), new Color(ContextCompat.GetColor(Activity, Resource.Color.default_tabbarTextColorSelected)));
             tabLayout.TabMode = TabLayout.ModeScrollable;
             tabLayout.TabGravity = TabLayout.GravityCenter;
-            if ((int)global::Android.OS.Build.VERSION.SdkInt >= 21)
+            if (global::Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 tabLayout.Elevation = ((PosActivity)Activity).SupportActionBar.Elevation;
                 ((PosActivity)Activity).SupportActionBar.Elevation = 0f;
