@@ -27,7 +27,7 @@ namespace Presentation.Models
 
             try
             {
-                customers = await service.CustomerSearchAsync(searchType, searchString, 500);
+                customers = await service.CustomerSearchAsync(searchType, searchString, CustomerService.DefaultMaxResults);
             }
             catch (System.Exception ex)
             {
