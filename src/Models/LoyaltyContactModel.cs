@@ -24,7 +24,7 @@ namespace Presentation.Models
             loyaltyContactRepository = new LoyaltyContactRepository();
         }
 
-        public async Task<List<MemberContact>> ContactSearch(ContactSearchType contactSearchType, string phoneNumber)
+        public async Task<List<MemberContact>> ContactSearch(ContactSearchType contactSearchType, string search)
         {
             List<MemberContact> contacts = null;
 
@@ -34,7 +34,7 @@ namespace Presentation.Models
 
             try
             {
-                contacts = await contactService.ContactSearchAsync(loyaltyContactRepository, contactSearchType, phoneNumber);
+                contacts = await contactService.ContactSearchAsync(loyaltyContactRepository, contactSearchType, search);
             }
             catch (System.Exception ex)
             {
