@@ -64,8 +64,8 @@ namespace Presentation.Adapters
 
             var alreadyReturned = AppData.Transaction.SaleLines.FirstOrDefault(x => 
                 !x.Voided && x.Item?.Id == saleLine.Item?.Id
-                && (x.Item as RetailItem)?.SelectedVariant?.Id == (saleLine?.Item as RetailItem)?.SelectedVariant?.Id
-                && x.Item?.UnitOfMeasure?.Id == (saleLine?.Item as RetailItem)?.UnitOfMeasure?.Id
+                && x.Item?.SelectedVariant?.Id == saleLine?.Item?.SelectedVariant?.Id
+                && x.Item?.UnitOfMeasure?.Id == saleLine?.Item?.UnitOfMeasure?.Id
                 && x.OriginalTransactionLineNo == saleLine.LineNumber);
 
             if(alreadyReturned != null && alreadyReturned.Quantity < 0)
@@ -171,10 +171,10 @@ namespace Presentation.Adapters
             {
                 saleLineViewHolder.ItemName.Text = saleLine.Item.Description;
 
-                if ((saleLine.Item as RetailItem).SelectedVariant != null)
+                if (saleLine.Item.SelectedVariant != null)
                 {
                     saleLineViewHolder.ItemVariant.Visibility = ViewStates.Visible;
-                    saleLineViewHolder.ItemVariant.Text = (saleLine.Item as RetailItem).SelectedVariant.ToString();
+                    saleLineViewHolder.ItemVariant.Text = saleLine.Item.SelectedVariant.ToString();
                 }
                 else
                 {
@@ -187,7 +187,7 @@ namespace Presentation.Adapters
 
                 saleLineViewHolder.Image.Tag = saleLine.Item.Id;
                 var w = 100;
-                var image = await itemModel.ImageGetByRetailItemId(saleLine.Item.Id, (saleLine.Item as RetailItem).SelectedVariant?.Id, new ImageSize(w, w));
+                var image = await itemModel.ImageGetByRetailItemId(saleLine.Item.Id, saleLine.Item.SelectedVariant?.Id, new ImageSize(w, w));
 
                 if (image == null)
                 {
