@@ -137,7 +137,7 @@ namespace Presentation.Activities.Numpad
             comma = view.FindViewById<ColoredButton>(Resource.Id.number_comma);
             delete = view.FindViewById<ColoredButton>(Resource.Id.number_delete);
             done = view.FindViewById<ColoredButton>(Resource.Id.number_done);
-            comma.Text = DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity));
+            comma.Text = DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity));
             promptTextView = view.FindViewById<TextView>(Resource.Id.number_prompt);
             amountTextView = view.FindViewById<TextView>(Resource.Id.number_amount);
             numberOne.SetOnClickListener(this);
@@ -273,18 +273,18 @@ namespace Presentation.Activities.Numpad
 
         private void AddCommaSeparator()
         {
-            if (!amountText.Contains(DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity))))
+            if (!amountText.Contains(DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity))))
             {
-                amountText += DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity));
+                amountText += DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity));
                 UpdateAmount();
             }
         }
 
         private void AddNumberInBack(int number)
         {
-            if (amountText.Contains(DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity))))
+            if (amountText.Contains(DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity))))
             {
-                string[] parts = amountText.Split(DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity))[0]);
+                string[] parts = amountText.Split(DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity))[0]);
                 if (parts[1].Length >= BitConverter.GetBytes(decimal.GetBits(decimalFactor)[3])[2])
                 {
                     return;
@@ -316,9 +316,9 @@ namespace Presentation.Activities.Numpad
                 displayText = Amount.ToString(numberSeparator);
             }
 
-            if (amountText.EndsWith(DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity))))
+            if (amountText.EndsWith(DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity))))
             {
-                displayText += DecimalUtils.GetDecimalSeperator(PosDecimalUtils.GetDecimalFormat(Activity));
+                displayText += DecimalUtils.GetDecimalSeparator(PosDecimalUtils.GetDecimalFormat(Activity));
             }
             string negativeText = string.Empty;
             if (negative)

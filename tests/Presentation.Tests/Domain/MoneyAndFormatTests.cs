@@ -56,10 +56,10 @@ namespace Presentation.Tests.Domain
         public void FormatsAreNeverZeroAndGiveTheirSeparators()
         {
             Assert.DoesNotContain(0, (int[])Enum.GetValues(typeof(Format)));
-            Assert.Equal(",", DecimalUtils.GetDecimalSeperator(Format.Comma));
-            Assert.Equal(".", DecimalUtils.GetDecimalSeperator(Format.US));
+            Assert.Equal(",", DecimalUtils.GetDecimalSeparator(Format.Comma));
+            Assert.Equal(".", DecimalUtils.GetDecimalSeparator(Format.US));
             NumberFormatInfo comma = DecimalUtils.GetCultureInfo(Format.Comma);
-            Assert.Equal(DecimalUtils.GetDecimalSeperator(Format.Comma), comma.NumberDecimalSeparator);
+            Assert.Equal(DecimalUtils.GetDecimalSeparator(Format.Comma), comma.NumberDecimalSeparator);
             Assert.Equal(".", comma.NumberGroupSeparator);
         }
 

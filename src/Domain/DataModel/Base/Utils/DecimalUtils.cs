@@ -18,7 +18,7 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Utils
             return new DecimalCultureInfo(format);
         }
 
-        public static string GetDecimalSeperator(DecimalFormat format)
+        public static string GetDecimalSeparator(DecimalFormat format)
         {
             return format == DecimalFormat.Comma ? "," : ".";
         }
@@ -61,7 +61,7 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Utils
             : base(string.Empty)
         {
             Format = format;
-            string decimalSeparator = DecimalUtils.GetDecimalSeperator(format);
+            string decimalSeparator = DecimalUtils.GetDecimalSeparator(format);
             string groupSeparator = decimalSeparator == "," ? "." : ",";
             NumberFormat.NumberDecimalSeparator = decimalSeparator;
             NumberFormat.NumberGroupSeparator = groupSeparator;
