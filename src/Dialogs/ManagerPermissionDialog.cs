@@ -77,9 +77,9 @@ namespace Presentation.Dialogs
                     case PermissionEntry.XZReportPos:
                         return manager.CanPrintXYZReports();
                     case PermissionEntry.TendelDecl:
-                        return manager.CanTenderDecleration();
+                        return manager.CanTenderDeclaration();
                     case PermissionEntry.FloatEntry:
-                        return manager.CanFloatingDecleration();
+                        return manager.CanFloatingDeclaration();
                     case PermissionEntry.OverridePrice:
                         return manager.CanPriceOverride() == PriceOverridePermission.Allowed;
                     case PermissionEntry.DiscountOverMaximum:

@@ -162,7 +162,7 @@ namespace Presentation.Activities.RetailHomeFunctions
 
         private async void TenderDeclaration()
         {
-            if (!AppData.TerminalGetCurrent(this.Context).Staff.CanTenderDecleration())
+            if (!AppData.TerminalGetCurrent(this.Context).Staff.CanTenderDeclaration())
             {
                 ManagerPermissionDialog managerPermissionDialog = new ManagerPermissionDialog(this.Context, PermissionEntry.TendelDecl);
                 AsyncDialog.PosDialogResult result = await managerPermissionDialog.Show();
@@ -196,7 +196,7 @@ namespace Presentation.Activities.RetailHomeFunctions
 
         private async void FloatEntry()
         {
-            if (!AppData.TerminalGetCurrent(this.Context).Staff.CanFloatingDecleration())
+            if (!AppData.TerminalGetCurrent(this.Context).Staff.CanFloatingDeclaration())
             {
                 ManagerPermissionDialog managerPermissionDialog = new ManagerPermissionDialog(this.Context, PermissionEntry.FloatEntry);
                 AsyncDialog.PosDialogResult result = await managerPermissionDialog.Show();

@@ -44,12 +44,12 @@ namespace LSRetail.Omni.Domain.DataModel.Base.Setup
             return XYZReportsAllowed;
         }
 
-        public bool CanTenderDecleration()
+        public bool CanTenderDeclaration()
         {
             return TenderDeclarationAllowed;
         }
 
-        public bool CanFloatingDecleration()
+        public bool CanFloatingDeclaration()
         {
             return FloatingDeclarationAllowed;
         }
